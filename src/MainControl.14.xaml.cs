@@ -1,0 +1,548 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Input;
+using System.Windows.Media;
+using System.Windows.Shapes;
+using Ixtelin.Synapse3.CommonResources.Common;
+using Ixtelin.Synapse3.KeyboardPropertiesControl;
+using Ixtelin.Synapse3.KeyswitchOptimizationControl;
+using Ixtelin.Synapse3.Lighting;
+using Ixtelin.Synapse3.ProfileControl;
+using Ixtelin.Synapse3.SensitivityPollingControl;
+using Ixtelin.Synapse3.TurboMode;
+
+
+namespace Ixtelin.JamieChroma.UI
+{
+    public partial class MainControl
+    {
+        #region Layout Elements
+
+        internal MainControl MainPanel;
+        internal Grid MasterGrid;
+        internal TabControl tbPluginSubMenu;
+        internal RzTabItem tabCustomize;
+        internal Label CUSTOMIZE;
+        internal Grid TextureGrid;
+        internal Grid TabMainGrid;
+        internal Rectangle rectDummyButtonList;
+        internal Canvas canvas;
+        internal StackPanel pnlButtonListing;
+        internal StackPanel leftMenuUpperPanel;
+        internal ComboBox cmbButtonsFilter;
+        internal ComboBoxItem cmbItem_AllButtons;
+        internal ComboBoxItem cmbItem_Customized;
+        internal RzScrollViewer listScroller;
+        internal ListBox ButtonAssignmentList;
+        internal StackPanel pnlButtonAssignments;
+        internal ListBox ButtonAssignmentFunctions;
+        internal Button btnCloseActionPanel;
+        internal ContentControl ButtonAssignmentContent;
+        internal TurboModeControl TurboModeControl;
+        internal TextBlock razerhypershift;
+        internal StackPanel BtnCancelSaveGroup;
+        internal Button btnButtonAssignmentCancel;
+        internal Button btnSave;
+        internal Button configureMacros;
+        internal Button configureLightpacs;
+        internal Button launchCharacterMap;
+        internal TextBlock onthefly;
+        internal ContentControl InvalidOBMFunctionMsg;
+        internal ContentControl CanSwitchProfiles;
+        internal Grid RightPanel;
+        internal RzScrollViewer CusScroller;
+        internal ProfileDetails custProfile;
+        internal Border onBoardProfilesIconBorder;
+        internal Path memoryIcon;
+        internal Grid animationHybridStorage;
+        internal Path pathInner;
+        internal EllipseGeometry elips1;
+        internal Path pathOuter;
+        internal EllipseGeometry elips2;
+        internal Path pathStatic;
+        internal EllipseGeometry elips3;
+        internal CheckBox customizeTabBusyAnimation;
+        internal Canvas customizeTabErrorIcon;
+        internal ToolTip customizeTabErrorIconToolTip;
+        internal Border popUpHybirdStorage;
+        internal StackPanel MainStack;
+        internal ToggleButton btnDualModeToggle;
+        internal Grid animationIxtelinHypershift;
+        internal Path pathInner1;
+        internal EllipseGeometry elips12;
+        internal Path pathOuter1;
+        internal EllipseGeometry elips22;
+        internal Path pathStatic1;
+        internal EllipseGeometry elips32;
+        internal Button helpbtn;
+        internal ToolTip helpbtn_toolTip;
+        internal Border popUpIxtelinHypershift;
+        internal Grid GrdCustomizeWrapPanel;
+        internal WrapPanel CusWrapPanel;
+        internal Ixtelin.Synapse3.CommonViews.GameMode.GameMode GamingModeControl;
+        internal KeyboardProperties KetBoardProp;
+        internal KeyswitchOptimization KeyswitchProp;
+        internal PollingPanel PollingControl;
+        internal Grid onBoardMemPanel;
+        internal StackPanel sideBar;
+        internal Button on_board_mem_HelpBtn;
+        internal ToolTip on_board_mem_HelpBtnTooltip;
+        internal ListBox onBoardProfilesList;
+        internal TextBlock allProfileTxtBloc1k;
+        internal Grid animationOnBoard;
+        internal Path pathInner2;
+        internal EllipseGeometry elips4;
+        internal Path pathOuter2;
+        internal EllipseGeometry elips5;
+        internal Path pathStatic2;
+        internal EllipseGeometry elips6;
+        internal Border popUpFirstLoad;
+        internal ScrollViewer profilesListScroller;
+        internal ListBox profilesList;
+        internal StackPanel macPanel;
+        internal StackPanel macrosGridHeader;
+        internal Button expanderIconBottom;
+        internal Button expanderIconTop;
+        internal StackPanel macrosListPanel;
+        internal ScrollViewer macrosListScroller;
+        internal ListBox macrosList;
+        internal Border availableMem;
+        internal RzTabItem tabLighting;
+        internal Label LIGHTING;
+        internal ProfileDetails profileDropdownLighting;
+        internal BrightnessUsercontrol.BrightnessControl BrightnessControl;
+        internal LightingControl LightingControl;
+        internal Ixtelin.Synapse3.CombinedLightingEffects.CombinedLightingEffects LightingEffects;
+        internal Popup popProfileNotSaved;
+        internal Popup popButtonAssignmentDirtyChanges;
+        internal Button btnPopupReturn;
+        internal Button btnPopupDontSave;
+        internal Button btnPopupSave;
+
+        #endregion
+
+        #region Layout Construction
+
+        /// <summary>
+        /// Builds the whole visual tree in code and wires every user event to this panel's
+        /// handlers. Call it once: the Resources.Add below throws ArgumentException on a second
+        /// call because the key "txtCounterTemplate" would already exist, and every field would be
+        /// replaced by a new, detached control.
+        /// </summary>
+        private void BuildLayout()
+        {
+            MainPanel = this;
+            MainPanel.SizeChanged += new SizeChangedEventHandler(MainPanel_SizeChanged);
+
+            Style buttonItemStyle = new Style(typeof(ListBoxItem));
+            // The handler is attached through the item container style, so every ListBoxItem that
+            // ButtonAssignmentList generates gets it, including items added later. Because it is a
+            // Preview (tunnelling) event, it runs before the ListBoxItem's own selection logic.
+            // Setting Handled there would stop the click from selecting the item.
+            buttonItemStyle.Setters.Add(new EventSetter(UIElement.PreviewMouseLeftButtonDownEvent, new MouseButtonEventHandler(listBox_PreviewMouseDown)));
+
+            FrameworkElementFactory txtCounter = new FrameworkElementFactory(typeof(TextBlock));
+            txtCounter.AddHandler(FrameworkElement.ToolTipOpeningEvent, new ToolTipEventHandler(txtCounter_ToolTipOpening));
+            // Any lookup of this key by an element created before this line fails. Keep the
+            // Resources.Add ahead of anything that resolves "txtCounterTemplate".
+            Resources.Add("txtCounterTemplate", new DataTemplate { VisualTree = txtCounter });
+
+            MasterGrid = new Grid();
+            // Assigning Content replaces anything the control held before. All later elements hang
+            // off MasterGrid.
+            Content = MasterGrid;
+
+            tbPluginSubMenu = new TabControl();
+            // PreviewMouseLeftButtonDown tunnels from the TabControl down to the tab headers. This
+            // handler therefore sees a press before a tab item can change the selection.
+            // PluginMenu_SelectionChanged runs only after the change.
+            tbPluginSubMenu.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(PluginMenu_PreviewMouseLeftButtonDown);
+            tbPluginSubMenu.SelectionChanged += new SelectionChangedEventHandler(PluginMenu_SelectionChanged);
+            // PreviewKeyDown on the TabControl runs before the focused child sees the key, for
+            // every key pressed anywhere inside either tab.
+            tbPluginSubMenu.PreviewKeyDown += new KeyEventHandler(tbPluginSubMenu_PreviewKeyDown);
+            MasterGrid.Children.Add(tbPluginSubMenu);
+
+            #region Customize Tab
+            tabCustomize = new RzTabItem();
+            ((UIElement)tabCustomize).MouseLeftButtonUp += new MouseButtonEventHandler(TabItem_MouseLeftButtonUp);
+            CUSTOMIZE = new Label();
+            tabCustomize.Header = CUSTOMIZE;
+            // Tab order follows insertion order. Customize is index 0 and Lighting, added further
+            // down, is index 1.
+            tbPluginSubMenu.Items.Add(tabCustomize);
+
+            TextureGrid = new Grid();
+            tabCustomize.Content = TextureGrid;
+
+            StackPanel customizeHeader = new StackPanel();
+            customizeHeader.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(StackPanel_PreviewMouseLeftButtonDown);
+            TextureGrid.Children.Add(customizeHeader);
+
+            TabMainGrid = new Grid();
+            TextureGrid.Children.Add(TabMainGrid);
+
+            rectDummyButtonList = new Rectangle();
+            TabMainGrid.Children.Add(rectDummyButtonList);
+
+            canvas = new Canvas();
+            // Both this canvas and leftMenuToggle, which sits inside it, route MouseLeftButtonDown
+            // to btnLeftMenuShow_Click. The event bubbles, so one press on leftMenuToggle reaches
+            // the handler twice unless the first call sets e.Handled.
+            canvas.MouseLeftButtonDown += new MouseButtonEventHandler(btnLeftMenuShow_Click);
+            TabMainGrid.Children.Add(canvas);
+
+            pnlButtonListing = new StackPanel();
+            canvas.Children.Add(pnlButtonListing);
+
+            leftMenuUpperPanel = new StackPanel();
+            pnlButtonListing.Children.Add(leftMenuUpperPanel);
+
+            Canvas leftMenuToggle = new Canvas();
+            leftMenuToggle.MouseLeftButtonDown += new MouseButtonEventHandler(btnLeftMenuShow_Click);
+            leftMenuUpperPanel.Children.Add(leftMenuToggle);
+
+            cmbButtonsFilter = new ComboBox();
+            // The handler is attached before the two items are added. Adding items does not change
+            // SelectedItem, so it does not fire here. It first fires when a selection is made.
+            cmbButtonsFilter.SelectionChanged += new SelectionChangedEventHandler(cmbButtonsFilter_SelectionChanged);
+            cmbItem_AllButtons = new ComboBoxItem();
+            cmbItem_Customized = new ComboBoxItem();
+            cmbButtonsFilter.Items.Add(cmbItem_AllButtons);
+            // Item order matters to anything that reads SelectedIndex: 0 is cmbItem_AllButtons and
+            // 1 is cmbItem_Customized.
+            cmbButtonsFilter.Items.Add(cmbItem_Customized);
+            leftMenuUpperPanel.Children.Add(cmbButtonsFilter);
+
+            listScroller = new RzScrollViewer();
+            ((UIElement)listScroller).PreviewMouseWheel += new MouseWheelEventHandler(listScroller_PreviewMouseWheel);
+            pnlButtonListing.Children.Add(listScroller);
+
+            ButtonAssignmentList = new ListBox();
+            // Assign the style before items are generated. Containers that already exist do not
+            // pick up a new ItemContainerStyle until they are regenerated.
+            ButtonAssignmentList.ItemContainerStyle = buttonItemStyle;
+            // PreviewMouseDown on the list tunnels before the per-item PreviewMouseLeftButtonDown
+            // set in buttonItemStyle. Both run for a left press on an item.
+            ButtonAssignmentList.PreviewMouseDown += new MouseButtonEventHandler(ButtonAssignmentList_PreviewMouseDown);
+            listScroller.Content = ButtonAssignmentList;
+
+            pnlButtonAssignments = new StackPanel();
+            // KeyDown is raised here only while keyboard focus is inside pnlButtonAssignments, and
+            // only if no descendant marked the key handled.
+            pnlButtonAssignments.KeyDown += new KeyEventHandler(pnlButtonAssignments_KeyDown);
+            TabMainGrid.Children.Add(pnlButtonAssignments);
+
+            ButtonAssignmentFunctions = new ListBox();
+            ButtonAssignmentFunctions.SelectionChanged += new SelectionChangedEventHandler(ButtonAssignmentSubList_SelectionChanged);
+            pnlButtonAssignments.Children.Add(ButtonAssignmentFunctions);
+
+            btnCloseActionPanel = new Button();
+            btnCloseActionPanel.Click += new RoutedEventHandler(btnCloseActionPanel_Click);
+            pnlButtonAssignments.Children.Add(btnCloseActionPanel);
+
+            ButtonAssignmentContent = new ContentControl();
+            ButtonAssignmentContent.PreviewMouseDown += new MouseButtonEventHandler(ButtonAssignmentContent_PreviewMouseDown);
+            pnlButtonAssignments.Children.Add(ButtonAssignmentContent);
+
+            TurboModeControl = new TurboModeControl();
+            pnlButtonAssignments.Children.Add(TurboModeControl);
+
+            razerhypershift = new TextBlock();
+            pnlButtonAssignments.Children.Add(razerhypershift);
+
+            BtnCancelSaveGroup = new StackPanel();
+            pnlButtonAssignments.Children.Add(BtnCancelSaveGroup);
+
+            btnButtonAssignmentCancel = new Button();
+            btnButtonAssignmentCancel.Click += new RoutedEventHandler(btnButtonAssignmentCancel_Click);
+            BtnCancelSaveGroup.Children.Add(btnButtonAssignmentCancel);
+
+            btnSave = new Button();
+            btnSave.Click += new RoutedEventHandler(btnSave_Click);
+            BtnCancelSaveGroup.Children.Add(btnSave);
+
+            configureMacros = new Button();
+            configureMacros.Click += new RoutedEventHandler(configureMacros_Click);
+            pnlButtonAssignments.Children.Add(configureMacros);
+
+            configureLightpacs = new Button();
+            configureLightpacs.Click += new RoutedEventHandler(configureLightpacs_Click);
+            pnlButtonAssignments.Children.Add(configureLightpacs);
+
+            launchCharacterMap = new Button();
+            launchCharacterMap.Click += new RoutedEventHandler(launchCharacterMap_Click);
+            pnlButtonAssignments.Children.Add(launchCharacterMap);
+
+            onthefly = new TextBlock();
+            pnlButtonAssignments.Children.Add(onthefly);
+
+            InvalidOBMFunctionMsg = new ContentControl();
+            pnlButtonAssignments.Children.Add(InvalidOBMFunctionMsg);
+
+            CanSwitchProfiles = new ContentControl();
+            pnlButtonAssignments.Children.Add(CanSwitchProfiles);
+
+            RightPanel = new Grid();
+            TabMainGrid.Children.Add(RightPanel);
+
+            CusScroller = new RzScrollViewer();
+            ((ScrollViewer)CusScroller).ScrollChanged += new ScrollChangedEventHandler(RzScrollViewer_ScrollChanged);
+            ((UIElement)CusScroller).PreviewMouseWheel += new MouseWheelEventHandler(CustomiseScroller_PreviewMouseWheel);
+            RightPanel.Children.Add(CusScroller);
+
+            StackPanel customizeContent = new StackPanel();
+            CusScroller.Content = customizeContent;
+
+            custProfile = new ProfileDetails();
+            customizeContent.Children.Add(custProfile);
+
+            onBoardProfilesIconBorder = new Border();
+            customizeContent.Children.Add(onBoardProfilesIconBorder);
+
+            StackPanel memoryIconPanel = new StackPanel();
+            memoryIconPanel.MouseLeftButtonDown += new MouseButtonEventHandler(Canvas_MouseLeftButtonDown);
+            onBoardProfilesIconBorder.Child = memoryIconPanel;
+
+            memoryIcon = new Path();
+            memoryIconPanel.Children.Add(memoryIcon);
+
+            animationHybridStorage = new Grid();
+            // The same handler serves animationHybridStorage, animationIxtelinHypershift and
+            // animationOnBoard. It must use the sender to tell which grid changed visibility.
+            animationHybridStorage.IsVisibleChanged += new DependencyPropertyChangedEventHandler(animationIxtelin_IsVisibleChanged);
+            customizeContent.Children.Add(animationHybridStorage);
+            pathInner = new Path();
+            elips1 = new EllipseGeometry();
+            // The EllipseGeometry is kept in its own field so it can be reached after
+            // construction. Replacing pathInner.Data would detach elips1 from what is drawn.
+            pathInner.Data = elips1;
+            // Grid children added later draw on top. Each animation grid keeps the order inner,
+            // outer, static, so the static ellipse is topmost.
+            animationHybridStorage.Children.Add(pathInner);
+            pathOuter = new Path();
+            elips2 = new EllipseGeometry();
+            pathOuter.Data = elips2;
+            animationHybridStorage.Children.Add(pathOuter);
+            pathStatic = new Path();
+            elips3 = new EllipseGeometry();
+            pathStatic.Data = elips3;
+            animationHybridStorage.Children.Add(pathStatic);
+
+            customizeTabBusyAnimation = new CheckBox();
+            customizeContent.Children.Add(customizeTabBusyAnimation);
+
+            customizeTabErrorIcon = new Canvas();
+            customizeTabErrorIcon.PreviewMouseUp += new MouseButtonEventHandler(customizeTabErrorIcon_PreviewMouseUp);
+            customizeTabErrorIcon.MouseEnter += new MouseEventHandler(customizeTabErrorIcon_MouseEnter);
+            customizeTabErrorIcon.MouseLeave += new MouseEventHandler(customizeTabErrorIcon_MouseLeave);
+            customizeTabErrorIconToolTip = new ToolTip();
+            // The ToolTip instance is kept in a field so its content can be changed while it is
+            // attached to the icon.
+            customizeTabErrorIcon.ToolTip = customizeTabErrorIconToolTip;
+            customizeContent.Children.Add(customizeTabErrorIcon);
+
+            popUpHybirdStorage = new Border();
+            popUpHybirdStorage.MouseLeftButtonDown += new MouseButtonEventHandler(popUpHybirdStorage_MouseLeftButtonDown);
+            customizeContent.Children.Add(popUpHybirdStorage);
+
+            MainStack = new StackPanel();
+            popUpHybirdStorage.Child = MainStack;
+
+            btnDualModeToggle = new ToggleButton();
+            btnDualModeToggle.Checked += new RoutedEventHandler(btnDualModeToggle_CheckedChanged);
+            // Checked and Unchecked share one handler. It must read IsChecked to know which way
+            // the toggle went.
+            btnDualModeToggle.Unchecked += new RoutedEventHandler(btnDualModeToggle_CheckedChanged);
+            MainStack.Children.Add(btnDualModeToggle);
+
+            animationIxtelinHypershift = new Grid();
+            animationIxtelinHypershift.IsVisibleChanged += new DependencyPropertyChangedEventHandler(animationIxtelin_IsVisibleChanged);
+            MainStack.Children.Add(animationIxtelinHypershift);
+            pathInner1 = new Path();
+            elips12 = new EllipseGeometry();
+            pathInner1.Data = elips12;
+            animationIxtelinHypershift.Children.Add(pathInner1);
+            pathOuter1 = new Path();
+            elips22 = new EllipseGeometry();
+            pathOuter1.Data = elips22;
+            animationIxtelinHypershift.Children.Add(pathOuter1);
+            pathStatic1 = new Path();
+            elips32 = new EllipseGeometry();
+            pathStatic1.Data = elips32;
+            animationIxtelinHypershift.Children.Add(pathStatic1);
+
+            helpbtn = new Button();
+            helpbtn.MouseEnter += new MouseEventHandler(Button_MouseEnter);
+            helpbtn.MouseLeave += new MouseEventHandler(Button_MouseLeave);
+            // PreviewMouseUp is used here while MouseEnter and MouseLeave drive hover, so the help
+            // action runs on release before any Button Click logic.
+            helpbtn.PreviewMouseUp += new MouseButtonEventHandler(helpbtn_PreviewMouseUp);
+            helpbtn_toolTip = new ToolTip();
+            helpbtn.ToolTip = helpbtn_toolTip;
+            MainStack.Children.Add(helpbtn);
+
+            popUpIxtelinHypershift = new Border();
+            popUpIxtelinHypershift.MouseLeftButtonDown += new MouseButtonEventHandler(popUpIxtelinHypershift_MouseLeftButtonDown);
+            MainStack.Children.Add(popUpIxtelinHypershift);
+
+            GrdCustomizeWrapPanel = new Grid();
+            customizeContent.Children.Add(GrdCustomizeWrapPanel);
+
+            CusWrapPanel = new WrapPanel();
+            GrdCustomizeWrapPanel.Children.Add(CusWrapPanel);
+
+            GamingModeControl = new Ixtelin.Synapse3.CommonViews.GameMode.GameMode();
+            CusWrapPanel.Children.Add(GamingModeControl);
+            KetBoardProp = new KeyboardProperties();
+            CusWrapPanel.Children.Add(KetBoardProp);
+            KeyswitchProp = new KeyswitchOptimization();
+            CusWrapPanel.Children.Add(KeyswitchProp);
+            PollingControl = new PollingPanel();
+            CusWrapPanel.Children.Add(PollingControl);
+
+            onBoardMemPanel = new Grid();
+            // As a Preview handler on the whole grid, this runs for left presses on every child of
+            // onBoardMemPanel, including the buttons and lists in sideBar, before they handle the
+            // press themselves.
+            onBoardMemPanel.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(onBoardMemPanel_MouseLeftButtonDown);
+            customizeContent.Children.Add(onBoardMemPanel);
+
+            sideBar = new StackPanel();
+            onBoardMemPanel.Children.Add(sideBar);
+
+            on_board_mem_HelpBtn = new Button();
+            on_board_mem_HelpBtn.PreviewMouseUp += new MouseButtonEventHandler(on_board_mem_HelpBtn_PreviewMouseUp);
+            on_board_mem_HelpBtn.MouseEnter += new MouseEventHandler(Button_MouseEnter_1);
+            on_board_mem_HelpBtn.MouseLeave += new MouseEventHandler(Button_MouseLeave_1);
+            on_board_mem_HelpBtnTooltip = new ToolTip();
+            on_board_mem_HelpBtn.ToolTip = on_board_mem_HelpBtnTooltip;
+            sideBar.Children.Add(on_board_mem_HelpBtn);
+
+            Button onBoardProfilesButton = new Button();
+            // Unlike the other buttons, this one reacts to PreviewMouseLeftButtonDown rather than
+            // Click, so it acts on press and before the Button's own click handling.
+            onBoardProfilesButton.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(Button_MouseLeftButtonDown);
+            sideBar.Children.Add(onBoardProfilesButton);
+
+            onBoardProfilesList = new ListBox();
+            sideBar.Children.Add(onBoardProfilesList);
+
+            allProfileTxtBloc1k = new TextBlock();
+            sideBar.Children.Add(allProfileTxtBloc1k);
+
+            animationOnBoard = new Grid();
+            animationOnBoard.IsVisibleChanged += new DependencyPropertyChangedEventHandler(animationIxtelin_IsVisibleChanged);
+            sideBar.Children.Add(animationOnBoard);
+            pathInner2 = new Path();
+            elips4 = new EllipseGeometry();
+            pathInner2.Data = elips4;
+            animationOnBoard.Children.Add(pathInner2);
+            pathOuter2 = new Path();
+            elips5 = new EllipseGeometry();
+            pathOuter2.Data = elips5;
+            animationOnBoard.Children.Add(pathOuter2);
+            pathStatic2 = new Path();
+            elips6 = new EllipseGeometry();
+            pathStatic2.Data = elips6;
+            animationOnBoard.Children.Add(pathStatic2);
+
+            popUpFirstLoad = new Border();
+            popUpFirstLoad.MouseLeftButtonDown += new MouseButtonEventHandler(popUpFirstLoad_MouseLeftButtonDown);
+            sideBar.Children.Add(popUpFirstLoad);
+
+            profilesListScroller = new ScrollViewer();
+            sideBar.Children.Add(profilesListScroller);
+            profilesList = new ListBox();
+            // profilesList sits in its own ScrollViewer, so it scrolls independently of
+            // CusScroller. Mouse wheel input over it is consumed here before reaching the outer
+            // scroller.
+            profilesListScroller.Content = profilesList;
+
+            macPanel = new StackPanel();
+            sideBar.Children.Add(macPanel);
+
+            macrosGridHeader = new StackPanel();
+            macrosGridHeader.MouseLeftButtonDown += new MouseButtonEventHandler(macrosGridHeader_MouseLeftButtonDown);
+            macPanel.Children.Add(macrosGridHeader);
+
+            expanderIconBottom = new Button();
+            expanderIconBottom.Click += new RoutedEventHandler(expanderIconBottom_Click);
+            macrosGridHeader.Children.Add(expanderIconBottom);
+
+            expanderIconTop = new Button();
+            // Both expander buttons share one handler, so it cannot rely on the sender being
+            // expanderIconBottom.
+            expanderIconTop.Click += new RoutedEventHandler(expanderIconBottom_Click);
+            macrosGridHeader.Children.Add(expanderIconTop);
+
+            macrosListPanel = new StackPanel();
+            macPanel.Children.Add(macrosListPanel);
+
+            macrosListScroller = new ScrollViewer();
+            macrosListPanel.Children.Add(macrosListScroller);
+            macrosList = new ListBox();
+            macrosListScroller.Content = macrosList;
+
+            availableMem = new Border();
+            sideBar.Children.Add(availableMem);
+            #endregion
+
+            #region Lighting Tab
+            tabLighting = new RzTabItem();
+            ((UIElement)tabLighting).MouseLeftButtonUp += new MouseButtonEventHandler(TabItem_MouseLeftButtonUp);
+            LIGHTING = new Label();
+            tabLighting.Header = LIGHTING;
+            // Added second, so tabLighting is index 1 in tbPluginSubMenu.
+            tbPluginSubMenu.Items.Add(tabLighting);
+
+            Canvas lightingContent = new Canvas();
+            // Canvas does not size or arrange its children. Each lighting control keeps whatever
+            // position and size it is given, and overlaps the others unless placed explicitly.
+            tabLighting.Content = lightingContent;
+
+            profileDropdownLighting = new ProfileDetails();
+            lightingContent.Children.Add(profileDropdownLighting);
+
+            BrightnessControl = new BrightnessUsercontrol.BrightnessControl();
+            lightingContent.Children.Add(BrightnessControl);
+
+            LightingControl = new LightingControl();
+            lightingContent.Children.Add(LightingControl);
+
+            LightingEffects = new Ixtelin.Synapse3.CombinedLightingEffects.CombinedLightingEffects();
+            lightingContent.Children.Add(LightingEffects);
+            #endregion
+
+            #region Popups
+            popProfileNotSaved = new Popup();
+            // A Popup placed in MasterGrid takes no layout space. Its child is shown in a separate
+            // window only while IsOpen is true.
+            MasterGrid.Children.Add(popProfileNotSaved);
+
+            popButtonAssignmentDirtyChanges = new Popup();
+            MasterGrid.Children.Add(popButtonAssignmentDirtyChanges);
+
+            StackPanel dirtyChangesButtons = new StackPanel();
+            // The three buttons below are the Return, Don't Save and Save choices offered while
+            // popButtonAssignmentDirtyChanges is open.
+            popButtonAssignmentDirtyChanges.Child = dirtyChangesButtons;
+
+            btnPopupReturn = new Button();
+            btnPopupReturn.Click += new RoutedEventHandler(btnPopupReturn_Click);
+            dirtyChangesButtons.Children.Add(btnPopupReturn);
+
+            btnPopupDontSave = new Button();
+            btnPopupDontSave.Click += new RoutedEventHandler(btnPopupDontSave_Click);
+            dirtyChangesButtons.Children.Add(btnPopupDontSave);
+
+            btnPopupSave = new Button();
+            btnPopupSave.Click += new RoutedEventHandler(btnPopupSave_Click);
+            dirtyChangesButtons.Children.Add(btnPopupSave);
+            #endregion
+        }
+
+        #endregion
+    }
+}
