@@ -1,0 +1,92 @@
+// Stand-in for the configurator host's framework (Ixtelin.Synapse3.ButtonAssignment): the small WPF parts the function editors are built from.
+using System;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Data;
+
+namespace Ixtelin.Synapse3.ButtonAssignment
+{
+    /// <summary>
+    /// Builds the bound parts of the function editors (code only, no XAML).
+    /// </summary>
+    internal static class EditorParts
+    {
+        /// <summary>
+        /// A caption line.
+        /// </summary>
+        public static TextBlock Caption(string text)
+        {
+            return new TextBlock { Text = text, Margin = new Thickness(0, 4, 0, 2), TextWrapping = TextWrapping.Wrap };
+        }
+
+        /// <summary>
+        /// A text line bound (one way) to a model property.
+        /// </summary>
+        public static TextBlock BoundText(string path)
+        {
+            var text = new TextBlock { Margin = new Thickness(0, 2, 0, 2), TextWrapping = TextWrapping.Wrap };
+            text.SetBinding(TextBlock.TextProperty, new Binding(path) { Mode = BindingMode.OneWay });
+            return text;
+        }
+
+        /// <summary>
+        /// A drop-down list whose items and selected item are bound to the model.
+        /// </summary>
+        public static ComboBox Choice(string itemsPath, string selectedPath, string displayPath)
+        {
+            var combo = new ComboBox { Margin = new Thickness(0, 2, 0, 2), MinWidth = 200 };
+            if (!string.IsNullOrEmpty(displayPath))
+            {
+                combo.DisplayMemberPath = displayPath;
+            }
+            combo.SetBinding(ItemsControl.ItemsSourceProperty, new Binding(itemsPath) { Mode = BindingMode.OneWay });
+            combo.SetBinding(System.Windows.Controls.Primitives.Selector.SelectedItemProperty, new Binding(selectedPath) { Mode = BindingMode.TwoWay });
+            return combo;
+        }
+
+        /// <summary>
+        /// A drop-down list of the distinct values of an enum, its selected item bound to the model.
+        /// </summary>
+        public static ComboBox EnumChoice(Type enumType, string selectedPath)
+        {
+            var combo = new ComboBox { Margin = new Thickness(0, 2, 0, 2), MinWidth = 200 };
+            combo.ItemsSource = Enum.GetValues(enumType).Cast<object>().Distinct().ToList();
+            combo.SetBinding(System.Windows.Controls.Primitives.Selector.SelectedItemProperty, new Binding(selectedPath) { Mode = BindingMode.TwoWay });
+            return combo;
+        }
+
+        /// <summary>
+        /// A check box bound two way to a bool model property.
+        /// </summary>
+        public static CheckBox Check(string caption, string path)
+        {
+            var check = new CheckBox { Content = caption, Margin = new Thickness(0, 2, 0, 2) };
+            check.SetBinding(System.Windows.Controls.Primitives.ToggleButton.IsCheckedProperty, new Binding(path) { Mode = BindingMode.TwoWay });
+            return check;
+        }
+
+        /// <summary>
+        /// A text box bound two way to a model property, updated on each change.
+        /// </summary>
+        public static TextBox Input(string path)
+        {
+            var box = new TextBox { Margin = new Thickness(0, 2, 0, 2), MinWidth = 200 };
+            box.SetBinding(TextBox.TextProperty, new Binding(path) { Mode = BindingMode.TwoWay, UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged });
+            return box;
+        }
+
+        /// <summary>
+        /// A vertical panel holding the given parts.
+        /// </summary>
+        public static StackPanel Stack(params UIElement[] parts)
+        {
+            var panel = new StackPanel { Margin = new Thickness(4) };
+            foreach (var part in parts)
+            {
+                panel.Children.Add(part);
+            }
+            return panel;
+        }
+    }
+}

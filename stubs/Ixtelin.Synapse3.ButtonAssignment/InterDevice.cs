@@ -1,0 +1,84 @@
+// Stand-in for the configurator host's framework (Ixtelin.Synapse3.ButtonAssignment): the inter-device editor and its X/Y sensitivity values.
+using System.Windows.Controls;
+using Ixtelin.Synapse3.ButtonAssignmentBaseModel;
+using Ixtelin.Synapse3.Common;
+using Ixtelin.Synapse3.Model;
+
+namespace Ixtelin.Synapse3.ButtonAssignment
+{
+    /// <summary>
+    /// Editor for an action on another connected device (InterdeviceModel: device, option, sensitivity,
+    /// profile or key map, light pack switch).
+    /// </summary>
+    public class InterDevice : UserControl, BtnAssignmentScreenInterface
+    {
+        /// <summary>
+        /// Builds the editor.
+        /// </summary>
+        public InterDevice()
+        {
+            Content = EditorParts.Stack(
+                EditorParts.Caption("Device:"),
+                EditorParts.Choice("ConnectedDevices", "SelectedDevice", "Device.Name"),
+                EditorParts.Caption("Action:"),
+                EditorParts.Choice("Options", "SelectedOption", "Option"),
+                EditorParts.Caption("Sensitivity:"),
+                EditorParts.Choice("ObjSensitivityModel.SensitivityTypes", "ObjSensitivityModel.SelectedType", "Type"),
+                EditorParts.Check("Separate X and Y sensitivity", "ObjSensitivityModel.Stage.IsXYSensitivityEnabled"),
+                EditorParts.Caption("X:"),
+                EditorParts.Input("ObjSensitivityModel.Stage.XValue"),
+                EditorParts.Caption("Y:"),
+                EditorParts.Input("ObjSensitivityModel.Stage.YValue"),
+                EditorParts.Caption("Profile or key map action:"),
+                EditorParts.EnumChoice(typeof(InterDevice_ProfileNavigationAssignment), "SelectedProfileAction"),
+                EditorParts.Caption("Profile:"),
+                EditorParts.Choice("DeviceProfiles", "SelectedProfile", "Name"),
+                EditorParts.Check("Also switch the light pack", "SwitchLightpacsProfile"),
+                EditorParts.Caption("Key map:"),
+                EditorParts.Choice("KeyMappingProfiles", "SelectedKeyMappingProfile", "Name"),
+                EditorParts.Check("Also switch the light pack", "SwitchLightpacsKeymap"));
+        }
+
+        /// <summary>
+        /// The X/Y sensitivity entered in the editor (from its model's sensitivity stage).
+        /// </summary>
+        public MouseDPIModel GetMouseDPIModel
+        {
+            get
+            {
+                var stage = (DataContext as InterdeviceModel)?.ObjSensitivityModel?.Stage;
+                if (stage == null)
+                {
+                    return new MouseDPIModel();
+                }
+                return new MouseDPIModel
+                {
+                    IsXYSensitivity = stage.IsXYSensitivityEnabled,
+                    X = stage.XValue,
+                    Y = stage.YValue
+                };
+            }
+        }
+    }
+
+    /// <summary>
+    /// Mouse sensitivity values: separate X/Y or not, and the X and Y values.
+    /// </summary>
+    public class MouseDPIModel
+    {
+        /// <summary>
+        /// True when X and Y are set separately.
+        /// </summary>
+        public bool IsXYSensitivity { get; set; }
+
+        /// <summary>
+        /// X sensitivity.
+        /// </summary>
+        public int X { get; set; }
+
+        /// <summary>
+        /// Y sensitivity.
+        /// </summary>
+        public int Y { get; set; }
+    }
+}
