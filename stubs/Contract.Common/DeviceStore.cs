@@ -82,6 +82,7 @@ namespace Contract.Common
                     }
                     _nextHandle = Math.Max(_nextHandle, profile.Device.Handle) + 1;
                     entry = new DeviceEntry { Device = profile.Device };
+                    entry.DefaultMappings.AddRange(DeviceKeys.DefaultMappings(profile.Device));
                     _devices.Add(entry);
                 }
                 device = entry.Device;

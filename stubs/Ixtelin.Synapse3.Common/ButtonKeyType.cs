@@ -36,17 +36,17 @@ namespace Ixtelin.Synapse3.Common
         wheelleft = 8,
         TILT_LEFT = wheelleft,
 
-        [StringValue("DKM_WHEEL_RIGHT")]
+        [StringValue("DIAL_RIGHT_ROTATION")]
         wheelright = 9,
         TILT_RIGHT = wheelright,
 
         [StringValue("DPILEFT")]
         DPI_HORIZONTAL_LEFT = 10,
 
-        [StringValue("DKM_DIAL_3")]
+        [StringValue("DIAL_LEFT_ROTATION")]
         clickButtonMR = 11,
 
-        [StringValue("MouseMiddle")]
+        [StringValue("DIAL_CLICK")]
         clickButtonMMR = 12,
 
         [StringValue("DKM_PROFILE_1")]

@@ -38,17 +38,17 @@ namespace Ixtelin.Synapse3.Common
         DKM_WHEEL_LEFT = 9,
         TILTLEFT = DKM_WHEEL_LEFT,
 
-        [StringValue("DKM_WHEEL_RIGHT")]
+        [StringValue("DIAL_RIGHT_ROTATION")]
         DKM_WHEEL_RIGHT = 10,
         TILTRIGHT = DKM_WHEEL_RIGHT,
 
         [StringValue("DPILEFT")]
         DPILEFT = 11,
 
-        [StringValue("DKM_DIAL_3")]
+        [StringValue("DIAL_LEFT_ROTATION")]
         DKM_DIAL_3 = 12,
 
-        [StringValue("MouseMiddle")]
+        [StringValue("DIAL_CLICK")]
         MouseMiddle = 13,
 
         [StringValue("DKM_PROFILE_1")]
