@@ -1,5 +1,4 @@
 using Ixtelin.Synapse3.Common;
-using Ixtelin.Synapse3.JamieT2V2ViewModel;
 using Contract.Common;
 using Ixtelin.Synapse3.JamieChromaCustomizeView;
 

@@ -1,0 +1,35 @@
+namespace Ixtelin.Synapse3.Model
+{
+    /// <summary>
+    /// The model of a profile's brightness control (its DataContext).
+    /// </summary>
+    public class JamieChromaBrightness : ObservableObjectModel
+    {
+        private bool isAnimation;
+
+        /// <summary>
+        /// Whether the control shows its busy animation while the profile's lighting loads.
+        /// </summary>
+        public bool IsAnimation
+        {
+            get { return isAnimation; }
+            set { SetProperty(ref isAnimation, value); }
+        }
+    }
+
+    /// <summary>
+    /// The model of a profile's lighting control (its DataContext). The control keeps the
+    /// lighting it loads for the device and profile it is given, so this holds no state of its own.
+    /// </summary>
+    public class JamieChromaLighting : ObservableObjectModel
+    {
+    }
+
+    /// <summary>
+    /// The model of a profile's polling rate control (its DataContext). The control keeps the
+    /// chosen rate itself, so this holds no state of its own.
+    /// </summary>
+    public class JamieChromaSensitivityPollingRate : ObservableObjectModel
+    {
+    }
+}
