@@ -6,7 +6,6 @@ using Ixtelin.Synapse3.ButtonAssignmentBaseModel;
 using Ixtelin.Synapse3.Common;
 using Ixtelin.Synapse3.Model;
 using Ixtelin.Synapse3.ProfileControl;
-using Contract.Lighting;
 
 namespace Ixtelin.JamieChroma.UI
 {
@@ -61,6 +60,7 @@ namespace Ixtelin.JamieChroma.UI
                     ((SensitivityModel)getSetObjIBaseModel).Stage.XValue = ((SensitivityModel)value).Stage.XValue;
                     ((SensitivityModel)getSetObjIBaseModel).Stage.YValue = ((SensitivityModel)value).Stage.YValue;
                     ((SensitivityModel)getSetObjIBaseModel).SensitivityStages = ((SensitivityModel)value).SensitivityStages;
+                    ((SensitivityModel)getSetObjIBaseModel).PropertyChanged += ObjSensitivityModel_PropertyChanged;
                 }
                 else if (value.GetType() == typeof(MacrosConfigrationModel))
                 {
@@ -320,7 +320,7 @@ namespace Ixtelin.JamieChroma.UI
                 {
                     // A SelectedProfileAction of -1 is treated as no action chosen. Save stays off
                     // even when profiles exist.
-                    if (((SwitchProfileModel)GetSetObjIBaseModel).AllProfiles.Count == 0 || ((SwitchProfileModel)GetSetObjIBaseModel).SelectedProfileAction == -1)
+                    if (((SwitchProfileModel)GetSetObjIBaseModel).AllProfiles.Count == 0 || (int)((SwitchProfileModel)GetSetObjIBaseModel).SelectedProfileAction == -1)
                         DisableCancelSaveButton();
                     else
                         EnableCancelSaveButton();
@@ -367,7 +367,7 @@ namespace Ixtelin.JamieChroma.UI
                 if (assignment == string.Empty)
                 {
                     // Save needs both a connected device and a chosen profile action (not -1).
-                    if (((InterdeviceModel)GetSetObjIBaseModel).ConnectedDevices.Count == 0 || ((InterdeviceModel)GetSetObjIBaseModel).SelectedProfileAction == -1)
+                    if (((InterdeviceModel)GetSetObjIBaseModel).ConnectedDevices.Count == 0 || (int)((InterdeviceModel)GetSetObjIBaseModel).SelectedProfileAction == -1)
                         DisableCancelSaveButton();
                     else
                         EnableCancelSaveButton();

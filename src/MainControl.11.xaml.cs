@@ -2,20 +2,11 @@ using Contract.MappingsLib;
 using Gma.System.MouseKeyHook;
 using Ixtelin.Synapse3.ButtonAssignment;
 using Ixtelin.Synapse3.ButtonAssignmentFunctionHelper;
-using Ixtelin.Synapse3.ButtonModel;
-using Ixtelin.Synapse3.ButtonSave;
 using Ixtelin.Synapse3.Common;
-using Ixtelin.Synapse3.ConfigAreaExtensions;
-using Ixtelin.Synapse3.ConfiguratorPlugins;
-using Ixtelin.Synapse3.JamieChroma.ViewModel;
-using Ixtelin.Synapse3.KeyboardFunctionModel;
-using Ixtelin.Synapse3.LightingEffectsViewModel;
 using Ixtelin.Synapse3.Logging;
-using Ixtelin.Synapse3.Macro;
 using Ixtelin.Synapse3.Model;
 using Ixtelin.Synapse3.ProfileControl;
 using Ixtelin.Synapse3.SwitchProfile;
-using Ixtelin.Synapse3.TopViewPlugin;
 using Ixtelin.Synapse3.TurboMode;
 using Ixtelin.Synapse3.ViewModel;
 using System;
@@ -29,7 +20,6 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using Contract.MacroLib;
-using Synapse3.Macros.Common.Utilites;
 
 namespace Ixtelin.JamieChroma.UI
 {

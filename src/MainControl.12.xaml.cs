@@ -15,7 +15,6 @@ using Contract.MappingsLib;
 using Ixtelin.Synapse3.AdvancedLightingEffects;
 using Ixtelin.Synapse3.Common;
 using Ixtelin.Synapse3.CommonResources;
-using Ixtelin.Synapse3.CommonVMs;
 using Ixtelin.Synapse3.Configurator.Plugins;
 using Ixtelin.Synapse3.ProfileControl;
 using Ixtelin.Synapse3.CombinedLightingEffects;
@@ -27,9 +26,6 @@ using Ixtelin.Synapse3.Logging;
 using Ixtelin.Synapse3.Model;
 using Synapse3.Macros.Common.Utilities;
 using Ixtelin.Synapse3.ButtonAssignmentFunctionHelper;
-using Ixtelin.Synapse3.MouseFunction;
-using Ixtelin.Synapse3.KeyboardFunction;
-using Synapse3.Macros.Output.Base;
 using Ixtelin.Synapse3.SaveRemappedButton;
 using Ixtelin.Synapse3.DynamicTabMenuControl;
 
@@ -214,7 +210,7 @@ namespace Ixtelin.JamieChroma.UI
             {
                 // The handler is attached only after the snapshot, so setting the initial values
                 // above raises no change handling.
-                model.PropertyChanged += MacrosConfigurationModel_PropertyChanged;
+                ((MacrosConfigrationModel)GetSetObjIBaseModel).PropertyChanged += MacrosConfigurationModel_PropertyChanged;
 
                 //Check if Macro is Valid
                 Macro objMacro = new MacroClient().Get(model.SelectedMacro.Guid);

@@ -5,23 +5,17 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Ixtelin.Synapse3.Common;
 using Ixtelin.Synapse3.ViewModel;
-using Ixtelin.Synapse3.Common.Util;
-using Ixtelin.Synapse3.Common.Services;
 using Ixtelin.Synapse3.ButtonAssignment;
-using Ixtelin.Synapse3.PlugInCustomControl;
 using System.Threading;
 using System.Globalization;
 using Ixtelin.Synapse3.Logging;
-using Ixtelin.Synapse3.Common.Wrapper;
 using Synapse3.Macros.Common.Utilities;
 using Ixtelin.Synapse3.Model;
 using System.Windows.Shell;
 using System.Resources;
 using System.Windows.Media.Animation;
-using Contract.Common.Parsers;
 using System.Windows.Media.Effects;
 using Ixtelin.Synapse3.DynamicTabMenuControl;
-using Ixtelin.Synapse3.Resources;
 
 namespace Ixtelin.JamieChroma.UI
 {

@@ -3,6 +3,7 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Windows.Media;
+using System.Windows.Media.Animation;
 using System.Windows.Shapes;
 using Ixtelin.Synapse3.CommonResources.Common;
 using Ixtelin.Synapse3.KeyboardPropertiesControl;
@@ -114,6 +115,7 @@ namespace Ixtelin.JamieChroma.UI
         internal BrightnessUsercontrol.BrightnessControl BrightnessControl;
         internal LightingControl LightingControl;
         internal Ixtelin.Synapse3.CombinedLightingEffects.CombinedLightingEffects LightingEffects;
+        internal UserControl IDLightingEffects;
         internal Popup popProfileNotSaved;
         internal Popup popButtonAssignmentDirtyChanges;
         internal Button btnPopupReturn;
@@ -133,6 +135,8 @@ namespace Ixtelin.JamieChroma.UI
         private void BuildLayout()
         {
             MainPanel = this;
+            // The panel's own name scope, so that FindName finds the elements registered below.
+            NameScope.SetNameScope(this, new NameScope());
             MainPanel.SizeChanged += new SizeChangedEventHandler(MainPanel_SizeChanged);
 
             Style buttonItemStyle = new Style(typeof(ListBoxItem));
@@ -147,6 +151,16 @@ namespace Ixtelin.JamieChroma.UI
             // Any lookup of this key by an element created before this line fails. Keep the
             // Resources.Add ahead of anything that resolves "txtCounterTemplate".
             Resources.Add("txtCounterTemplate", new DataTemplate { VisualTree = txtCounter });
+
+            // The busy animation that the Tag of each animation grid names: the grid's paths pulse
+            // while the grid is visible (animationIxtelin_IsVisibleChanged begins and stops it).
+            DoubleAnimation busyPulse = new DoubleAnimation(1, 0.3, new Duration(System.TimeSpan.FromSeconds(0.8)));
+            busyPulse.AutoReverse = true;
+            busyPulse.RepeatBehavior = RepeatBehavior.Forever;
+            Storyboard.SetTargetProperty(busyPulse, new PropertyPath(UIElement.OpacityProperty));
+            Storyboard busyStoryboard = new Storyboard();
+            busyStoryboard.Children.Add(busyPulse);
+            Resources.Add("busyAnimationStoryboard", new BeginStoryboard { Storyboard = busyStoryboard });
 
             MasterGrid = new Grid();
             // Assigning Content replaces anything the control held before. All later elements hang
@@ -166,8 +180,15 @@ namespace Ixtelin.JamieChroma.UI
 
             #region Customize Tab
             tabCustomize = new RzTabItem();
+            tabCustomize.Name = "tabCustomize";
             ((UIElement)tabCustomize).MouseLeftButtonUp += new MouseButtonEventHandler(TabItem_MouseLeftButtonUp);
             CUSTOMIZE = new Label();
+            CUSTOMIZE.Name = "CUSTOMIZE";
+            CUSTOMIZE.Content = "CUSTOMIZE";
+            RegisterName(CUSTOMIZE.Name, CUSTOMIZE);
+            CUSTOMIZE.MouseLeftButtonDown += new MouseButtonEventHandler(TabItem_MouseLeftButtonDown);
+            CUSTOMIZE.MouseEnter += new MouseEventHandler(TabItem_MouseEnter);
+            CUSTOMIZE.MouseLeave += new MouseEventHandler(TabItem_MouseLeave);
             tabCustomize.Header = CUSTOMIZE;
             // Tab order follows insertion order. Customize is index 0 and Lighting, added further
             // down, is index 1.
@@ -187,10 +208,8 @@ namespace Ixtelin.JamieChroma.UI
             TabMainGrid.Children.Add(rectDummyButtonList);
 
             canvas = new Canvas();
-            // Both this canvas and leftMenuToggle, which sits inside it, route MouseLeftButtonDown
-            // to btnLeftMenuShow_Click. The event bubbles, so one press on leftMenuToggle reaches
-            // the handler twice unless the first call sets e.Handled.
-            canvas.MouseLeftButtonDown += new MouseButtonEventHandler(btnLeftMenuShow_Click);
+            // Only leftMenuToggle, which sits on this canvas, routes MouseLeftButtonDown to
+            // btnLeftMenuShow_Click, so one press on it toggles the button list once.
             TabMainGrid.Children.Add(canvas);
 
             pnlButtonListing = new StackPanel();
@@ -199,16 +218,24 @@ namespace Ixtelin.JamieChroma.UI
             leftMenuUpperPanel = new StackPanel();
             pnlButtonListing.Children.Add(leftMenuUpperPanel);
 
+            // The toggle stays on the canvas beside the list (227 wide, as ShowHideButtonMapping is
+            // called), outside the list it hides, so the list can be shown again.
             Canvas leftMenuToggle = new Canvas();
+            leftMenuToggle.Width = 16;
+            leftMenuToggle.Height = 48;
+            leftMenuToggle.Background = Brushes.Gray;
+            Canvas.SetLeft(leftMenuToggle, 227);
             leftMenuToggle.MouseLeftButtonDown += new MouseButtonEventHandler(btnLeftMenuShow_Click);
-            leftMenuUpperPanel.Children.Add(leftMenuToggle);
+            canvas.Children.Add(leftMenuToggle);
 
             cmbButtonsFilter = new ComboBox();
             // The handler is attached before the two items are added. Adding items does not change
             // SelectedItem, so it does not fire here. It first fires when a selection is made.
             cmbButtonsFilter.SelectionChanged += new SelectionChangedEventHandler(cmbButtonsFilter_SelectionChanged);
             cmbItem_AllButtons = new ComboBoxItem();
+            cmbItem_AllButtons.Content = "ALL BUTTONS";
             cmbItem_Customized = new ComboBoxItem();
+            cmbItem_Customized.Content = "CUSTOMIZED";
             cmbButtonsFilter.Items.Add(cmbItem_AllButtons);
             // Item order matters to anything that reads SelectedIndex: 0 is cmbItem_AllButtons and
             // 1 is cmbItem_Customized.
@@ -239,6 +266,7 @@ namespace Ixtelin.JamieChroma.UI
             pnlButtonAssignments.Children.Add(ButtonAssignmentFunctions);
 
             btnCloseActionPanel = new Button();
+            btnCloseActionPanel.Content = "CLOSE";
             btnCloseActionPanel.Click += new RoutedEventHandler(btnCloseActionPanel_Click);
             pnlButtonAssignments.Children.Add(btnCloseActionPanel);
 
@@ -256,22 +284,27 @@ namespace Ixtelin.JamieChroma.UI
             pnlButtonAssignments.Children.Add(BtnCancelSaveGroup);
 
             btnButtonAssignmentCancel = new Button();
+            btnButtonAssignmentCancel.Content = "CANCEL";
             btnButtonAssignmentCancel.Click += new RoutedEventHandler(btnButtonAssignmentCancel_Click);
             BtnCancelSaveGroup.Children.Add(btnButtonAssignmentCancel);
 
             btnSave = new Button();
+            btnSave.Content = "SAVE";
             btnSave.Click += new RoutedEventHandler(btnSave_Click);
             BtnCancelSaveGroup.Children.Add(btnSave);
 
             configureMacros = new Button();
+            configureMacros.Content = "CONFIGURE MACROS";
             configureMacros.Click += new RoutedEventHandler(configureMacros_Click);
             pnlButtonAssignments.Children.Add(configureMacros);
 
             configureLightpacs = new Button();
+            configureLightpacs.Content = "CONFIGURE LIGHTING";
             configureLightpacs.Click += new RoutedEventHandler(configureLightpacs_Click);
             pnlButtonAssignments.Children.Add(configureLightpacs);
 
             launchCharacterMap = new Button();
+            launchCharacterMap.Content = "CHARACTER MAP";
             launchCharacterMap.Click += new RoutedEventHandler(launchCharacterMap_Click);
             pnlButtonAssignments.Children.Add(launchCharacterMap);
 
@@ -299,6 +332,8 @@ namespace Ixtelin.JamieChroma.UI
             customizeContent.Children.Add(custProfile);
 
             onBoardProfilesIconBorder = new Border();
+            onBoardProfilesIconBorder.MouseEnter += new MouseEventHandler(onBoardProfilesIconBorder_MouseEnter);
+            onBoardProfilesIconBorder.MouseLeave += new MouseEventHandler(onBoardProfilesIconBorder_MouseLeave);
             customizeContent.Children.Add(onBoardProfilesIconBorder);
 
             StackPanel memoryIconPanel = new StackPanel();
@@ -309,6 +344,7 @@ namespace Ixtelin.JamieChroma.UI
             memoryIconPanel.Children.Add(memoryIcon);
 
             animationHybridStorage = new Grid();
+            animationHybridStorage.Tag = "busyAnimationStoryboard";
             // The same handler serves animationHybridStorage, animationIxtelinHypershift and
             // animationOnBoard. It must use the sender to tell which grid changed visibility.
             animationHybridStorage.IsVisibleChanged += new DependencyPropertyChangedEventHandler(animationIxtelin_IsVisibleChanged);
@@ -348,6 +384,7 @@ namespace Ixtelin.JamieChroma.UI
             customizeContent.Children.Add(popUpHybirdStorage);
 
             MainStack = new StackPanel();
+            RegisterName("MainStack", MainStack);
             popUpHybirdStorage.Child = MainStack;
 
             btnDualModeToggle = new ToggleButton();
@@ -358,6 +395,7 @@ namespace Ixtelin.JamieChroma.UI
             MainStack.Children.Add(btnDualModeToggle);
 
             animationIxtelinHypershift = new Grid();
+            animationIxtelinHypershift.Tag = "busyAnimationStoryboard";
             animationIxtelinHypershift.IsVisibleChanged += new DependencyPropertyChangedEventHandler(animationIxtelin_IsVisibleChanged);
             MainStack.Children.Add(animationIxtelinHypershift);
             pathInner1 = new Path();
@@ -427,12 +465,14 @@ namespace Ixtelin.JamieChroma.UI
             sideBar.Children.Add(onBoardProfilesButton);
 
             onBoardProfilesList = new ListBox();
+            onBoardProfilesList.GiveFeedback += new GiveFeedbackEventHandler(onBoardProfilesList_GiveFeedback);
             sideBar.Children.Add(onBoardProfilesList);
 
             allProfileTxtBloc1k = new TextBlock();
             sideBar.Children.Add(allProfileTxtBloc1k);
 
             animationOnBoard = new Grid();
+            animationOnBoard.Tag = "busyAnimationStoryboard";
             animationOnBoard.IsVisibleChanged += new DependencyPropertyChangedEventHandler(animationIxtelin_IsVisibleChanged);
             sideBar.Children.Add(animationOnBoard);
             pathInner2 = new Path();
@@ -491,8 +531,15 @@ namespace Ixtelin.JamieChroma.UI
 
             #region Lighting Tab
             tabLighting = new RzTabItem();
+            tabLighting.Name = "tabLighting";
             ((UIElement)tabLighting).MouseLeftButtonUp += new MouseButtonEventHandler(TabItem_MouseLeftButtonUp);
             LIGHTING = new Label();
+            LIGHTING.Name = "LIGHTING";
+            LIGHTING.Content = "LIGHTING";
+            RegisterName(LIGHTING.Name, LIGHTING);
+            LIGHTING.MouseLeftButtonDown += new MouseButtonEventHandler(TabItem_MouseLeftButtonDown);
+            LIGHTING.MouseEnter += new MouseEventHandler(TabItem_MouseEnter);
+            LIGHTING.MouseLeave += new MouseEventHandler(TabItem_MouseLeave);
             tabLighting.Header = LIGHTING;
             // Added second, so tabLighting is index 1 in tbPluginSubMenu.
             tbPluginSubMenu.Items.Add(tabLighting);
@@ -509,10 +556,20 @@ namespace Ixtelin.JamieChroma.UI
             lightingContent.Children.Add(BrightnessControl);
 
             LightingControl = new LightingControl();
+            LightingControl.EffectModeChanged += AdvanceEffectWidget_EffectModeChanged;
             lightingContent.Children.Add(LightingControl);
 
             LightingEffects = new Ixtelin.Synapse3.CombinedLightingEffects.CombinedLightingEffects();
             lightingContent.Children.Add(LightingEffects);
+
+            // The inter-device lighting effects: its own name scope holds the effect list
+            // "cmbLightingEffects" that LightingViewModel.BindToView binds.
+            IDLightingEffects = new UserControl();
+            NameScope.SetNameScope(IDLightingEffects, new NameScope());
+            ComboBox cmbLightingEffects = new ComboBox();
+            IDLightingEffects.RegisterName("cmbLightingEffects", cmbLightingEffects);
+            IDLightingEffects.Content = cmbLightingEffects;
+            lightingContent.Children.Add(IDLightingEffects);
             #endregion
 
             #region Popups
@@ -530,14 +587,17 @@ namespace Ixtelin.JamieChroma.UI
             popButtonAssignmentDirtyChanges.Child = dirtyChangesButtons;
 
             btnPopupReturn = new Button();
+            btnPopupReturn.Content = "RETURN";
             btnPopupReturn.Click += new RoutedEventHandler(btnPopupReturn_Click);
             dirtyChangesButtons.Children.Add(btnPopupReturn);
 
             btnPopupDontSave = new Button();
+            btnPopupDontSave.Content = "DON'T SAVE";
             btnPopupDontSave.Click += new RoutedEventHandler(btnPopupDontSave_Click);
             dirtyChangesButtons.Children.Add(btnPopupDontSave);
 
             btnPopupSave = new Button();
+            btnPopupSave.Content = "SAVE";
             btnPopupSave.Click += new RoutedEventHandler(btnPopupSave_Click);
             dirtyChangesButtons.Children.Add(btnPopupSave);
             #endregion

@@ -11,21 +11,15 @@ using System.Windows.Media;
 using Ixtelin.Synapse3.Model;
 using Ixtelin.Synapse3.ProfileControl;
 using Contract.MappingsLib;
-using Contract.MappingsLib.Mappings;
-using Ixtelin.Synapse3.ButtonAssignmentScreenInterface;
-using Contract.MappingState;
 using Contract.Common;
 using System.Timers;
 using Ixtelin.Synapse3.Common;
 using Ixtelin.Synapse3.SensitivityPollingControl;
 using Ixtelin.Synapse3.KeyboardPropertiesControl;
-using Ixtelin.Synapse3.InterdeviceModel;
 using Ixtelin.JamieT2V2ViewModel;
 using Contract.LightingEffectsLib;
 using Ixtelin.Synapse3.CombinedLightingEffects;
-using Ixtelin.Synapse3.JamieT2V2ViewModel;
 using Ixtelin.Synapse3.CommonViews;
-using Ixtelin.Synapse3.JamieT2V2Model.MultipleBackgrounds;
 
 namespace Ixtelin.JamieChroma.UI
 {
@@ -77,76 +71,6 @@ namespace Ixtelin.JamieChroma.UI
             }
         }
         #endregion
-        /// <summary>
-        /// Initializes a new instance of the <see cref="MainControl"/> class.
-        /// </summary>
-        public MainControl()
-        {
-            InitializeComponent();
-            // The singleton's event keeps a delegate to this instance for as long as the
-            // subscription exists.
-            DeviceEnumeration.DeviceEnumeration.Instance.OnInserted += OnDeviceInserted;
-
-            // XAML bindings resolve against this control's own properties, such as
-            // IDLightingOnOffPanel.
-            DataContext = this;
-            // Every constructed control overwrites this shared reference, so the most recently
-            // created one is used.
-            Common.Common.pCommonNavigationInterface = this;
-
-            _IsLowPollingDevice = true;
-            _IsInterDeviceShift = false;
-
-            _IDLightingOnOffPanel = new LightingViewModel();
-            // The view model lives on the model singleton and is created only once. Later controls
-            // reuse it and keep its state.
-            if (JamieChromaModel.Instance.JamieChromaViewModel == null)
-            {
-                JamieChromaModel.Instance.JamieChromaViewModel = new JamieChromaViewModel();
-            }
-            // Must follow the creation above, since the new panel is what gets bound to
-            // IDLightingEffects.
-            _IDLightingOnOffPanel.BindToView(IDLightingEffects, false);
-            
-            JamieChromaModel.Instance.JamieChromaViewModel.ButtonAssignmentModel.BindToView(ButtonAssignment_MyCanvas);
-            Common.Common.Instance.InitializeButtonAssignment(JamieChromaModel.Instance.JamieChromaViewModel.ButtonAssignmentModel);
-            UI.SwitchProfileControl.Instance.SetProfileInformation();
-            // Set only after all setup, because AssignAllNavigations does nothing while this is
-            // false.
-            _bInitializationCompleted = true;
-
-            CheckButtonAssignUiEnableStatus();
-        }
-
-        /// <summary>
-        /// The argument only selects this overload. The body is the same as the parameterless
-        /// constructor.
-        /// </summary>
-        public MainControl(string forMacro)
-        {
-            InitializeComponent();
-            DeviceEnumeration.DeviceEnumeration.Instance.OnInserted += OnDeviceInserted;
-
-            DataContext = this;
-            Common.Common.pCommonNavigationInterface = this;
-
-            _IsLowPollingDevice = true;
-            _IsInterDeviceShift = false;
-
-            _IDLightingOnOffPanel = new LightingViewModel();
-            if (JamieChromaModel.Instance.JamieChromaViewModel == null)
-            {
-                JamieChromaModel.Instance.JamieChromaViewModel = new JamieChromaViewModel();
-            }
-            _IDLightingOnOffPanel.BindToView(IDLightingEffects, false);
-
-            JamieChromaModel.Instance.JamieChromaViewModel.ButtonAssignmentModel.BindToView(ButtonAssignment_MyCanvas);
-            Common.Common.Instance.InitializeButtonAssignment(JamieChromaModel.Instance.JamieChromaViewModel.ButtonAssignmentModel);
-            UI.SwitchProfileControl.Instance.SetProfileInformation();
-            _bInitializationCompleted = true;
-
-            CheckButtonAssignUiEnableStatus();
-        }
 
         #region CommonNavigationPropertiesInterface
 
@@ -375,9 +299,9 @@ namespace Ixtelin.JamieChroma.UI
             {
                 // If the guid is not in the list, the selection and the last-selected fields keep
                 // their previous values.
-                if (_IDLightingOnOffPanel.EffectList.Count(p => p.Guid == mapping.InterDeviceGroup.LightpackGuid) > 0)
+                if (_IDLightingOnOffPanel.EffectList.Count(p => p.Guid == mapping.InterDeviceGroup.LightpackGuid.ToString()) > 0)
                 {
-                    _IDLightingOnOffPanel.SelectedIndex = _IDLightingOnOffPanel.EffectList.IndexOf(_IDLightingOnOffPanel.EffectList.First(p => p.Guid == mapping.InterDeviceGroup.LightpackGuid));
+                    _IDLightingOnOffPanel.SelectedIndex = _IDLightingOnOffPanel.EffectList.IndexOf(_IDLightingOnOffPanel.EffectList.First(p => p.Guid == mapping.InterDeviceGroup.LightpackGuid.ToString()));
 
                     _IDLightingOnOffPanel.SelectedEffectGuid = _IDLightingOnOffPanel.EffectList[_IDLightingOnOffPanel.SelectedIndex].Guid;
                     _IDLightingOnOffPanel.IsEffectOn = true;
@@ -390,9 +314,9 @@ namespace Ixtelin.JamieChroma.UI
 
                 // Only the first matrix device's lightpack is updated. The list must hold at least
                 // one entry.
-                if (JamieChromaModel.Instance.JamieChromaViewModel.JamieChromaMatrixDevicesList[0].lightpackViewModel.EffectList.Count(p => p.Guid == mapping.InterDeviceGroup.KeymapGroup.LightpackGuid) > 0)
+                if (JamieChromaModel.Instance.JamieChromaViewModel.JamieChromaMatrixDevicesList[0].lightpackViewModel.EffectList.Count(p => p.Guid == mapping.InterDeviceGroup.KeymapGroup.LightpackGuid.ToString()) > 0)
                 {
-                    JamieChromaModel.Instance.JamieChromaViewModel.JamieChromaMatrixDevicesList[0].lightpackViewModel.SelectedIndex = JamieChromaModel.Instance.JamieChromaViewModel.JamieChromaMatrixDevicesList[0].lightpackViewModel.EffectList.IndexOf(JamieChromaModel.Instance.JamieChromaViewModel.JamieChromaMatrixDevicesList[0].lightpackViewModel.EffectList.First(p => p.Guid == mapping.InterDeviceGroup.KeymapGroup.LightpackGuid));
+                    JamieChromaModel.Instance.JamieChromaViewModel.JamieChromaMatrixDevicesList[0].lightpackViewModel.SelectedIndex = JamieChromaModel.Instance.JamieChromaViewModel.JamieChromaMatrixDevicesList[0].lightpackViewModel.EffectList.IndexOf(JamieChromaModel.Instance.JamieChromaViewModel.JamieChromaMatrixDevicesList[0].lightpackViewModel.EffectList.First(p => p.Guid == mapping.InterDeviceGroup.KeymapGroup.LightpackGuid.ToString()));
                     JamieChromaModel.Instance.JamieChromaViewModel.JamieChromaMatrixDevicesList[0].lightpackViewModel.IsEffectOn = true;
                 }
 
@@ -515,7 +439,7 @@ namespace Ixtelin.JamieChroma.UI
             {
                 // "-1" stands for no inter-device group. It gives index 0 with the effect switched
                 // off.
-                string sguid = mapping.InterDeviceGroup == null ? "-1" : mapping.InterDeviceGroup.LightpackGuid;
+                string sguid = mapping.InterDeviceGroup == null ? "-1" : mapping.InterDeviceGroup.LightpackGuid.ToString();
                 _IDLightingOnOffPanel.SelectedEffectGuid = sguid;
                 _InterDeviceLastSelectedLightingGuid = sguid;
 

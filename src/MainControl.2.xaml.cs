@@ -53,6 +53,7 @@ namespace Ixtelin.JamieChroma.UI
                 dec.OnEventDeleteProfileChanged += Dec_OnEventDeleteProfileChanged;
                 dec.OnEventAddProfileChanged += Dec_OnEventAddProfileChanged;
                 dec.OnEventSetMappingsChanged += Dec_OnEventSetMappingsChanged;
+                dec.OnGameModeStateChanged += Dec_OnGameModeStateChanged;
 
                 objUserNavigationHistory = Ixtelin.Synapse3.Common.UserNavigationHistory.GetInstance();
                 objProfileControllerClient = new ProfileControllerClient();
@@ -487,6 +488,7 @@ namespace Ixtelin.JamieChroma.UI
                 dec.OnEventDeleteProfileChanged -= Dec_OnEventDeleteProfileChanged;
                 dec.OnEventAddProfileChanged -= Dec_OnEventAddProfileChanged;
                 dec.OnEventSetMappingsChanged -= Dec_OnEventSetMappingsChanged;
+                dec.OnGameModeStateChanged -= Dec_OnGameModeStateChanged;
             }
             Synapse3.Common.UtilityFunctions.ThemeChange -= UtilityFunctions_ThemeChange;
             customizeTabErrorIcon.Visibility = Visibility.Collapsed;

@@ -1,26 +1,15 @@
 using Contract.LightingEffectsLib;
 using Contract.MappingsLib;
-using Ixtelin.JamieChroma.DAL;
-using Ixtelin.JamieChroma.Model.LightGroups;
-using Ixtelin.JamieChroma.Model.NavigationControls.ViewModel;
-using Ixtelin.JamieChroma.NonOldModels;
 using Ixtelin.JamieChroma.UIModels;
-using Ixtelin.Lighting.NoCurrentEffect;
-using Ixtelin.Notification.Utility;
 using Ixtelin.Synapse3.ButtonAssignment;
 using Ixtelin.Synapse3.ButtonAssignmentFactory;
 using Ixtelin.Synapse3.ButtonAssignmentFactory.Contracts;
 using Ixtelin.Synapse3.Common;
-using Ixtelin.Synapse3.DynamicTabMenu.Contracts;
 using Ixtelin.Synapse3.InterdeviceControl;
-using Ixtelin.Synapse3.Interface_;
 using Ixtelin.Synapse3.Lighting;
-using Ixtelin.Synapse3.Lighting.LightGroups.ViewModel;
 using Ixtelin.Synapse3.Logging;
 using Ixtelin.Synapse3.Model;
-using Ixtelin.Synapse3.MouseControl;
 using Ixtelin.Synapse3.TurboMode;
-using Ixtelin.Synapse3.TurboModeModel;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -31,7 +20,6 @@ using System.Runtime;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using JamieModel = Ixtelin.JamieChroma.Model.CustomProfile.JamieT2v2Model;
 
 namespace Ixtelin.JamieChroma.UI
 {
@@ -66,7 +54,7 @@ namespace Ixtelin.JamieChroma.UI
             {
                 MouseFunctionModel mouseFunctionModel = new MouseFunctionModel();
                 if (assignment != string.Empty)
-                    mouseFunctionModel.SelectedFunction = mouseFunctionModel.Functions.Find((Predicate<MouseFunction>)(a => a.Function.Equals(assignment, StringComparison.InvariantCultureIgnoreCase)));
+                    mouseFunctionModel.SelectedFunction = mouseFunctionModel.Functions.Find((Predicate<Synapse3.Model.MouseFunction>)(a => a.Function.Equals(assignment, StringComparison.InvariantCultureIgnoreCase)));
                 this.GetSetObjIBaseModel = mouseFunctionModel;
                 this.oldButtonActionBaseModel = ObjectExtensions.Copy<MouseFunctionModel>(mouseFunctionModel);
                 ((ObservableObjectModel)(MouseFunctionModel)(object)this.GetSetObjIBaseModel).PropertyChanged += new PropertyChangedEventHandler(this.MouseModel_PropertyChanged);
@@ -495,7 +483,7 @@ namespace Ixtelin.JamieChroma.UI
                 Windows8CharmsModel windows8CharmsModel = new Windows8CharmsModel();
                 if (assignment != string.Empty)
                     windows8CharmsModel.SelectedCharm = windows8CharmsModel.CharmsList.Find(
-                        (Predicate<Windows8Charms>)(a => a.Name.ToUpper() == assignment.ToUpper()));
+                        (Predicate<Synapse3.Model.Windows8Charms>)(a => a.Name.ToUpper() == assignment.ToUpper()));
                 this.GetSetObjIBaseModel = windows8CharmsModel;
                 this.oldButtonActionBaseModel = ObjectExtensions.Copy<Windows8CharmsModel>(windows8CharmsModel);
                 ((ObservableObjectModel)(Windows8CharmsModel)(object)this.GetSetObjIBaseModel).PropertyChanged += new PropertyChangedEventHandler(this.Window8CharmsModel_PropertyChanged);

@@ -6,7 +6,6 @@ using System.Windows;
 using Contract.MappingsLib;
 using Ixtelin.Synapse3.ButtonAssignmentFactory;
 using Ixtelin.Synapse3.Common;
-using Ixtelin.Synapse3.JamieChroma.ViewModels;
 using Ixtelin.Synapse3.Model;
 
 namespace Ixtelin.JamieChroma.UI

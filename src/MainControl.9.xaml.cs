@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using Ixtelin.Synapse3.Common;
-using Ixtelin.Synapse3.KeyboardFunctionModel;
 using Ixtelin.Synapse3.Logging;
 using System;
 using System.Collections.ObjectModel;

@@ -6,7 +6,7 @@ namespace Ixtelin.JamieChroma.UI {
     /// <summary>
     /// MainControl
     /// </summary>
-    public partial class MainControl : System.Windows.Controls.UserControl, Ixtelin.Synapse3.Common.CommonNavigationalPropertiesInterface, Ixtelin.Synapse3.Common.IMacro, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector {
+    public partial class MainControl : System.Windows.Controls.UserControl, Ixtelin.Synapse3.Common.CommonNavigationalPropertiesInterface, Ixtelin.Synapse3.Common.IMacro {
         
         private void MouseModel_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {

@@ -40,8 +40,6 @@ namespace Ixtelin.JamieChroma.UI
 
         #region fileds
 
-        public IBaseModel GetSetObjIBaseModel { get; set; }
-
         #region const
         
         /// <summary>
@@ -220,6 +218,7 @@ namespace Ixtelin.JamieChroma.UI
         public MainControl()
         {
             InitializeComponent();
+            InitializeCommonNavigation();
 
             Loaded += MainControl_Loaded;
             Unloaded += MainControl_Unloaded;
@@ -232,12 +231,15 @@ namespace Ixtelin.JamieChroma.UI
         }
 
         /// <summary>
-        /// Used when the control is hosted for macro editing. It builds its own view model and
-        /// clients instead of calling InitializeComponent or wiring the Loaded and Unloaded
-        /// handlers that the parameterless constructor sets up.
+        /// Used when the control is hosted for macro editing. It builds its view, its own view
+        /// model and clients, without wiring the Loaded and Unloaded handlers that the
+        /// parameterless constructor sets up.
         /// </summary>
         public MainControl(string forMacro)
         {
+            InitializeComponent();
+            InitializeCommonNavigation();
+
             _keyboardFunctionCommon = new KeyboardFunctionCommon(EnableCancelSaveButton, DisableCancelSaveButton);
             lastSelectedButtonModel = null;
             objJamieChromaVM = new ViewModel.JamieChromaVM(customizeTabBusyAnimation, this, memoryIcon);
