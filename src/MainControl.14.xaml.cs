@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
+using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
@@ -247,9 +248,25 @@ namespace Ixtelin.JamieChroma.UI
             pnlButtonListing.Children.Add(listScroller);
 
             ButtonAssignmentList = new ListBox();
+            // The list's items are the button groups: each shows its buttons in a list of its own,
+            // whose items take buttonItemStyle, since listBox_PreviewMouseDown reads a ButtonModel
+            // from the item. A button shows its name and its assignment.
+            FrameworkElementFactory buttonName = new FrameworkElementFactory(typeof(TextBlock));
+            buttonName.SetBinding(TextBlock.TextProperty, new Binding("DefaultValue"));
+            FrameworkElementFactory buttonAssignment = new FrameworkElementFactory(typeof(TextBlock));
+            buttonAssignment.SetBinding(TextBlock.TextProperty, new Binding("AssignmentValue"));
+            buttonAssignment.SetValue(FrameworkElement.MarginProperty, new Thickness(8, 0, 0, 0));
+            FrameworkElementFactory buttonRow = new FrameworkElementFactory(typeof(StackPanel));
+            buttonRow.SetValue(StackPanel.OrientationProperty, Orientation.Horizontal);
+            buttonRow.AppendChild(buttonName);
+            buttonRow.AppendChild(buttonAssignment);
+            FrameworkElementFactory groupButtons = new FrameworkElementFactory(typeof(ListBox));
+            groupButtons.SetBinding(ItemsControl.ItemsSourceProperty, new Binding("ButtonList"));
             // Assign the style before items are generated. Containers that already exist do not
             // pick up a new ItemContainerStyle until they are regenerated.
-            ButtonAssignmentList.ItemContainerStyle = buttonItemStyle;
+            groupButtons.SetValue(ItemsControl.ItemContainerStyleProperty, buttonItemStyle);
+            groupButtons.SetValue(ItemsControl.ItemTemplateProperty, new DataTemplate { VisualTree = buttonRow });
+            ButtonAssignmentList.ItemTemplate = new DataTemplate { VisualTree = groupButtons };
             // PreviewMouseDown on the list tunnels before the per-item PreviewMouseLeftButtonDown
             // set in buttonItemStyle. Both run for a left press on an item.
             ButtonAssignmentList.PreviewMouseDown += new MouseButtonEventHandler(ButtonAssignmentList_PreviewMouseDown);
@@ -262,6 +279,7 @@ namespace Ixtelin.JamieChroma.UI
             TabMainGrid.Children.Add(pnlButtonAssignments);
 
             ButtonAssignmentFunctions = new ListBox();
+            ButtonAssignmentFunctions.DisplayMemberPath = "FunctionName";
             ButtonAssignmentFunctions.SelectionChanged += new SelectionChangedEventHandler(ButtonAssignmentSubList_SelectionChanged);
             pnlButtonAssignments.Children.Add(ButtonAssignmentFunctions);
 
