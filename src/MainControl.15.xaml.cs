@@ -529,7 +529,6 @@ namespace Ixtelin.JamieChroma.UI
                 ButtonAssignmentModel.Instance.ButtonList.ToList().ForEach(o => o.SetBind = AssignAllNavigations);
 
                 AssignAllNavigations();
-                DataContext = this;
 
             }
             catch (Exception ex)

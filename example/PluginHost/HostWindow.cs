@@ -43,10 +43,10 @@ namespace PluginHost
             root.Children.Add(Named(new Border { Visibility = Visibility.Collapsed, Opacity = 0.5, Background = System.Windows.Media.Brushes.Black }, "profilesOverlayBorder"));
             Content = root;
 
-            _plugin = new JamieChroma
-            {
-                GetSetPluginModel = new PluginModel { Name = "Customize", PluginCode = "JamieChroma", Type = "JamieChroma" }
-            };
+            // The host's menu lists the plug-in (entry 2: the device's customize screen).
+            var pluginModel = new PluginModel { Name = "Customize", PluginCode = "JamieChroma", Type = "JamieChroma" };
+            UtilityFunctions.pluginListDictionary[pluginModel.Type] = 2;
+            _plugin = new JamieChroma { GetSetPluginModel = pluginModel };
             // The plug-in looks its elements up in the window's visual tree, which exists once the
             // window is loaded.
             Loaded += (sender, e) =>

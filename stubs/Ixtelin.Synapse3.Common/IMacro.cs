@@ -76,5 +76,15 @@ namespace Ixtelin.Synapse3.Common
         /// Wires every navigation of the panel.
         /// </summary>
         void AssignAllNavigations();
+
+        /// <summary>
+        /// Hands the panel the mappings the host holds for the device.
+        /// </summary>
+        void SetMappings(Mappings mappings);
+
+        /// <summary>
+        /// Opens the macro settings for an assignment text ("value|…").
+        /// </summary>
+        void UpdateMacroSettings(string assignment);
     }
 }

@@ -3,13 +3,11 @@ using Ixtelin.Synapse3.Model;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using System.Windows.Controls;
 
 namespace Ixtelin.JamieT2V2ViewModel
 {
     /// <summary>
-    /// The button assignment of the panel: the buttons of the panel's selected profile and the
-    /// canvas that draws them.
+    /// The button assignment of the panel: the buttons of the panel's selected profile.
     /// </summary>
     public class ButtonAssignmentModel
     {
@@ -36,11 +34,6 @@ namespace Ixtelin.JamieT2V2ViewModel
         internal CommonNavigationalPropertiesInterface Panel { get; set; }
 
         /// <summary>
-        /// The canvas bound by BindToView; null before.
-        /// </summary>
-        internal Canvas View { get; private set; }
-
-        /// <summary>
         /// The buttons of all button groups of the panel's selected profile; empty when no profile
         /// is selected or its groups are not loaded.
         /// </summary>
@@ -62,15 +55,6 @@ namespace Ixtelin.JamieT2V2ViewModel
 
         private ButtonAssignmentModel()
         {
-        }
-
-        /// <summary>
-        /// Makes the canvas draw this model's buttons.
-        /// </summary>
-        public void BindToView(Canvas canvas)
-        {
-            View = canvas;
-            canvas.DataContext = this;
         }
     }
 }

@@ -1,7 +1,6 @@
 using Ixtelin.Synapse3.Model;
 using System.Linq;
 using System.Windows;
-using System.Windows.Controls;
 
 namespace Ixtelin.JamieT2V2ViewModel
 {
@@ -25,17 +24,17 @@ namespace Ixtelin.JamieT2V2ViewModel
         }
 
         /// <summary>
-        /// Rebinds the items showing the button on the canvas view of that name, so that they show
-        /// the button's current mapping. Nothing happens when the canvas has no such view.
+        /// Rebinds the items showing the button on the panel's view of that name, so that they show
+        /// the button's current mapping. Nothing happens when the panel has no such view.
         /// </summary>
         public void UpdateCanvasItems(string viewName, ButtonModel button)
         {
-            Canvas canvas = ButtonAssignmentModel.Instance.View;
-            if (canvas == null || button == null)
+            FrameworkElement panel = Ixtelin.JamieChroma.Common.Common.pCommonNavigationInterface as FrameworkElement;
+            if (panel == null || button == null)
             {
                 return;
             }
-            FrameworkElement view = LogicalTreeHelper.FindLogicalNode(canvas, viewName) as FrameworkElement;
+            FrameworkElement view = LogicalTreeHelper.FindLogicalNode(panel, viewName) as FrameworkElement;
             if (view == null)
             {
                 return;
