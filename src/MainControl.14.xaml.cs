@@ -401,9 +401,11 @@ namespace Ixtelin.JamieChroma.UI
             popUpHybirdStorage.MouseLeftButtonDown += new MouseButtonEventHandler(popUpHybirdStorage_MouseLeftButtonDown);
             customizeContent.Children.Add(popUpHybirdStorage);
 
+            // MainStack holds the key layout view (inserted on Loaded). It sits beside the
+            // hybrid-storage guide, not inside it: a click on the guide hides the guide.
             MainStack = new StackPanel();
             RegisterName("MainStack", MainStack);
-            popUpHybirdStorage.Child = MainStack;
+            customizeContent.Children.Add(MainStack);
 
             btnDualModeToggle = new ToggleButton();
             btnDualModeToggle.Checked += new RoutedEventHandler(btnDualModeToggle_CheckedChanged);
