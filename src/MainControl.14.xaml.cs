@@ -194,6 +194,9 @@ namespace Ixtelin.JamieChroma.UI
             // Tab order follows insertion order. Customize is index 0 and Lighting, added further
             // down, is index 1.
             tbPluginSubMenu.Items.Add(tabCustomize);
+            // Customize is shown first. The profile handler reads the selected tab's name, which
+            // can happen before the first layout would select a tab.
+            tbPluginSubMenu.SelectedItem = tabCustomize;
 
             TextureGrid = new Grid();
             tabCustomize.Content = TextureGrid;
@@ -214,6 +217,8 @@ namespace Ixtelin.JamieChroma.UI
             TabMainGrid.Children.Add(canvas);
 
             pnlButtonListing = new StackPanel();
+            // Hidden until shown, as the model's IsButtonListVisible starts false.
+            pnlButtonListing.Visibility = Visibility.Collapsed;
             canvas.Children.Add(pnlButtonListing);
 
             leftMenuUpperPanel = new StackPanel();
@@ -267,12 +272,18 @@ namespace Ixtelin.JamieChroma.UI
             groupButtons.SetValue(ItemsControl.ItemContainerStyleProperty, buttonItemStyle);
             groupButtons.SetValue(ItemsControl.ItemTemplateProperty, new DataTemplate { VisualTree = buttonRow });
             ButtonAssignmentList.ItemTemplate = new DataTemplate { VisualTree = groupButtons };
+            // A group shows while its IsGroupVisible is set (the Customized filter clears it).
+            Style groupItemStyle = new Style(typeof(ListBoxItem));
+            groupItemStyle.Setters.Add(new Setter(UIElement.VisibilityProperty, new Binding("IsGroupVisible") { Converter = new BooleanToVisibilityConverter() }));
+            ButtonAssignmentList.ItemContainerStyle = groupItemStyle;
             // PreviewMouseDown on the list tunnels before the per-item PreviewMouseLeftButtonDown
             // set in buttonItemStyle. Both run for a left press on an item.
             ButtonAssignmentList.PreviewMouseDown += new MouseButtonEventHandler(ButtonAssignmentList_PreviewMouseDown);
             listScroller.Content = ButtonAssignmentList;
 
             pnlButtonAssignments = new StackPanel();
+            // Hidden until a button is picked, as the model's IsButtonActionVisible starts false.
+            pnlButtonAssignments.Visibility = Visibility.Collapsed;
             // KeyDown is raised here only while keyboard focus is inside pnlButtonAssignments, and
             // only if no descendant marked the key handled.
             pnlButtonAssignments.KeyDown += new KeyEventHandler(pnlButtonAssignments_KeyDown);
@@ -359,6 +370,8 @@ namespace Ixtelin.JamieChroma.UI
             onBoardProfilesIconBorder.Child = memoryIconPanel;
 
             memoryIcon = new Path();
+            // SetMemoryIconColor fills it; the filled shape is what takes the click.
+            memoryIcon.Data = new RectangleGeometry(new Rect(0, 0, 16, 16));
             memoryIconPanel.Children.Add(memoryIcon);
 
             animationHybridStorage = new Grid();
@@ -461,6 +474,8 @@ namespace Ixtelin.JamieChroma.UI
             CusWrapPanel.Children.Add(PollingControl);
 
             onBoardMemPanel = new Grid();
+            // Closed until the memory icon opens it (Canvas_MouseLeftButtonDown).
+            onBoardMemPanel.Visibility = Visibility.Collapsed;
             // As a Preview handler on the whole grid, this runs for left presses on every child of
             // onBoardMemPanel, including the buttons and lists in sideBar, before they handle the
             // press themselves.
@@ -564,7 +579,7 @@ namespace Ixtelin.JamieChroma.UI
             // Added second, so tabLighting is index 1 in tbPluginSubMenu.
             tbPluginSubMenu.Items.Add(tabLighting);
 
-            Canvas lightingContent = new Canvas();
+            StackPanel lightingContent = new StackPanel();
             // Canvas does not size or arrange its children. Each lighting control keeps whatever
             // position and size it is given, and overlaps the others unless placed explicitly.
             tabLighting.Content = lightingContent;

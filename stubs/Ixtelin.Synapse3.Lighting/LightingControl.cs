@@ -70,10 +70,12 @@ namespace Ixtelin.Synapse3.Lighting
         }
 
         /// <summary>
-        /// Shows the current device and profile and reports the current effect mode.
+        /// Shows the current device and the host's active profile (the panel may have switched
+        /// profiles since GetSetProfile) and reports the current effect mode.
         /// </summary>
         public void OnLoad()
         {
+            _profile = ApplicationSetting.GetApplicationSettingInstance().ActiveProfile ?? _profile;
             ShowNames();
             Dispatcher.Invoke(RaiseEffectModeChanged);
         }

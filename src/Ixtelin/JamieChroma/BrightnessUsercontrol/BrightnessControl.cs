@@ -44,10 +44,12 @@ namespace Ixtelin.JamieChroma.BrightnessUsercontrol
         public Profile GetSetProfile { get; set; }
 
         /// <summary>
-        /// Shows the device and profile the control works on (the Lighting tab is shown).
+        /// Shows the device and the host's active profile (the panel may have switched profiles
+        /// since GetSetProfile was set) when the Lighting tab is shown.
         /// </summary>
         public void OnLoad()
         {
+            GetSetProfile = ApplicationSetting.GetApplicationSettingInstance().ActiveProfile ?? GetSetProfile;
             _DeviceName.Text = _Device == null ? string.Empty : _Device.Name;
             _ProfileName.Text = GetSetProfile == null ? string.Empty : GetSetProfile.Name;
         }
@@ -79,7 +81,8 @@ namespace Ixtelin.JamieChroma.BrightnessUsercontrol
             _Device = null;
             GetSetProfile = null;
             DataContext = null;
-            OnLoad();
+            _DeviceName.Text = string.Empty;
+            _ProfileName.Text = string.Empty;
         }
     }
 }
