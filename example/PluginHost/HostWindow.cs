@@ -1,8 +1,10 @@
 // The example host: its main window, holding the elements the plug-in looks up in it and the
 // plug-in's content.
+using System;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Threading;
 using Ixtelin.Synapse3.Common;
 using Ixtelin.Synapse3.DynamicTabMenuControl;
 using Ixtelin.JamieChroma.UI;
@@ -16,6 +18,7 @@ namespace PluginHost
     public class HostWindow : Window
     {
         private readonly JamieChroma _plugin;
+        private readonly ContentControl _pluginContent;
 
         public HostWindow()
         {
@@ -28,7 +31,7 @@ namespace PluginHost
             var profileBar = new StackPanel { Orientation = Orientation.Horizontal };
             profileBar.Children.Add(Named(new ComboBox { Width = 200, Visibility = Visibility.Collapsed }, "cmbProfile"));
             profileBar.Children.Add(Named(new TextBox { Width = 200, Visibility = Visibility.Collapsed }, "txtEditProfile"));
-            var pluginContent = Named(new ContentControl(), "pluginContent");
+            var pluginContent = _pluginContent = Named(new ContentControl(), "pluginContent");
 
             var dock = new DockPanel();
             DockPanel.SetDock(tabMenu, Dock.Top);
@@ -60,7 +63,16 @@ namespace PluginHost
         protected override void OnClosing(CancelEventArgs e)
         {
             base.OnClosing(e);
+            if (e.Cancel || _pluginContent.Content == null)
+            {
+                return;
+            }
+            // The plug-in is stopped and its content taken out while the application still runs, so that the
+            // content gets its Unloaded event (none is raised once shutdown has begun); the window closes after.
+            e.Cancel = true;
             _plugin.OnPluginStop();
+            _pluginContent.Content = null;
+            Dispatcher.BeginInvoke(new Action(Close), DispatcherPriority.Background);
         }
 
         /// <summary>

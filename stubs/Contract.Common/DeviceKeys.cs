@@ -49,11 +49,12 @@ namespace Contract.Common
                 ushort scanCode = (ushort)(i < 10 ? 0x3B + i : 0x57 + i - 10);
                 mappings.Add(Key("F" + (i + 1), (ushort)(58 + i), KeyboardPage, scanCode, (ushort)(0x70 + i)));
             }
-            mappings.Add(Key("PRT_SC", 70, KeyboardPage, 0x37, 0x2C));
+            // Print Screen, Windows and Menu are sent with the extended (E0) prefix.
+            mappings.Add(Extended(Key("PRT_SC", 70, KeyboardPage, 0x37, 0x2C)));
             mappings.Add(Key("SCR_LK", 71, KeyboardPage, 0x46, 0x91));
             mappings.Add(Key("PAUSE", 72, KeyboardPage, 0x45, 0x13));
-            mappings.Add(Key("Key_Window", 227, KeyboardPage, 0x5B, 0x5B));
-            mappings.Add(Key("Key_Menu", 101, KeyboardPage, 0x5D, 0x5D));
+            mappings.Add(Extended(Key("Key_Window", 227, KeyboardPage, 0x5B, 0x5B)));
+            mappings.Add(Extended(Key("Key_Menu", 101, KeyboardPage, 0x5D, 0x5D)));
             mappings.Add(Key("Key_Enter", 40, KeyboardPage, 0x1C, 0x0D));
             return mappings;
         }
@@ -69,6 +70,16 @@ namespace Contract.Common
             {
                 KeyAssignment = new KeyAssignment { Scancode = scanCode, VirtualKey = virtualKey }
             };
+            return mapping;
+        }
+
+        /// <summary>
+        /// Marks the key of <paramref name="mapping"/> as sent with the extended (E0) prefix, as key recording does.
+        /// </summary>
+        private static Mapping Extended(Mapping mapping)
+        {
+            mapping.KeyGroup.KeyAssignment.Modifier = Modifier.NUMPAD;
+            mapping.KeyGroup.KeyAssignment.ExtendedKey = ExtendedKey.RIGHT;
             return mapping;
         }
 

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Data;
 using System.Windows.Input;
 using Contract.Common;
 using Ixtelin.Synapse3.Common;
@@ -12,11 +13,25 @@ namespace Ixtelin.Synapse3.ProfileControl
 {
     /// <summary>
     /// The profile box: lists the current device's profiles from the device service, switches the active profile
-    /// (after asking InvokeProfileActions) and renames the shown profile (then raises ReloadProfiles).
+    /// (after asking InvokeProfileActions) and renames the shown profile (then raises ReloadProfiles). Its
+    /// DataContext is the plug-in's view model, whose SelectedProfile (DeviceProfile, ProfileNameLocal) is the
+    /// profile a rename renames.
     /// </summary>
     public class ProfileDetails : UserControl
     {
         #region Fields
+
+        /// <summary>
+        /// The plug-in's selected profile as the device service knows it (SelectedProfile.DeviceProfile).
+        /// </summary>
+        private static readonly DependencyProperty ShownProfileProperty =
+            DependencyProperty.Register("ShownProfile", typeof(Profile), typeof(ProfileDetails));
+
+        /// <summary>
+        /// The name the plug-in shows for its selected profile (SelectedProfile.ProfileNameLocal).
+        /// </summary>
+        private static readonly DependencyProperty ShownProfileNameProperty =
+            DependencyProperty.Register("ShownProfileName", typeof(string), typeof(ProfileDetails));
 
         private readonly ComboBox _cmbProfiles;
         private readonly TextBox _txtProfileName;
@@ -55,6 +70,9 @@ namespace Ixtelin.Synapse3.ProfileControl
             panel.Children.Add(new TextBlock { Text = "Name (Enter to rename)" });
             panel.Children.Add(_txtProfileName);
             Content = panel;
+
+            SetBinding(ShownProfileProperty, new Binding("SelectedProfile.DeviceProfile") { Mode = BindingMode.OneWay });
+            SetBinding(ShownProfileNameProperty, new Binding("SelectedProfile.ProfileNameLocal") { Mode = BindingMode.TwoWay });
         }
 
         #region Public methods
@@ -169,11 +187,13 @@ namespace Ixtelin.Synapse3.ProfileControl
         }
 
         /// <summary>
-        /// Gives the shown profile the name in the name box (through the device service) and asks for the list again.
+        /// Gives the shown profile the name in the name box (the plug-in's selected profile first, then the device
+        /// service) and asks for the list again.
         /// </summary>
         private void RenameShownProfile()
         {
-            var profile = _cmbProfiles.SelectedItem as Profile;
+            var shown = (Profile)GetValue(ShownProfileProperty);
+            var profile = shown != null && shown.Equals(_cmbProfiles.SelectedItem) ? shown : _cmbProfiles.SelectedItem as Profile;
             string name = _txtProfileName.Text?.Trim();
             if (profile == null || string.IsNullOrEmpty(name) || name == profile.Name)
             {
@@ -181,6 +201,10 @@ namespace Ixtelin.Synapse3.ProfileControl
             }
 
             profile.Name = name;
+            if (profile == shown)
+            {
+                SetCurrentValue(ShownProfileNameProperty, name);
+            }
             using (var client = new ProfileControllerClient())
             {
                 client.Set(profile);
