@@ -37,8 +37,8 @@ namespace Contract.MappingsLib
         ScrollLeft = MouseScrollLeft,
         MouseScrollRight = 10,
         MouseWheelRight = MouseScrollRight,
-        MouseSide1 = 11,
-        MouseSide2 = 12,
+        MouseSide1 = MouseBackward,
+        MouseSide2 = MouseForward,
         WinLock = 13,
         AutoLine = 14,
         AutoMove = 15
@@ -98,18 +98,19 @@ namespace Contract.MappingsLib
     }
 
     /// <summary>
-    /// Profile navigation functions.
+    /// Profile navigation functions. 0 is no navigation: the group of a mapping that switches to
+    /// one chosen profile.
     /// </summary>
     public enum ProfileNavigationAssignment
     {
-        ProfileNext = 0,
+        ProfileNext = 1,
         NextProfile = ProfileNext,
-        ProfilePrevious = 1,
+        ProfilePrevious = 2,
         PreviousProfile = ProfilePrevious,
-        ProfileChecklist = 2,
+        ProfileChecklist = 3,
         CycleProfile = ProfileChecklist,
-        ProfileChecklistReverse = 3,
-        DefaultProfile = 4
+        ProfileChecklistReverse = 4,
+        DefaultProfile = 5
     }
 
     /// <summary>
@@ -169,7 +170,7 @@ namespace Contract.MappingsLib
         MultimediaMail = 7,
         MediaLaunchEmail = MultimediaMail,
         MultimediaPause = 8,
-        MultimediaPlay = 9,
+        MultimediaPlay = MultimediaPlayPause,
         MultimediaCalculator = 10,
         MultimediaMyComputer = 11,
         MultimediaReserved1 = 12,

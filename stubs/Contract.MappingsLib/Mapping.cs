@@ -28,6 +28,9 @@ namespace Contract.MappingsLib
             WindowsShortcutGroup = new WindowsShortcutGroup();
             InterDeviceGroup = new InterDeviceGroup();
             TextBlockGroup = new TextBlockGroup();
+            ProfileGroup = new Profile();
+            ProfileNavigationGroup = new ProfileNavigationGroup();
+            LaunchGroup = new LaunchGroup();
         }
 
         /// <summary>
@@ -46,8 +49,8 @@ namespace Contract.MappingsLib
             IsHyperShift = source.IsHyperShift;
             IsDefault = source.IsDefault;
             MappingGroup = source.MappingGroup;
-            ProfileNavigationGroup = source.ProfileNavigationGroup?.Copy();
-            ProfileGroup = source.ProfileGroup?.Copy();
+            ProfileNavigationGroup = source.ProfileNavigationGroup?.Copy() ?? new ProfileNavigationGroup();
+            ProfileGroup = source.ProfileGroup?.Copy() ?? new Profile();
             // A lightpack is named, not owned, by the mapping: the reference is kept.
             LightpacGroup = source.LightpacGroup;
             LightingGroup = source.LightingGroup?.Copy() ?? new LightingGroup();
@@ -57,7 +60,7 @@ namespace Contract.MappingsLib
             SensitivityGroup = source.SensitivityGroup?.Copy();
             InterDeviceGroup = source.InterDeviceGroup?.Copy() ?? new InterDeviceGroup();
             MacroGroup = source.MacroGroup?.Copy() ?? new MacroGroup();
-            LaunchGroup = source.LaunchGroup?.Copy();
+            LaunchGroup = source.LaunchGroup?.Copy() ?? new LaunchGroup();
             MultimediaGroup = source.MultimediaGroup?.Copy() ?? new MultimediaGroup();
             WindowsShortcutGroup = source.WindowsShortcutGroup?.Copy() ?? new WindowsShortcutGroup();
             Windows8CharmsGroup = source.Windows8CharmsGroup?.Copy() ?? new Windows8CharmsGroup();

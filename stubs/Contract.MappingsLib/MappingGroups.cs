@@ -151,12 +151,12 @@ namespace Contract.MappingsLib
         /// <summary>
         /// Path of the program launched.
         /// </summary>
-        public string Path { get; set; }
+        public string Path { get; set; } = string.Empty;
 
         /// <summary>
         /// Address of the web site launched.
         /// </summary>
-        public string Url { get; set; }
+        public string Url { get; set; } = string.Empty;
 
         internal LaunchGroup Copy()
         {

@@ -46,12 +46,13 @@ namespace Ixtelin.Synapse3.ButtonAssignment
         }
 
         /// <summary>
-        /// A drop-down list of the distinct values of an enum, its selected item bound to the model.
+        /// A drop-down list of the distinct values of an enum (only <paramref name="values"/> when
+        /// given), its selected item bound to the model.
         /// </summary>
-        public static ComboBox EnumChoice(Type enumType, string selectedPath)
+        public static ComboBox EnumChoice(Type enumType, string selectedPath, params Enum[] values)
         {
             var combo = new ComboBox { Margin = new Thickness(0, 2, 0, 2), MinWidth = 200 };
-            combo.ItemsSource = Enum.GetValues(enumType).Cast<object>().Distinct().ToList();
+            combo.ItemsSource = values.Length > 0 ? values.Cast<object>().ToList() : Enum.GetValues(enumType).Cast<object>().Distinct().ToList();
             combo.SetBinding(System.Windows.Controls.Primitives.Selector.SelectedItemProperty, new Binding(selectedPath) { Mode = BindingMode.TwoWay });
             return combo;
         }

@@ -1,5 +1,4 @@
 // Stand-in for the configurator host's framework (Ixtelin.Synapse3.ButtonAssignment): the launch program/website editor.
-using System.IO;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
@@ -26,6 +25,15 @@ namespace Ixtelin.Synapse3.ButtonAssignment
             var rdoProgram = new RadioButton { Content = "Launch a program", Margin = new Thickness(0, 2, 0, 2) };
             rdoProgram.SetBinding(ToggleButton.IsCheckedProperty, new Binding("SelectedProgram") { Mode = BindingMode.TwoWay });
             _txtProgram = EditorParts.Input("ProgramPath");
+            // A path the user types is also the path the button launches (FileName).
+            _txtProgram.TextChanged += (s, e) =>
+            {
+                var model = DataContext as LaunchProgramsModel;
+                if (model != null && _txtProgram.IsKeyboardFocused)
+                {
+                    model.FileName = _txtProgram.Text;
+                }
+            };
             var btnBrowse = new Button { Content = "Browse…", HorizontalAlignment = HorizontalAlignment.Left, Padding = new Thickness(8, 2, 8, 2) };
             btnBrowse.Click += BtnBrowse_Click;
 
@@ -44,7 +52,7 @@ namespace Ixtelin.Synapse3.ButtonAssignment
                 var model = DataContext as LaunchProgramsModel;
                 if (model != null)
                 {
-                    model.FileName = Path.GetFileName(dialog.FileName);
+                    model.FileName = dialog.FileName;
                     model.SelectedProgram = true;
                     model.SelectedWebsite = false;
                 }

@@ -18,7 +18,13 @@ namespace Ixtelin.Synapse3.ButtonAssignment
         {
             Content = EditorParts.Stack(
                 EditorParts.Caption("Profile action:"),
-                EditorParts.EnumChoice(typeof(InterDevice_ProfileNavigationAssignment), "SelectedProfileAction"),
+                // The actions the panel saves: next, previous, cycle up/down, or one chosen profile.
+                EditorParts.EnumChoice(typeof(InterDevice_ProfileNavigationAssignment), "SelectedProfileAction",
+                    InterDevice_ProfileNavigationAssignment.ProfileNext,
+                    InterDevice_ProfileNavigationAssignment.ProfilePrevious,
+                    InterDevice_ProfileNavigationAssignment.ProfileChecklist,
+                    InterDevice_ProfileNavigationAssignment.ProfileChecklistReverse,
+                    InterDevice_ProfileNavigationAssignment.SwitchGameProfile),
                 EditorParts.Caption("Profile:"),
                 EditorParts.Choice("AllProfiles", "SelectedProfile", "Name"),
                 EditorParts.Check("Also switch the light pack", "SwitchLightpacsProfile"),

@@ -38,7 +38,7 @@ namespace Ixtelin.Synapse3.Common
                 case MappingGroup.LightpacIndicator:
                     return m.LightpacGroup?.Name ?? string.Empty;
                 case MappingGroup.ILAssignment:
-                    if (m.ProfileGroup != null)
+                    if (m.ProfileGroup != null && m.ProfileGroup.ProfileId != Guid.Empty)
                     {
                         return m.ProfileGroup.Name ?? string.Empty;
                     }

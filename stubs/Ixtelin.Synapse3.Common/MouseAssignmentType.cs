@@ -38,18 +38,14 @@ namespace Ixtelin.Synapse3.Common
 
         [StringValue("Button 4")]
         Side1 = 8,
+        MouseBackward = Side1,
 
         [StringValue("Button 5")]
         Side2 = 9,
+        MouseForward = Side2,
 
         [StringValue("Click Lock")]
         ClickLock = 10,
-
-        [StringValue("Mouse Forward")]
-        MouseForward = 11,
-
-        [StringValue("Mouse Backward")]
-        MouseBackward = 12,
 
         [StringValue("Auto Line")]
         AutoLine = 13,

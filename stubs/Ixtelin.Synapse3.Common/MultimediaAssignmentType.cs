@@ -19,12 +19,10 @@ namespace Ixtelin.Synapse3.Common
 
         [StringValue("Play / Pause")]
         PlayPause = 3,
+        StartStop = PlayPause,
 
         [StringValue("Pause")]
         Pause = 4,
-
-        [StringValue("Play")]
-        StartStop = 5,
 
         [StringValue("Previous Track")]
         PreviousTrack = 6,

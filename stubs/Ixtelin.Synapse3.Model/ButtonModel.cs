@@ -28,8 +28,8 @@ namespace Ixtelin.Synapse3.Model
         private IBaseModel buttonAssignmentModel;
         private string hid;
         private string pageID;
-        private TurboModeModel turboModeKeyboard;
-        private TurboModeModel turboModeMouse;
+        private TurboModeModel turboModeKeyboard = new TurboModeModel();
+        private TurboModeModel turboModeMouse = new TurboModeModel();
         private Mapping mapping;
 
         #endregion

@@ -52,7 +52,7 @@ namespace Ixtelin.Synapse3.Model
         }
 
         /// <summary>
-        /// The program file picked in the editor.
+        /// The full path of the program picked or typed in the editor (the path the mapping stores).
         /// </summary>
         public string FileName
         {

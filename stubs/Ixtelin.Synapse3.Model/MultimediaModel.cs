@@ -12,7 +12,8 @@ namespace Ixtelin.Synapse3.Model
     public class MultimediaModel : ObservableObjectModel, IBaseModel
     {
         /// <summary>
-        /// The media functions by Id: track and playback keys, volume keys, then the launch keys.
+        /// The media functions by Id: track and playback keys, then the volume keys (the ones a saved
+        /// mapping shows again under the same name).
         /// </summary>
         private static readonly LocalizedTable FunctionTable = new LocalizedTable
         {
@@ -22,10 +23,7 @@ namespace Ixtelin.Synapse3.Model
             { 3, MultimediaAssignmentType.StopTrack },
             { 4, MultimediaAssignmentType.Mute },
             { 5, MultimediaAssignmentType.VolumeDecrease },
-            { 6, MultimediaAssignmentType.VolumeIncrease },
-            { 7, MultimediaAssignmentType.Pause },
-            { 8, MultimediaAssignmentType.Launch_Reserved1 },
-            { 9, MultimediaAssignmentType.Launch_Reserved2 }
+            { 6, MultimediaAssignmentType.VolumeIncrease }
         };
 
         private List<MultimediaFunction> multimediaFunctions;

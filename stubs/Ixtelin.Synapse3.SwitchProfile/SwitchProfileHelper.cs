@@ -11,19 +11,30 @@ namespace Ixtelin.Synapse3.SwitchProfile
     {
         /// <summary>
         /// The saved value of the button's switch-profile assignment: the localized action name
-        /// for a profile navigation, "name|profile id[|lightpac id]" for a switch to one profile,
-        /// or an empty string when nothing is set.
+        /// for next, previous, first or last profile, "name|profile id[|lightpac id]" for a switch
+        /// to one profile, or an empty string otherwise (nothing set, or an action the editor
+        /// cannot restore from a value).
         /// </summary>
         public static string GetAssignmentFromSwitchProfileButtonModel(ButtonModel b)
         {
             SwitchProfileModel model = b?.ButtonAssignmentModel as SwitchProfileModel;
-            if (model == null || (int)model.SelectedProfileAction == -1 || model.SelectedProfileAction == InterDevice_ProfileNavigationAssignment.None)
+            if (model == null)
             {
                 return string.Empty;
             }
-            if (model.SelectedProfileAction != InterDevice_ProfileNavigationAssignment.LoadProfile)
+            switch (model.SelectedProfileAction)
             {
-                return UtilityFunctions.GetLocalizedValue(model.SelectedProfileAction);
+                // The navigations the editor restores from their localized name.
+                case InterDevice_ProfileNavigationAssignment.NextProfile:
+                case InterDevice_ProfileNavigationAssignment.PrevProfile:
+                case InterDevice_ProfileNavigationAssignment.FirstProfile:
+                case InterDevice_ProfileNavigationAssignment.LastProfile:
+                    return UtilityFunctions.GetLocalizedValue(model.SelectedProfileAction);
+                case InterDevice_ProfileNavigationAssignment.LoadProfile:
+                    break;
+                // Any other value would be read back as "name|profile id".
+                default:
+                    return string.Empty;
             }
             if (model.SelectedProfile == null)
             {

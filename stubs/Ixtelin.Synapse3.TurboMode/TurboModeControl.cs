@@ -14,7 +14,9 @@ namespace Ixtelin.Synapse3.TurboMode
     {
         #region Fields
 
-        private const double MinimumSpeed = 1;
+        // 0 is the speed of a button that never had turbo set; the slider holds it as is, since a
+        // coerced value would differ from the model and count as an unsaved change.
+        private const double MinimumSpeed = 0;
         private const double MaximumSpeed = 20;
 
         private readonly TextBox _txtTurboSpeed;
