@@ -255,9 +255,9 @@ namespace Ixtelin.JamieChroma.UI
             ButtonAssignmentList = new ListBox();
             // The list's items are the button groups: each shows its buttons in a list of its own,
             // whose items take buttonItemStyle, since listBox_PreviewMouseDown reads a ButtonModel
-            // from the item. A button shows its name and its assignment.
+            // from the item. A button shows its key and its assignment.
             FrameworkElementFactory buttonName = new FrameworkElementFactory(typeof(TextBlock));
-            buttonName.SetBinding(TextBlock.TextProperty, new Binding("DefaultValue"));
+            buttonName.SetBinding(TextBlock.TextProperty, new Binding("ButtonKey"));
             FrameworkElementFactory buttonAssignment = new FrameworkElementFactory(typeof(TextBlock));
             buttonAssignment.SetBinding(TextBlock.TextProperty, new Binding("AssignmentValue"));
             buttonAssignment.SetValue(FrameworkElement.MarginProperty, new Thickness(8, 0, 0, 0));
