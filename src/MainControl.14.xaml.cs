@@ -1,3 +1,4 @@
+using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
@@ -6,6 +7,8 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
 using System.Windows.Shapes;
+using Ixtelin.JamieChroma.UIModels;
+using Ixtelin.Synapse3.AdvancedLightingEffects;
 using Ixtelin.Synapse3.CommonResources.Common;
 using Ixtelin.Synapse3.KeyboardPropertiesControl;
 using Ixtelin.Synapse3.KeyswitchOptimizationControl;
@@ -141,11 +144,13 @@ namespace Ixtelin.JamieChroma.UI
             MainPanel.SizeChanged += new SizeChangedEventHandler(MainPanel_SizeChanged);
 
             Style buttonItemStyle = new Style(typeof(ListBoxItem));
-            // The handler is attached through the item container style, so every ListBoxItem that
-            // ButtonAssignmentList generates gets it, including items added later. Because it is a
+            // The handler is attached through the item container style of each group's own button
+            // list, so every button row gets it, including rows added later. Because it is a
             // Preview (tunnelling) event, it runs before the ListBoxItem's own selection logic.
             // Setting Handled there would stop the click from selecting the item.
             buttonItemStyle.Setters.Add(new EventSetter(UIElement.PreviewMouseLeftButtonDownEvent, new MouseButtonEventHandler(listBox_PreviewMouseDown)));
+            // A button row shows while its button is visible (the Hypershift layer hides some).
+            buttonItemStyle.Setters.Add(new Setter(UIElement.VisibilityProperty, new Binding("IsVisible") { Converter = new BooleanToVisibilityConverter() }));
 
             FrameworkElementFactory txtCounter = new FrameworkElementFactory(typeof(TextBlock));
             txtCounter.AddHandler(FrameworkElement.ToolTipOpeningEvent, new ToolTipEventHandler(txtCounter_ToolTipOpening));
@@ -195,7 +200,10 @@ namespace Ixtelin.JamieChroma.UI
             // down, is index 1.
             tbPluginSubMenu.Items.Add(tabCustomize);
             // Customize is shown first. The profile handler reads the selected tab's name, which
-            // can happen before the first layout would select a tab.
+            // can happen before the first layout would select a tab. The flag keeps this selection
+            // out of the navigation history, as Unload does: the plug-in model it records does not
+            // exist yet. InitializePlugin clears the flag.
+            selectedTabIndexInitialized = true;
             tbPluginSubMenu.SelectedItem = tabCustomize;
 
             TextureGrid = new Grid();
@@ -206,12 +214,19 @@ namespace Ixtelin.JamieChroma.UI
             TextureGrid.Children.Add(customizeHeader);
 
             TabMainGrid = new Grid();
+            // The button list, the assignment panel and the right panel stand side by side, the
+            // right panel taking the rest, so each takes its own clicks.
+            TabMainGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Auto });
+            TabMainGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Auto });
+            TabMainGrid.ColumnDefinitions.Add(new ColumnDefinition());
             TextureGrid.Children.Add(TabMainGrid);
 
             rectDummyButtonList = new Rectangle();
             TabMainGrid.Children.Add(rectDummyButtonList);
 
             canvas = new Canvas();
+            // A Canvas takes no room of its own: its width holds the list (227) and the toggle.
+            canvas.Width = 227 + 16;
             // Only leftMenuToggle, which sits on this canvas, routes MouseLeftButtonDown to
             // btnLeftMenuShow_Click, so one press on it toggles the button list once.
             TabMainGrid.Children.Add(canvas);
@@ -287,10 +302,19 @@ namespace Ixtelin.JamieChroma.UI
             // KeyDown is raised here only while keyboard focus is inside pnlButtonAssignments, and
             // only if no descendant marked the key handled.
             pnlButtonAssignments.KeyDown += new KeyEventHandler(pnlButtonAssignments_KeyDown);
+            Grid.SetColumn(pnlButtonAssignments, 1);
             TabMainGrid.Children.Add(pnlButtonAssignments);
 
             ButtonAssignmentFunctions = new ListBox();
             ButtonAssignmentFunctions.DisplayMemberPath = "FunctionName";
+            // A function shows selected while its IsSelected is set (the button's current
+            // function), which opens its editor, and cannot be picked while it is disabled.
+            Style functionItemStyle = new Style(typeof(ListBoxItem));
+            functionItemStyle.Setters.Add(new Setter(ListBoxItem.IsSelectedProperty, new Binding("IsSelected") { Mode = BindingMode.OneWay }));
+            DataTrigger functionDisabled = new DataTrigger { Binding = new Binding("IsDisabled"), Value = true };
+            functionDisabled.Setters.Add(new Setter(UIElement.IsEnabledProperty, false));
+            functionItemStyle.Triggers.Add(functionDisabled);
+            ButtonAssignmentFunctions.ItemContainerStyle = functionItemStyle;
             ButtonAssignmentFunctions.SelectionChanged += new SelectionChangedEventHandler(ButtonAssignmentSubList_SelectionChanged);
             pnlButtonAssignments.Children.Add(ButtonAssignmentFunctions);
 
@@ -338,15 +362,27 @@ namespace Ixtelin.JamieChroma.UI
             pnlButtonAssignments.Children.Add(launchCharacterMap);
 
             onthefly = new TextBlock();
+            onthefly.SetResourceReference(TextBlock.TextProperty, "onTheFlyText");
             pnlButtonAssignments.Children.Add(onthefly);
 
             InvalidOBMFunctionMsg = new ContentControl();
+            InvalidOBMFunctionMsg.SetResourceReference(ContentControl.ContentProperty, "InvalidOBMFunctionText");
             pnlButtonAssignments.Children.Add(InvalidOBMFunctionMsg);
 
             CanSwitchProfiles = new ContentControl();
+            // Shows the text of the CanSwitchProfilesMessage in its Tag; CanSwitchProfiles has none.
+            Style canSwitchProfilesStyle = new Style(typeof(ContentControl));
+            foreach (CanSwitchProfilesMessage message in new[] { CanSwitchProfilesMessage.NoProfilesFound, CanSwitchProfilesMessage.NoLightPacksCreated })
+            {
+                Trigger messageTrigger = new Trigger { Property = FrameworkElement.TagProperty, Value = message };
+                messageTrigger.Setters.Add(new Setter(ContentControl.ContentProperty, new DynamicResourceExtension("CanSwitchProfilesMessage_" + message)));
+                canSwitchProfilesStyle.Triggers.Add(messageTrigger);
+            }
+            CanSwitchProfiles.Style = canSwitchProfilesStyle;
             pnlButtonAssignments.Children.Add(CanSwitchProfiles);
 
             RightPanel = new Grid();
+            Grid.SetColumn(RightPanel, 2);
             TabMainGrid.Children.Add(RightPanel);
 
             CusScroller = new RzScrollViewer();
@@ -361,6 +397,9 @@ namespace Ixtelin.JamieChroma.UI
             customizeContent.Children.Add(custProfile);
 
             onBoardProfilesIconBorder = new Border();
+            // The hover handlers change this outline's colour.
+            onBoardProfilesIconBorder.BorderThickness = new Thickness(1);
+            onBoardProfilesIconBorder.BorderBrush = (SolidColorBrush)(new BrushConverter().ConvertFrom("#B9B9B9"));
             onBoardProfilesIconBorder.MouseEnter += new MouseEventHandler(onBoardProfilesIconBorder_MouseEnter);
             onBoardProfilesIconBorder.MouseLeave += new MouseEventHandler(onBoardProfilesIconBorder_MouseLeave);
             customizeContent.Children.Add(onBoardProfilesIconBorder);
@@ -370,11 +409,17 @@ namespace Ixtelin.JamieChroma.UI
             onBoardProfilesIconBorder.Child = memoryIconPanel;
 
             memoryIcon = new Path();
-            // SetMemoryIconColor fills it; the filled shape is what takes the click.
+            // SetMemoryIconColor fills it with the slot colour; the outline stays dark so that a
+            // white slot shows. The filled shape is what takes the click.
             memoryIcon.Data = new RectangleGeometry(new Rect(0, 0, 16, 16));
+            memoryIcon.Stroke = Brushes.DimGray;
+            memoryIcon.StrokeThickness = 1;
             memoryIconPanel.Children.Add(memoryIcon);
 
             animationHybridStorage = new Grid();
+            // The guides and their animations start hidden; MainControl_Loaded and
+            // ObjAnimation_Completed3 show them while their first-run flags are set.
+            animationHybridStorage.Visibility = Visibility.Collapsed;
             animationHybridStorage.Tag = "busyAnimationStoryboard";
             // The same handler serves animationHybridStorage, animationIxtelinHypershift and
             // animationOnBoard. It must use the sender to tell which grid changed visibility.
@@ -401,6 +446,11 @@ namespace Ixtelin.JamieChroma.UI
             customizeContent.Children.Add(customizeTabBusyAnimation);
 
             customizeTabErrorIcon = new Canvas();
+            // Shown, with its tooltip, while on-board profiles failed to save.
+            customizeTabErrorIcon.Visibility = Visibility.Collapsed;
+            customizeTabErrorIcon.Width = 16;
+            customizeTabErrorIcon.Height = 16;
+            customizeTabErrorIcon.Background = Brushes.Red;
             customizeTabErrorIcon.PreviewMouseUp += new MouseButtonEventHandler(customizeTabErrorIcon_PreviewMouseUp);
             customizeTabErrorIcon.MouseEnter += new MouseEventHandler(customizeTabErrorIcon_MouseEnter);
             customizeTabErrorIcon.MouseLeave += new MouseEventHandler(customizeTabErrorIcon_MouseLeave);
@@ -411,6 +461,7 @@ namespace Ixtelin.JamieChroma.UI
             customizeContent.Children.Add(customizeTabErrorIcon);
 
             popUpHybirdStorage = new Border();
+            SetUpGuide(popUpHybirdStorage, "popUpHybirdStorageText");
             popUpHybirdStorage.MouseLeftButtonDown += new MouseButtonEventHandler(popUpHybirdStorage_MouseLeftButtonDown);
             customizeContent.Children.Add(popUpHybirdStorage);
 
@@ -421,6 +472,7 @@ namespace Ixtelin.JamieChroma.UI
             customizeContent.Children.Add(MainStack);
 
             btnDualModeToggle = new ToggleButton();
+            btnDualModeToggle.SetResourceReference(ContentControl.ContentProperty, "Function_IXTELIN_HYPERSHIFT");
             btnDualModeToggle.Checked += new RoutedEventHandler(btnDualModeToggle_CheckedChanged);
             // Checked and Unchecked share one handler. It must read IsChecked to know which way
             // the toggle went.
@@ -428,6 +480,7 @@ namespace Ixtelin.JamieChroma.UI
             MainStack.Children.Add(btnDualModeToggle);
 
             animationIxtelinHypershift = new Grid();
+            animationIxtelinHypershift.Visibility = Visibility.Collapsed;
             animationIxtelinHypershift.Tag = "busyAnimationStoryboard";
             animationIxtelinHypershift.IsVisibleChanged += new DependencyPropertyChangedEventHandler(animationIxtelin_IsVisibleChanged);
             MainStack.Children.Add(animationIxtelinHypershift);
@@ -455,6 +508,7 @@ namespace Ixtelin.JamieChroma.UI
             MainStack.Children.Add(helpbtn);
 
             popUpIxtelinHypershift = new Border();
+            SetUpGuide(popUpIxtelinHypershift, "popUpIxtelinHypershiftText");
             popUpIxtelinHypershift.MouseLeftButtonDown += new MouseButtonEventHandler(popUpIxtelinHypershift_MouseLeftButtonDown);
             MainStack.Children.Add(popUpIxtelinHypershift);
 
@@ -507,6 +561,7 @@ namespace Ixtelin.JamieChroma.UI
             sideBar.Children.Add(allProfileTxtBloc1k);
 
             animationOnBoard = new Grid();
+            animationOnBoard.Visibility = Visibility.Collapsed;
             animationOnBoard.Tag = "busyAnimationStoryboard";
             animationOnBoard.IsVisibleChanged += new DependencyPropertyChangedEventHandler(animationIxtelin_IsVisibleChanged);
             sideBar.Children.Add(animationOnBoard);
@@ -524,6 +579,7 @@ namespace Ixtelin.JamieChroma.UI
             animationOnBoard.Children.Add(pathStatic2);
 
             popUpFirstLoad = new Border();
+            SetUpGuide(popUpFirstLoad, "popUpFirstLoadText");
             popUpFirstLoad.MouseLeftButtonDown += new MouseButtonEventHandler(popUpFirstLoad_MouseLeftButtonDown);
             sideBar.Children.Add(popUpFirstLoad);
 
@@ -580,8 +636,7 @@ namespace Ixtelin.JamieChroma.UI
             tbPluginSubMenu.Items.Add(tabLighting);
 
             StackPanel lightingContent = new StackPanel();
-            // Canvas does not size or arrange its children. Each lighting control keeps whatever
-            // position and size it is given, and overlaps the others unless placed explicitly.
+            // The lighting controls are stacked one below the other.
             tabLighting.Content = lightingContent;
 
             profileDropdownLighting = new ProfileDetails();
@@ -591,7 +646,7 @@ namespace Ixtelin.JamieChroma.UI
             lightingContent.Children.Add(BrightnessControl);
 
             LightingControl = new LightingControl();
-            LightingControl.EffectModeChanged += AdvanceEffectWidget_EffectModeChanged;
+            LightingControl.EffectModeChanged += new EventHandler<EffectModeEventArgs>(AdvanceEffectWidget_EffectModeChanged);
             lightingContent.Children.Add(LightingControl);
 
             LightingEffects = new Ixtelin.Synapse3.CombinedLightingEffects.CombinedLightingEffects();
@@ -636,6 +691,22 @@ namespace Ixtelin.JamieChroma.UI
             btnPopupSave.Click += new RoutedEventHandler(btnPopupSave_Click);
             dirtyChangesButtons.Children.Add(btnPopupSave);
             #endregion
+        }
+
+        /// <summary>
+        /// Hides a first-run guide until its flag shows it, and gives it a caption, the host's
+        /// text named <paramref name="captionKey"/>, that a click clears away.
+        /// </summary>
+        private static void SetUpGuide(Border guide, string captionKey)
+        {
+            guide.Visibility = Visibility.Collapsed;
+            guide.Background = SystemColors.InfoBrush;
+            guide.BorderBrush = SystemColors.ActiveBorderBrush;
+            guide.BorderThickness = new Thickness(1);
+            guide.Padding = new Thickness(8);
+            TextBlock caption = new TextBlock { TextWrapping = TextWrapping.Wrap };
+            caption.SetResourceReference(TextBlock.TextProperty, captionKey);
+            guide.Child = caption;
         }
 
         #endregion

@@ -1,9 +1,12 @@
 using Ixtelin.Synapse3.Common;
 using Ixtelin.Synapse3.Model;
 using Ixtelin.Synapse3.ViewModel;
+using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Shapes;
@@ -12,9 +15,11 @@ namespace Ixtelin.Synapse3.JamieChromaCustomizeView
 {
     /// <summary>
     /// The device's built-in key layout view. It draws the selected profile's buttons, one row
-    /// per button group, each with its name and its current assignment; the Enter key is drawn
-    /// as a Path named "Key_Enter". Clicking a button picks it for editing. Its DataContext is
-    /// the panel's JamieChromaVM.
+    /// per button group, each key bound to its ButtonModel: its name, its current assignment and
+    /// its state (focused, mapped, disabled, hidden) follow the model. The keys are rebuilt when
+    /// the selected profile's button groups are replaced. The Enter key is drawn as a Path named
+    /// "Key_Enter". Clicking a button picks it for editing. Its DataContext is the panel's
+    /// JamieChromaVM.
     /// </summary>
     public class JamieChromaCustomizeView : UserControl, ICustomizeView
     {
@@ -31,6 +36,14 @@ namespace Ixtelin.Synapse3.JamieChromaCustomizeView
 
         #region Fields
 
+        /// <summary>
+        /// The selected profile's button groups, bound from the DataContext; a new value rebuilds
+        /// the keys.
+        /// </summary>
+        private static readonly DependencyProperty ButtonGroupsProperty = DependencyProperty.Register(
+            "ButtonGroups", typeof(IEnumerable<ButtonGroup>), typeof(JamieChromaCustomizeView),
+            new PropertyMetadata(null, (d, e) => ((JamieChromaCustomizeView)d).AssignmentBinding()));
+
         private readonly StackPanel _rows = new StackPanel { Orientation = Orientation.Vertical, Margin = new Thickness(8) };
 
         #endregion
@@ -38,12 +51,12 @@ namespace Ixtelin.Synapse3.JamieChromaCustomizeView
         #region Constructor
 
         /// <summary>
-        /// Creates the view; the keys are drawn once a DataContext is set.
+        /// Creates the view; the keys are drawn once a DataContext with a selected profile is set.
         /// </summary>
         public JamieChromaCustomizeView()
         {
             Content = _rows;
-            DataContextChanged += (sender, e) => AssignmentBinding();
+            SetBinding(ButtonGroupsProperty, new Binding("SelectedProfile.GetSetButtonGroup"));
         }
 
         #endregion
@@ -51,8 +64,7 @@ namespace Ixtelin.Synapse3.JamieChromaCustomizeView
         #region ICustomizeView
 
         /// <summary>
-        /// Redraws the buttons with their current names, assignments and state (focused, mapped,
-        /// disabled, hidden). Safe to call from any thread.
+        /// Rebuilds the keys of the selected profile's buttons. Safe to call from any thread.
         /// </summary>
         public void AssignmentBinding()
         {
@@ -84,71 +96,100 @@ namespace Ixtelin.Synapse3.JamieChromaCustomizeView
         #region Private Methods
 
         /// <summary>
-        /// Builds the element of one button: a Border, or for the Enter key a Grid holding the
-        /// key's L-shaped Path.
+        /// Builds the element of one button, bound to it: a Grid holding the key's face (a Border,
+        /// or for the Enter key its L-shaped Path) and its texts.
         /// </summary>
         private FrameworkElement CreateKey(ButtonModel button)
         {
-            Brush face = button.IsFocused ? SystemColors.HighlightBrush : Brushes.Transparent;
-            Brush outline = button.IsMapped ? SystemColors.HotTrackBrush : SystemColors.ControlDarkBrush;
-
             StackPanel text = new StackPanel { VerticalAlignment = VerticalAlignment.Center, Margin = new Thickness(4) };
-            text.Children.Add(new TextBlock
+            TextBlock name = new TextBlock
             {
-                Text = string.IsNullOrEmpty(button.DefaultValue) ? button.ButtonKey : button.DefaultValue,
                 FontWeight = FontWeights.Bold,
                 TextTrimming = TextTrimming.CharacterEllipsis,
                 HorizontalAlignment = HorizontalAlignment.Center
-            });
-            if (button.IsMapped)
+            };
+            // The factory label, or the key's name where the label is empty.
+            Style nameStyle = new Style(typeof(TextBlock));
+            nameStyle.Setters.Add(new Setter(TextBlock.TextProperty, new Binding("DefaultValue")));
+            foreach (string empty in new[] { null, string.Empty })
             {
-                text.Children.Add(new TextBlock
-                {
-                    Text = button.AssignmentValue,
-                    FontSize = 10,
-                    TextTrimming = TextTrimming.CharacterEllipsis,
-                    HorizontalAlignment = HorizontalAlignment.Center
-                });
+                nameStyle.Triggers.Add(StateTrigger("DefaultValue", empty, TextBlock.TextProperty, new Binding("ButtonKey")));
             }
+            name.Style = nameStyle;
+            text.Children.Add(name);
+            TextBlock assignment = new TextBlock
+            {
+                FontSize = 10,
+                TextTrimming = TextTrimming.CharacterEllipsis,
+                HorizontalAlignment = HorizontalAlignment.Center
+            };
+            assignment.SetBinding(TextBlock.TextProperty, new Binding("AssignmentValue"));
+            assignment.SetBinding(VisibilityProperty, new Binding("IsMapped") { Converter = new BooleanToVisibilityConverter() });
+            text.Children.Add(assignment);
 
-            FrameworkElement key;
+            FrameworkElement face;
+            Grid key;
             if (button.ButtonKey == ENTER_KEY)
             {
-                Path enter = new Path
+                face = new Path
                 {
                     Name = ENTER_KEY,
                     Data = Geometry.Parse("M 16,0 L 96,0 L 96,128 L 0,128 L 0,64 L 16,64 Z"),
-                    Fill = face,
-                    Stroke = outline,
                     StrokeThickness = 1
                 };
-                Grid grid = new Grid { Width = 96, Height = 128 };
-                grid.Children.Add(enter);
-                grid.Children.Add(text);
-                key = grid;
+                face.Style = FaceStyle(typeof(Path), Shape.FillProperty, Shape.StrokeProperty);
+                key = new Grid { Width = 96, Height = 128 };
             }
             else
             {
-                key = new Border
+                face = new Border
                 {
-                    Width = KEY_SIZE,
-                    Height = KEY_SIZE,
-                    Background = face,
-                    BorderBrush = outline,
                     BorderThickness = new Thickness(1),
-                    CornerRadius = new CornerRadius(4),
-                    Child = text
+                    CornerRadius = new CornerRadius(4)
                 };
+                face.Style = FaceStyle(typeof(Border), Border.BackgroundProperty, Border.BorderBrushProperty);
+                key = new Grid { Width = KEY_SIZE, Height = KEY_SIZE };
             }
+            key.Children.Add(face);
+            key.Children.Add(text);
 
+            key.DataContext = button;
             key.Margin = new Thickness(2);
             key.Cursor = Cursors.Hand;
-            key.ToolTip = button.IsMapped ? button.AssignmentValue : button.DefaultValue;
-            key.Visibility = button.IsVisible ? Visibility.Visible : Visibility.Collapsed;
-            key.IsEnabled = !button.IsDisabled;
-            key.Opacity = button.IsDisabled ? 0.4 : 1.0;
+            key.SetBinding(VisibilityProperty, new Binding("IsVisible") { Converter = new BooleanToVisibilityConverter() });
+            Style keyStyle = new Style(typeof(Grid));
+            keyStyle.Setters.Add(new Setter(ToolTipProperty, new Binding("DefaultValue")));
+            keyStyle.Triggers.Add(StateTrigger("IsMapped", true, ToolTipProperty, new Binding("AssignmentValue")));
+            keyStyle.Triggers.Add(StateTrigger("IsDisabled", true, IsEnabledProperty, false));
+            keyStyle.Triggers.Add(StateTrigger("IsDisabled", true, OpacityProperty, 0.4));
+            key.Style = keyStyle;
             key.MouseLeftButtonUp += (sender, e) => SelectButton(button);
             return key;
+        }
+
+        /// <summary>
+        /// The style of a key's face: highlighted while its button is focused, outlined in the
+        /// hot-track colour while it is mapped.
+        /// </summary>
+        private static Style FaceStyle(Type type, DependencyProperty fill, DependencyProperty outline)
+        {
+            Style style = new Style(type);
+            style.Setters.Add(new Setter(fill, Brushes.Transparent));
+            style.Setters.Add(new Setter(outline, SystemColors.ControlDarkBrush));
+            style.Triggers.Add(StateTrigger("IsFocused", true, fill, SystemColors.HighlightBrush));
+            style.Triggers.Add(StateTrigger("IsMapped", true, outline, SystemColors.HotTrackBrush));
+            return style;
+        }
+
+        /// <summary>
+        /// Sets <paramref name="property"/> to <paramref name="value"/> while the button's
+        /// <paramref name="path"/> equals <paramref name="state"/>.
+        /// </summary>
+        private static DataTrigger StateTrigger(string path, object state, DependencyProperty property, object value)
+        {
+            DataTrigger trigger = new DataTrigger { Binding = new Binding(path), Value = state };
+            trigger.Setters.Add(new Setter(property, value));
+            return trigger;
         }
 
         /// <summary>

@@ -136,7 +136,6 @@ namespace Ixtelin.Synapse3.ViewModel
                 : _jamieChroma.JamieChromaOnBoardMemoryList.FirstOrDefault(s => s.Profile.DeviceProfile.ProfileId == profile.ProfileId);
             Brush fill = slot != null ? SlotBrushes[slot.Index] : (_owner?.Foreground ?? Brushes.Gray);
             _memoryIcon.Fill = fill;
-            _memoryIcon.Stroke = fill;
         }
 
         /// <summary>
