@@ -263,6 +263,7 @@ namespace Ixtelin.JamieChroma.UI
             Application.Current.MainWindow.SizeChanged += MainWindow_SizeChanged;
 
             m_jamieChromaCustomizeViewControl = TopViewFactory.GetObject(ApplicationSetting._instance.CurrentDevice);
+            ((UserControl)m_jamieChromaCustomizeViewControl).DataContext = objJamieChromaVM;
      
             LoadButtonGroups();
 
@@ -303,6 +304,9 @@ namespace Ixtelin.JamieChroma.UI
                 // after this method returns.
                 _ = Task.Run(() => SetDefaultMappings());
                 objKeyMappingList = objMappingClient.GetByDeviceHandle(ApplicationSetting.GetApplicationSettingInstance().CurrentDevice.Handle);
+                // The selected profile's buttons take their mappings before MacroDataLoaded is
+                // raised, so the macro host's calls find them and the key view shows them.
+                Dispatcher.Invoke(() => LoadKeysStatus(objJamieChromaVM.GetJamieChroma.SelectedProfile.IsDualMode));
             }
             catch (Exception exception)
             {

@@ -1,4 +1,6 @@
+using Ixtelin.JamieChroma.UI;
 using Ixtelin.Synapse3.Model;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 
@@ -24,25 +26,37 @@ namespace Ixtelin.JamieT2V2ViewModel
         }
 
         /// <summary>
-        /// Rebinds the items showing the button on the panel's view of that name, so that they show
-        /// the button's current mapping. Nothing happens when the panel has no such view.
+        /// Rebinds the items showing the button on the panel's customize view when that view has
+        /// this name, wherever the host shows it, so that they show the button's current mapping.
+        /// Nothing happens when the panel's view has another name.
         /// </summary>
         public void UpdateCanvasItems(string viewName, ButtonModel button)
         {
-            FrameworkElement panel = Ixtelin.JamieChroma.Common.Common.pCommonNavigationInterface as FrameworkElement;
-            if (panel == null || button == null)
+            MainControl panel = Ixtelin.JamieChroma.Common.Common.pCommonNavigationInterface as MainControl;
+            FrameworkElement view = panel?.GetCustomizeView as FrameworkElement;
+            if (view == null || button == null || view.Name != viewName)
             {
                 return;
             }
-            FrameworkElement view = LogicalTreeHelper.FindLogicalNode(panel, viewName) as FrameworkElement;
-            if (view == null)
-            {
-                return;
-            }
-            foreach (FrameworkElement item in LogicalTreeHelper.GetChildren(view).OfType<FrameworkElement>().Where(i => i.DataContext == button).ToList())
+            foreach (FrameworkElement item in Items(view).Where(i => i.ReadLocalValue(FrameworkElement.DataContextProperty) == button).ToList())
             {
                 item.DataContext = null;
                 item.DataContext = button;
+            }
+        }
+
+        /// <summary>
+        /// The elements of the view's logical tree, below the view.
+        /// </summary>
+        private static IEnumerable<FrameworkElement> Items(DependencyObject parent)
+        {
+            foreach (FrameworkElement child in LogicalTreeHelper.GetChildren(parent).OfType<FrameworkElement>())
+            {
+                yield return child;
+                foreach (FrameworkElement item in Items(child))
+                {
+                    yield return item;
+                }
             }
         }
     }

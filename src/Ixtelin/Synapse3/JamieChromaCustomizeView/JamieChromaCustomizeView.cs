@@ -30,6 +30,11 @@ namespace Ixtelin.Synapse3.JamieChromaCustomizeView
         /// </summary>
         private const string ENTER_KEY = "Key_Enter";
 
+        /// <summary>
+        /// Name of the view, by which the panel refreshes its keys (OnModelInterdeviceKeyMapUpdated).
+        /// </summary>
+        private const string VIEW_NAME = "BTJamieChroma";
+
         private const double KEY_SIZE = 64;
 
         #endregion
@@ -55,6 +60,7 @@ namespace Ixtelin.Synapse3.JamieChromaCustomizeView
         /// </summary>
         public JamieChromaCustomizeView()
         {
+            Name = VIEW_NAME;
             Content = _rows;
             SetBinding(ButtonGroupsProperty, new Binding("SelectedProfile.GetSetButtonGroup"));
         }
