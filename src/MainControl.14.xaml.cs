@@ -361,11 +361,14 @@ namespace Ixtelin.JamieChroma.UI
             launchCharacterMap.Click += new RoutedEventHandler(launchCharacterMap_Click);
             pnlButtonAssignments.Children.Add(launchCharacterMap);
 
+            // The two messages start hidden; the editors show them where they apply.
             onthefly = new TextBlock();
+            onthefly.Visibility = Visibility.Collapsed;
             onthefly.SetResourceReference(TextBlock.TextProperty, "onTheFlyText");
             pnlButtonAssignments.Children.Add(onthefly);
 
             InvalidOBMFunctionMsg = new ContentControl();
+            InvalidOBMFunctionMsg.Visibility = Visibility.Collapsed;
             InvalidOBMFunctionMsg.SetResourceReference(ContentControl.ContentProperty, "InvalidOBMFunctionText");
             pnlButtonAssignments.Children.Add(InvalidOBMFunctionMsg);
 
