@@ -269,6 +269,37 @@ namespace Contract.Common
 
         #endregion
 
+        #region Brightness
+
+        /// <summary>
+        /// The lighting brightness (0 to 100 percent) of each profile, by profile id.
+        /// </summary>
+        private static readonly Dictionary<Guid, int> _brightness = new Dictionary<Guid, int>();
+
+        /// <summary>
+        /// The brightness kept for the profile; full (100) until one is set.
+        /// </summary>
+        internal static int GetBrightness(Guid profileId)
+        {
+            lock (_lock)
+            {
+                return _brightness.TryGetValue(profileId, out int brightness) ? brightness : 100;
+            }
+        }
+
+        /// <summary>
+        /// Keeps the brightness of the profile.
+        /// </summary>
+        internal static void SetBrightness(Guid profileId, int brightness)
+        {
+            lock (_lock)
+            {
+                _brightness[profileId] = brightness;
+            }
+        }
+
+        #endregion
+
         #region Macros and light packs
 
         /// <summary>

@@ -36,6 +36,22 @@ namespace Contract.Common
         }
 
         /// <summary>
+        /// The lighting brightness (0 to 100 percent) the device service keeps for the profile.
+        /// </summary>
+        public int GetBrightness(Profile profile)
+        {
+            return DeviceStore.GetBrightness(profile.ProfileId);
+        }
+
+        /// <summary>
+        /// Keeps the lighting brightness (0 to 100 percent) of the profile.
+        /// </summary>
+        public void SetBrightness(Profile profile, int brightness)
+        {
+            DeviceStore.SetBrightness(profile.ProfileId, brightness);
+        }
+
+        /// <summary>
         /// Nothing to release: the store lives in this process.
         /// </summary>
         public void Dispose()

@@ -1,5 +1,4 @@
 using Contract.LightingEffectsLib;
-using System.ComponentModel;
 
 namespace Ixtelin.JamieT2V2ViewModel
 {
@@ -55,41 +54,17 @@ namespace Ixtelin.JamieT2V2ViewModel
     /// The model of a lighting effect entry: which of its two panels, the lighting effect panel or
     /// the inter-device lighting panel, is visible.
     /// </summary>
-    public class IDLEffectModel : LightingEffectsModel, INotifyPropertyChanged
+    public class IDLEffectModel : LightingEffectsModel
     {
-        private bool _IsLightingEffectPanelVisible = true;
-        private bool _IsInterDeviceLightingPanelVisible;
-
-        /// <summary>
-        /// Raised when a panel is shown or hidden.
-        /// </summary>
-        public event PropertyChangedEventHandler PropertyChanged;
-
         /// <summary>
         /// Whether the lighting effect panel is shown.
         /// </summary>
-        public bool IsLightingEffectPanelVisible
-        {
-            get { return _IsLightingEffectPanelVisible; }
-            private set
-            {
-                _IsLightingEffectPanelVisible = value;
-                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(IsLightingEffectPanelVisible)));
-            }
-        }
+        public bool IsLightingEffectPanelVisible { get; private set; } = true;
 
         /// <summary>
         /// Whether the inter-device lighting panel is shown.
         /// </summary>
-        public bool IsInterDeviceLightingPanelVisible
-        {
-            get { return _IsInterDeviceLightingPanelVisible; }
-            private set
-            {
-                _IsInterDeviceLightingPanelVisible = value;
-                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(IsInterDeviceLightingPanelVisible)));
-            }
-        }
+        public bool IsInterDeviceLightingPanelVisible { get; private set; }
 
         /// <summary>
         /// Hides the lighting effect panel.

@@ -1,11 +1,12 @@
 namespace Ixtelin.Synapse3.Model
 {
     /// <summary>
-    /// The model of a profile's brightness control (its DataContext).
+    /// The model of a profile's brightness control (its DataContext): the profile's brightness.
     /// </summary>
     public class JamieChromaBrightness : ObservableObjectModel
     {
         private bool isAnimation;
+        private int brightness;
 
         /// <summary>
         /// Whether the control shows its busy animation while the profile's lighting loads.
@@ -14,6 +15,15 @@ namespace Ixtelin.Synapse3.Model
         {
             get { return isAnimation; }
             set { SetProperty(ref isAnimation, value); }
+        }
+
+        /// <summary>
+        /// The profile's lighting brightness in percent (0 to 100).
+        /// </summary>
+        public int Brightness
+        {
+            get { return brightness; }
+            set { SetProperty(ref brightness, value); }
         }
     }
 

@@ -1,6 +1,7 @@
 using Contract.Common;
 using Contract.MappingsLib;
 using Ixtelin.JamieChroma.UI;
+using Ixtelin.JamieT2V2ViewModel;
 using Ixtelin.Synapse3.Common;
 using Ixtelin.Synapse3.CommonViews.GameMode;
 using Ixtelin.Synapse3.Model;
@@ -171,7 +172,7 @@ namespace Ixtelin.Synapse3.ViewModel
                 }
             });
 
-            await RunOnUi(() =>
+            UIHelper.Instance.RunOnUI(() =>
             {
                 ObservableCollection<JamieChromaOnBoardMemory> slots = _jamieChroma.JamieChromaOnBoardMemoryList;
                 slots.Clear();
@@ -234,7 +235,7 @@ namespace Ixtelin.Synapse3.ViewModel
                 return result;
             });
 
-            await RunOnUi(() =>
+            UIHelper.Instance.RunOnUI(() =>
             {
                 _storedMacros.Clear();
                 foreach (string name in names.OrderBy(n => n))
@@ -311,19 +312,6 @@ namespace Ixtelin.Synapse3.ViewModel
                 _owner.btnDualModeToggle.SetBinding(ToggleButton.IsCheckedProperty,
                     new Binding("GetJamieChroma.SelectedProfile.IsDualMode") { Source = this, Mode = BindingMode.TwoWay });
             }
-        }
-
-        /// <summary>
-        /// Runs <paramref name="action"/> on the panel's thread.
-        /// </summary>
-        private Task RunOnUi(Action action)
-        {
-            if (_owner == null || _owner.Dispatcher.CheckAccess())
-            {
-                action();
-                return Task.CompletedTask;
-            }
-            return _owner.Dispatcher.InvokeAsync(action).Task;
         }
 
         #endregion
