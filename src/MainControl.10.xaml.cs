@@ -154,6 +154,7 @@ namespace Ixtelin.JamieChroma.UI
                 {
                     getSetObjIBaseModel = new DialMultiFunctionModel();
                     ((DialMultiFunctionModel)getSetObjIBaseModel).DialMultiFunctions = ((DialMultiFunctionModel)value).DialMultiFunctions;
+                    ((DialMultiFunctionModel)getSetObjIBaseModel).SelectedFunction = ((DialMultiFunctionModel)value).SelectedFunction;
                 }
                 // The content host can be null; the model is still stored and only the DataContext
                 // update is skipped.
@@ -279,15 +280,20 @@ namespace Ixtelin.JamieChroma.UI
 
                 // This loop runs after the key-code focus, so if a button is assigned the keyboard
                 // function, keyboard focus ends on that list item. ContainerFromItem only returns
-                // containers that are already generated, and the loop dereferences every group
-                // list and button item it gets back.
+                // containers that are already generated: a group or button that is not shown (the
+                // list hidden or the group filtered out) has none and is passed over, as it cannot
+                // take focus.
                 foreach (ButtonGroup item in ButtonAssignmentList.Items)
                 {
                     ListBox buttonList = UtilityFunctions.FindVisualChild<ListBox>(ButtonAssignmentList.ItemContainerGenerator.ContainerFromItem(item) as ListBoxItem);
+                    if (buttonList == null)
+                    {
+                        continue;
+                    }
                     foreach (ButtonModel btn in buttonList.Items)
                     {
                         ListBoxItem btnItem = buttonList.ItemContainerGenerator.ContainerFromItem(btn) as ListBoxItem;
-                        if (((ButtonModel)btnItem.Content).Assignment == UtilityFunctions.GetStringValue(AssignmentType.KEYBOARD_FUNCTION))
+                        if (btnItem != null && ((ButtonModel)btnItem.Content).Assignment == UtilityFunctions.GetStringValue(AssignmentType.KEYBOARD_FUNCTION))
                         {
                             btnItem.Focus();
                             Keyboard.Focus(btnItem);

@@ -75,10 +75,11 @@ namespace Ixtelin.JamieChroma.UI
         {
             if (ApplicationIsActivated())
             {
-                if (UtilityFunctions.IsHandleKeyDown(e))
+                if (UtilityFunctions.IsHandleKeyDown(e) || (_keyboardFunctionCommon.IsKeyRecordingSelected() && !UtilityFunctions.CheckSpecialKeyPress(e.KeyCode)))
                 {
                     // Marking the event handled keeps the keystroke from reaching other handlers
-                    // while recording, when IsHandleKeyDown says so.
+                    // (the focused control included) when it is a key being recorded, and
+                    // whenever IsHandleKeyDown says so.
                     e.Handled = true;
                 }
                 // Focus moves to the cancel button on every key down while this process is in the

@@ -100,7 +100,7 @@ namespace Ixtelin.JamieChroma.UI
                 // different bindings.
                 keyboardFunctionModel.RebindKeyTo = this._keyboardFunctionCommon.GetKeyboardFunctionAssignmentValue((IButtonKeyAssignment)new ButtonKeyAssignment()
                 {
-                    ButtonKey = this.objJamieChromaVM.GetJamieChroma.ButtonActionName,
+                    ButtonKey = ApplicationSetting.GetApplicationSettingInstance().ButtonAction,
                     IsHyperShift = this.objJamieChromaVM.GetJamieChroma.SelectedProfile.IsDualMode
                 });
                 this.GetSetObjIBaseModel = keyboardFunctionModel;
@@ -527,9 +527,8 @@ namespace Ixtelin.JamieChroma.UI
             else if (cChoice.ToUpper().Equals(((string)Application.Current.TryFindResource((object)"Function_WINDOWS_SHORTCUTS")).ToUpper()))
             {
                 WindowsShortcutsModel windowsShortcutsModel = new WindowsShortcutsModel();
-                // The extra shortcuts are added before the lookup, so saved values naming them can
-                // still be matched.
-                this.AddMoreWindowsShortCut(windowsShortcutsModel);
+                // The panel's extra zoom shortcuts (AddMoreWindowsShortCut) are not offered: the
+                // save has no case for them, so they could not be read back.
                 if (assignment != string.Empty)
                     windowsShortcutsModel.SelectedShortcut = windowsShortcutsModel.ShortcutsList.Find(
                         (Predicate<WindowsShortcut>)(a => a.Shourtcut.ToUpper() == assignment.ToUpper()));

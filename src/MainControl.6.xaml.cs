@@ -217,6 +217,9 @@ namespace Ixtelin.JamieChroma.UI
                     // ILAssignment is the default group. The SwitchGameProfile case below
                     // overrides it.
                     NewMapping.MappingGroup = MappingGroup.ILAssignment;
+                    // A lightpac left from the copied mapping would read back as switched along;
+                    // only the SwitchGameProfile case below names one.
+                    NewMapping.LightpacGroup = new Contract.LightingEffectsLib.LightingEffects();
 
                     NewMapping.IsDefault = false;
                     switch (((SwitchProfileModel)this.GetSetObjIBaseModel).SelectedProfileAction)

@@ -306,9 +306,8 @@ namespace Ixtelin.JamieChroma.UI
                                 {
                                     objAssignment.IsSelected = objAssignment.FunctionKey == "MOUSE FUNCTION";
                                 }
-                                // This chain has no case for ScrollRight or the tilt actions; for
-                                // those, the button keeps its previous AssignmentValue, which is
-                                // then title-cased.
+                                // An assignment with no case in this chain keeps the button's
+                                // previous AssignmentValue, which is then title-cased.
                                 if (objMapping.MouseGroup.MouseAssignment == MouseAssignment.Click) { objButton.FirstOrDefault().AssignmentValue = UtilityFunctions.GetLocalizedValue(MouseAssignmentType.Click); }
                                 else if (objMapping.MouseGroup.MouseAssignment == MouseAssignment.DoubleClick) { objButton.FirstOrDefault().AssignmentValue = UtilityFunctions.GetLocalizedValue(MouseAssignmentType.DoubleClick); }
                                 else if (objMapping.MouseGroup.MouseAssignment == MouseAssignment.WinLock) { objButton.FirstOrDefault().AssignmentValue = UtilityFunctions.GetLocalizedValue(MouseAssignmentType.ClickLock); }
@@ -319,6 +318,9 @@ namespace Ixtelin.JamieChroma.UI
                                 else if (objMapping.MouseGroup.MouseAssignment == MouseAssignment.ScrollUp) { objButton.FirstOrDefault().AssignmentValue = UtilityFunctions.GetLocalizedValue(MouseAssignmentType.ScrollUp); }
                                 else if (objMapping.MouseGroup.MouseAssignment == MouseAssignment.ScrollDown) { objButton.FirstOrDefault().AssignmentValue = UtilityFunctions.GetLocalizedValue(MouseAssignmentType.ScrollDown); }
                                 else if (objMapping.MouseGroup.MouseAssignment == MouseAssignment.ScrollLeft) { objButton.FirstOrDefault().AssignmentValue = UtilityFunctions.GetLocalizedValue(MouseAssignmentType.ScrollLeft); }
+                                else if (objMapping.MouseGroup.MouseAssignment == MouseAssignment.MouseRight) { objButton.FirstOrDefault().AssignmentValue = UtilityFunctions.GetLocalizedValue(MouseAssignmentType.Right); }
+                                else if (objMapping.MouseGroup.MouseAssignment == MouseAssignment.MouseMiddle) { objButton.FirstOrDefault().AssignmentValue = UtilityFunctions.GetLocalizedValue(MouseAssignmentType.Middle); }
+                                else if (objMapping.MouseGroup.MouseAssignment == MouseAssignment.MouseWheelRight) { objButton.FirstOrDefault().AssignmentValue = UtilityFunctions.GetLocalizedValue(MouseAssignmentType.WheelRight); }
                                 objButton.FirstOrDefault().Assignment = UtilityFunctions.GetStringValue(AssignmentType.Mouse);
                                 // TurboModeMouse is written directly, so this assumes the button's
                                 // TurboModeMouse and the mapping's TurboMode are both present.
@@ -437,6 +439,106 @@ namespace Ixtelin.JamieChroma.UI
                                 {
                                     objButton.FirstOrDefault().AssignmentValue = UtilityFunctions.GetLocalizedValue(WindowsShortcutAssignmentType.SnapReStore);
 
+                                }
+                                else if (objMapping.WindowsShortcutGroup.WindowsShortcutAssignment == WindowsShortcutAssignment.Launch_Cut)
+                                {
+                                    objButton.FirstOrDefault().AssignmentValue = UtilityFunctions.GetLocalizedValue(WindowsShortcutAssignmentType.Cut);
+                                }
+                                else if (objMapping.WindowsShortcutGroup.WindowsShortcutAssignment == WindowsShortcutAssignment.Launch_Copy)
+                                {
+                                    objButton.FirstOrDefault().AssignmentValue = UtilityFunctions.GetLocalizedValue(WindowsShortcutAssignmentType.Copy);
+                                }
+                                else if (objMapping.WindowsShortcutGroup.WindowsShortcutAssignment == WindowsShortcutAssignment.Launch_Paste)
+                                {
+                                    objButton.FirstOrDefault().AssignmentValue = UtilityFunctions.GetLocalizedValue(WindowsShortcutAssignmentType.Paste);
+                                }
+                                else if (objMapping.WindowsShortcutGroup.WindowsShortcutAssignment == WindowsShortcutAssignment.Launch_Previous)
+                                {
+                                    objButton.FirstOrDefault().AssignmentValue = UtilityFunctions.GetLocalizedValue(WindowsShortcutAssignmentType.Previous);
+                                }
+                                else if (objMapping.WindowsShortcutGroup.WindowsShortcutAssignment == WindowsShortcutAssignment.Launch_Next)
+                                {
+                                    objButton.FirstOrDefault().AssignmentValue = UtilityFunctions.GetLocalizedValue(WindowsShortcutAssignmentType.Next);
+                                }
+                                else if (objMapping.WindowsShortcutGroup.WindowsShortcutAssignment == WindowsShortcutAssignment.Launch_Undo)
+                                {
+                                    objButton.FirstOrDefault().AssignmentValue = UtilityFunctions.GetLocalizedValue(WindowsShortcutAssignmentType.Undo);
+                                }
+                                else if (objMapping.WindowsShortcutGroup.WindowsShortcutAssignment == WindowsShortcutAssignment.Launch_Source)
+                                {
+                                    objButton.FirstOrDefault().AssignmentValue = UtilityFunctions.GetLocalizedValue(WindowsShortcutAssignmentType.Source);
+                                }
+                                else if (objMapping.WindowsShortcutGroup.WindowsShortcutAssignment == WindowsShortcutAssignment.Launch_Target)
+                                {
+                                    objButton.FirstOrDefault().AssignmentValue = UtilityFunctions.GetLocalizedValue(WindowsShortcutAssignmentType.Target);
+                                }
+                                else if (objMapping.WindowsShortcutGroup.WindowsShortcutAssignment == WindowsShortcutAssignment.Launch_Reserved1)
+                                {
+                                    objButton.FirstOrDefault().AssignmentValue = UtilityFunctions.GetLocalizedValue(WindowsShortcutAssignmentType.Reserved1);
+                                }
+                                else if (objMapping.WindowsShortcutGroup.WindowsShortcutAssignment == WindowsShortcutAssignment.Launch_Reserved2)
+                                {
+                                    objButton.FirstOrDefault().AssignmentValue = UtilityFunctions.GetLocalizedValue(WindowsShortcutAssignmentType.Reserved2);
+                                }
+                                else if (objMapping.WindowsShortcutGroup.WindowsShortcutAssignment == WindowsShortcutAssignment.Launch_Reserved3)
+                                {
+                                    objButton.FirstOrDefault().AssignmentValue = UtilityFunctions.GetLocalizedValue(WindowsShortcutAssignmentType.Reserved3);
+                                }
+                                else if (objMapping.WindowsShortcutGroup.WindowsShortcutAssignment == WindowsShortcutAssignment.Launch_Reserved4)
+                                {
+                                    objButton.FirstOrDefault().AssignmentValue = UtilityFunctions.GetLocalizedValue(WindowsShortcutAssignmentType.Reserved4);
+                                }
+                                else if (objMapping.WindowsShortcutGroup.WindowsShortcutAssignment == WindowsShortcutAssignment.Launch_Reserved5)
+                                {
+                                    objButton.FirstOrDefault().AssignmentValue = UtilityFunctions.GetLocalizedValue(WindowsShortcutAssignmentType.Reserved5);
+                                }
+                                else if (objMapping.WindowsShortcutGroup.WindowsShortcutAssignment == WindowsShortcutAssignment.Launch_Reserved15)
+                                {
+                                    objButton.FirstOrDefault().AssignmentValue = UtilityFunctions.GetLocalizedValue(WindowsShortcutAssignmentType.Reserved15);
+                                }
+                                else if (objMapping.WindowsShortcutGroup.WindowsShortcutAssignment == WindowsShortcutAssignment.Launch_Reserved14)
+                                {
+                                    objButton.FirstOrDefault().AssignmentValue = UtilityFunctions.GetLocalizedValue(WindowsShortcutAssignmentType.Reserved14);
+                                }
+                                else if (objMapping.WindowsShortcutGroup.WindowsShortcutAssignment == WindowsShortcutAssignment.Launch_Reserved13)
+                                {
+                                    objButton.FirstOrDefault().AssignmentValue = UtilityFunctions.GetLocalizedValue(WindowsShortcutAssignmentType.Reserved13);
+                                }
+                                else if (objMapping.WindowsShortcutGroup.WindowsShortcutAssignment == WindowsShortcutAssignment.Launch_Reserved12)
+                                {
+                                    objButton.FirstOrDefault().AssignmentValue = UtilityFunctions.GetLocalizedValue(WindowsShortcutAssignmentType.Reserved12);
+                                }
+                                else if (objMapping.WindowsShortcutGroup.WindowsShortcutAssignment == WindowsShortcutAssignment.Launch_HMC)
+                                {
+                                    objButton.FirstOrDefault().AssignmentValue = UtilityFunctions.GetLocalizedValue(WindowsShortcutAssignmentType.LaunchHMC);
+                                }
+                                else if (objMapping.WindowsShortcutGroup.WindowsShortcutAssignment == WindowsShortcutAssignment.Launch_Mail)
+                                {
+                                    objButton.FirstOrDefault().AssignmentValue = UtilityFunctions.GetLocalizedValue(WindowsShortcutAssignmentType.LaunchMail);
+                                }
+                                else if (objMapping.WindowsShortcutGroup.WindowsShortcutAssignment == WindowsShortcutAssignment.Launch_Pik3)
+                                {
+                                    objButton.FirstOrDefault().AssignmentValue = UtilityFunctions.GetLocalizedValue(WindowsShortcutAssignmentType.LaunchPik3);
+                                }
+                                else if (objMapping.WindowsShortcutGroup.WindowsShortcutAssignment == WindowsShortcutAssignment.Launch_Pik2)
+                                {
+                                    objButton.FirstOrDefault().AssignmentValue = UtilityFunctions.GetLocalizedValue(WindowsShortcutAssignmentType.LaunchPik2);
+                                }
+                                else if (objMapping.WindowsShortcutGroup.WindowsShortcutAssignment == WindowsShortcutAssignment.Launch_Pik1)
+                                {
+                                    objButton.FirstOrDefault().AssignmentValue = UtilityFunctions.GetLocalizedValue(WindowsShortcutAssignmentType.LaunchPik1);
+                                }
+                                else if (objMapping.WindowsShortcutGroup.WindowsShortcutAssignment == WindowsShortcutAssignment.Launch_Calculator)
+                                {
+                                    objButton.FirstOrDefault().AssignmentValue = UtilityFunctions.GetLocalizedValue(WindowsShortcutAssignmentType.LaunchCalculator);
+                                }
+                                else if (objMapping.WindowsShortcutGroup.WindowsShortcutAssignment == WindowsShortcutAssignment.Launch_WebBrowser)
+                                {
+                                    objButton.FirstOrDefault().AssignmentValue = UtilityFunctions.GetLocalizedValue(WindowsShortcutAssignmentType.LaunchWebBrowser);
+                                }
+                                else if (objMapping.WindowsShortcutGroup.WindowsShortcutAssignment == WindowsShortcutAssignment.Launch_LockWorkStation)
+                                {
+                                    objButton.FirstOrDefault().AssignmentValue = UtilityFunctions.GetLocalizedValue(WindowsShortcutAssignmentType.LaunchLockWorkStation);
                                 }
                                 #endregion
 
@@ -706,6 +808,11 @@ namespace Ixtelin.JamieChroma.UI
                                     case ProfileNavigationAssignment.CycleProfile:
                                         objModel.SelectedProfileAction = InterDevice_ProfileNavigationAssignment.CycleProfile;
                                         objButton.FirstOrDefault().AssignmentValue = UtilityFunctions.GetLocalizedValue(InterDevice_ProfileNavigationAssignment.CycleProfile);
+                                        break;
+
+                                    case ProfileNavigationAssignment.ProfileChecklistReverse:
+                                        objModel.SelectedProfileAction = InterDevice_ProfileNavigationAssignment.ProfileChecklistReverse;
+                                        objButton.FirstOrDefault().AssignmentValue = UtilityFunctions.GetLocalizedValue(InterDevice_ProfileNavigationAssignment.ProfileChecklistReverse);
                                         break;
                                 }
                                 // Switching lightpacks is enabled only when the stored guid

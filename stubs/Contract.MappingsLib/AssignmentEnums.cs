@@ -328,5 +328,7 @@ namespace Contract.MappingsLib
     /// </summary>
     public enum LightingAssignment
     {
+        BrightnessUp = 1,
+        BrightnessDown = 2
     }
 }

@@ -15,8 +15,8 @@ namespace Contract.MappingsLib
         /// <summary>The key is the extended (numpad/navigation) variant of its scan code.</summary>
         NUMPAD = 0x1000,
 
-        /// <summary>The key imitates the extended variant of its scan code.</summary>
-        Imitate = 0x2000
+        /// <summary>Another name of the NUMPAD flag (names that stand for one flag share its value).</summary>
+        Imitate = NUMPAD
     }
 
     /// <summary>

@@ -29,6 +29,7 @@ namespace Contract.MappingsLib
             InterDeviceGroup = new InterDeviceGroup();
             TextBlockGroup = new TextBlockGroup();
             ProfileGroup = new Profile();
+            LightpacGroup = new LightingEffects();
             ProfileNavigationGroup = new ProfileNavigationGroup();
             LaunchGroup = new LaunchGroup();
         }
@@ -52,7 +53,7 @@ namespace Contract.MappingsLib
             ProfileNavigationGroup = source.ProfileNavigationGroup?.Copy() ?? new ProfileNavigationGroup();
             ProfileGroup = source.ProfileGroup?.Copy() ?? new Profile();
             // A lightpack is named, not owned, by the mapping: the reference is kept.
-            LightpacGroup = source.LightpacGroup;
+            LightpacGroup = source.LightpacGroup ?? new LightingEffects();
             LightingGroup = source.LightingGroup?.Copy() ?? new LightingGroup();
             TextBlockGroup = source.TextBlockGroup?.Copy() ?? new TextBlockGroup();
             KeyGroup = source.KeyGroup?.Copy();

@@ -29,7 +29,8 @@ namespace Ixtelin.Synapse3.Model
     public class MouseFunctionModel : ObservableObjectModel, IBaseModel
     {
         /// <summary>
-        /// The mouse functions by Id: 0 to 9 run from left click to wheel right, then on-board mode cycling.
+        /// The mouse functions by Id: 0 to 9 run from left click to wheel right. On-board mode
+        /// cycling (Id 10) is not offered: the panel's save has no mapping for it.
         /// </summary>
         private static readonly LocalizedTable FunctionTable = new LocalizedTable
         {
@@ -42,8 +43,7 @@ namespace Ixtelin.Synapse3.Model
             { 6, MouseAssignmentType.WheelUp },
             { 7, MouseAssignmentType.WheelDown },
             { 8, MouseAssignmentType.WheelLeft },
-            { 9, MouseAssignmentType.WheelRight },
-            { (byte)MouseFunctionEnum.ONBOARD_MODE_CYCLING, MouseFunctionEnum.ONBOARD_MODE_CYCLING }
+            { 9, MouseAssignmentType.WheelRight }
         };
 
         private List<MouseFunction> functions;
