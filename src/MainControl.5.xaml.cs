@@ -314,6 +314,10 @@ namespace Ixtelin.JamieChroma.UI
                     switchProfileModel.SelectedProfileAction = InterDevice_ProfileNavigationAssignment.NextProfile;
                 else if (assignment == UtilityFunctions.GetLocalizedValue((Enum)InterDevice_ProfileNavigationAssignment.PrevProfile))
                     switchProfileModel.SelectedProfileAction = InterDevice_ProfileNavigationAssignment.PrevProfile;
+                else if (assignment == UtilityFunctions.GetLocalizedValue((Enum)InterDevice_ProfileNavigationAssignment.ProfileChecklist))
+                    switchProfileModel.SelectedProfileAction = InterDevice_ProfileNavigationAssignment.ProfileChecklist;
+                else if (assignment == UtilityFunctions.GetLocalizedValue((Enum)InterDevice_ProfileNavigationAssignment.ProfileChecklistReverse))
+                    switchProfileModel.SelectedProfileAction = InterDevice_ProfileNavigationAssignment.ProfileChecklistReverse;
                 else if (assignment == UtilityFunctions.GetLocalizedValue((Enum)InterDevice_ProfileNavigationAssignment.FirstProfile))
                 {
                     switchProfileModel.SelectedProfileAction = InterDevice_ProfileNavigationAssignment.FirstProfile;

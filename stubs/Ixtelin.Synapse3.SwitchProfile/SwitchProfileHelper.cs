@@ -11,7 +11,7 @@ namespace Ixtelin.Synapse3.SwitchProfile
     {
         /// <summary>
         /// The saved value of the button's switch-profile assignment: the localized action name
-        /// for next, previous, first or last profile, "name|profile id[|lightpac id]" for a switch
+        /// for next, previous, first, last or cycle up/down profiles, "name|profile id[|lightpac id]" for a switch
         /// to one profile, or an empty string otherwise (nothing set, or an action the editor
         /// cannot restore from a value).
         /// </summary>
@@ -29,6 +29,8 @@ namespace Ixtelin.Synapse3.SwitchProfile
                 case InterDevice_ProfileNavigationAssignment.PrevProfile:
                 case InterDevice_ProfileNavigationAssignment.FirstProfile:
                 case InterDevice_ProfileNavigationAssignment.LastProfile:
+                case InterDevice_ProfileNavigationAssignment.CYCLENEXT:
+                case InterDevice_ProfileNavigationAssignment.CYCLEPREVIOUS:
                     return UtilityFunctions.GetLocalizedValue(model.SelectedProfileAction);
                 case InterDevice_ProfileNavigationAssignment.LoadProfile:
                     break;
