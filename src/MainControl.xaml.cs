@@ -346,7 +346,7 @@ namespace Ixtelin.JamieChroma.UI
                 {
                     // DefaultModel needs the current button action name to rebuild its translated
                     // text.
-                    string buttonActionMsg = ((ViewModel.JamieChromaVM)DataContext).GetJamieChroma.ButtonActionName;
+                    string buttonActionMsg = ApplicationSetting.GetApplicationSettingInstance().ButtonAction;
                     (GetSetObjIBaseModel as DefaultModel).UpdateTranslations(buttonActionMsg);
                     (oldButtonActionBaseModel as DefaultModel).UpdateTranslations(buttonActionMsg);
                 }
