@@ -1,15 +1,21 @@
-// The example host: does the configurator host's part (resources, main window, the device in the
+// The example host: does the configurator host's part (resources, main window, the devices in the
 // device service stand-in, the plug-in's lifecycle) so that the plug-in runs on Windows.
 using System;
+using System.Collections.Generic;
 using System.Windows;
+using System.Windows.Input;
 using Contract.Common;
+using Contract.LightingEffectsLib;
+using Contract.MacroLib;
 using Ixtelin.Synapse3.Common;
 
 namespace PluginHost
 {
     /// <summary>
-    /// The host application: merges the host's resource dictionary, adds the device and its first
-    /// profile to the device service, sets the current device and shows the main window.
+    /// The host application: merges the host's resource dictionary, puts into the device service
+    /// what the host's device detection, macro module and lighting module would have put there
+    /// (the device with two profiles, a mouse with two profiles, two macros, two light packs), sets
+    /// the current device and shows the main window.
     /// </summary>
     public class App : Application
     {
@@ -27,17 +33,55 @@ namespace PluginHost
                 Source = new Uri("pack://application:,,,/Stubs;component/Resources/HostResources.xaml")
             });
 
-            // The device and its first profile, through the device service's own client; Set
-            // gives the device its handle and makes the profile active.
+            // The devices and their profiles, through the device service's own client; Set gives a
+            // device its handle and makes the profile active, so "Default" is set again last.
             var device = new Device { Product_ID = 620, Edition_ID = 0, Name = "Jamie Chroma", Layout = "US" };
+            var mouse = new Device { Product_ID = 132, Edition_ID = 0, Name = "Jamie Mouse" };
             using (var profiles = new ProfileControllerClient())
             {
-                profiles.Set(new Profile { ProfileId = Guid.NewGuid(), Name = "Default", Device = device });
+                var defaultProfile = new Profile { ProfileId = Guid.NewGuid(), Name = "Default", Device = device };
+                profiles.Set(defaultProfile);
+                profiles.Set(new Profile { ProfileId = Guid.NewGuid(), Name = "Gaming", Device = device });
+                profiles.Set(defaultProfile);
+                profiles.Set(new Profile { ProfileId = Guid.NewGuid(), Name = "Office", Device = mouse });
+                profiles.Set(new Profile { ProfileId = Guid.NewGuid(), Name = "Shooter", Device = mouse });
+            }
+
+            // The macros the macro module would have recorded.
+            using (var macros = new MacroClient())
+            {
+                macros.Create("Copy and paste", MacroType.STANDARD, new List<MacroEvent>
+                {
+                    new MacroEvent { Key = Key.LeftCtrl, IsKeyDown = true },
+                    new MacroEvent { Key = Key.C, IsKeyDown = true },
+                    new MacroEvent { Key = Key.C, IsKeyDown = false },
+                    new MacroEvent { Key = Key.V, IsKeyDown = true },
+                    new MacroEvent { Key = Key.V, IsKeyDown = false },
+                    new MacroEvent { Key = Key.LeftCtrl, IsKeyDown = false }
+                });
+                macros.Create("Say hi", MacroType.STANDARD, new List<MacroEvent>
+                {
+                    new MacroEvent { Key = Key.H, IsKeyDown = true },
+                    new MacroEvent { Key = Key.H, IsKeyDown = false },
+                    new MacroEvent { Key = Key.I, IsKeyDown = true },
+                    new MacroEvent { Key = Key.I, IsKeyDown = false },
+                    new MacroEvent { Key = Key.Enter, IsKeyDown = true },
+                    new MacroEvent { Key = Key.Enter, IsKeyDown = false }
+                });
+            }
+
+            // The light packs the lighting module would have made; the first one plays.
+            using (var lighting = new LightingEffectsClient())
+            {
+                LightingEffects ocean = lighting.CreateLightPacSync("Ocean");
+                lighting.CreateLightPacSync("Sunset");
+                lighting.SetActiveLightPacSync(ocean.Guid);
             }
 
             ApplicationSetting settings = ApplicationSetting.GetApplicationSettingInstance();
             settings.CurrentDevice = new DeviceInfo(device);
             settings.PlugedDevices.Add(device);
+            settings.PlugedDevices.Add(mouse);
 
             MainWindow = new HostWindow();
             MainWindow.Show();

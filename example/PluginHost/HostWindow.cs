@@ -13,7 +13,8 @@ namespace PluginHost
 {
     /// <summary>
     /// The host's main window: the tab menu, the profile bar, the plug-in's content, the product
-    /// cover and the overlay. It starts the plug-in when it opens and stops it when it closes.
+    /// cover and the overlay. It starts the plug-in when it opens and, once the plug-in lets it close,
+    /// stops it when it closes.
     /// </summary>
     public class HostWindow : Window
     {
@@ -65,6 +66,13 @@ namespace PluginHost
             base.OnClosing(e);
             if (e.Cancel || _pluginContent.Content == null)
             {
+                return;
+            }
+            // The plug-in's close callback answers true when the user cancels its save prompt:
+            // the window then stays open.
+            if (UtilityFunctions.InvokeCurrentPluginCallBack(CallBackType.RaichuCloseRequest, null))
+            {
+                e.Cancel = true;
                 return;
             }
             // The plug-in is stopped and its content taken out while the application still runs, so that the

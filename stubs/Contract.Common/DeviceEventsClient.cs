@@ -128,6 +128,11 @@ namespace Contract.Common
             Send(() => OnEventSetMappingsChanged?.Invoke(device, index, profileId, mappings, success));
         }
 
+        internal void RaiseGameModeStateChanged(Device device, bool state)
+        {
+            Send(() => OnGameModeStateChanged?.Invoke(device, state));
+        }
+
         #endregion
     }
 }

@@ -269,6 +269,42 @@ namespace Contract.Common
 
         #endregion
 
+        #region Game mode
+
+        /// <summary>
+        /// The game mode state of each device that has had it switched, by handle (off until then).
+        /// </summary>
+        private static readonly Dictionary<long, bool> _gameModeStates = new Dictionary<long, bool>();
+
+        /// <summary>
+        /// Switches the game mode of the device on or off. Sends the game-mode event when the
+        /// state changed; false when the store does not know the device.
+        /// </summary>
+        internal static bool SetGameModeState(long handle, bool state)
+        {
+            Device device;
+            lock (_lock)
+            {
+                DeviceEntry entry = Find(handle);
+                if (entry == null)
+                {
+                    return false;
+                }
+                _gameModeStates.TryGetValue(handle, out bool current);
+                if (current == state)
+                {
+                    return true;
+                }
+                _gameModeStates[handle] = state;
+                device = entry.Device;
+            }
+
+            DeviceEventsClient.getInstance().RaiseGameModeStateChanged(device, state);
+            return true;
+        }
+
+        #endregion
+
         #region Macros and light packs
 
         /// <summary>
@@ -312,6 +348,55 @@ namespace Contract.Common
             lock (_lock)
             {
                 return _activeLightPack;
+            }
+        }
+
+        /// <summary>
+        /// Adds a macro with a new id, holding copies of the events, and returns it.
+        /// </summary>
+        internal static Macro AddMacro(string name, MacroType type, IEnumerable<MacroEvent> events)
+        {
+            var macro = new Macro
+            {
+                Guid = Guid.NewGuid(),
+                Name = name,
+                Type = type,
+                Events = (events ?? Enumerable.Empty<MacroEvent>()).Select(e => new MacroEvent { Key = e.Key, IsKeyDown = e.IsKeyDown }).ToList()
+            };
+            lock (_lock)
+            {
+                _macros.Add(macro);
+            }
+            return macro;
+        }
+
+        /// <summary>
+        /// Adds a light pack with a new id and returns it.
+        /// </summary>
+        internal static LightingEffects AddLightPack(string name)
+        {
+            var lightPack = new LightingEffects { Guid = Guid.NewGuid(), Name = name };
+            lock (_lock)
+            {
+                _lightPacks.Add(lightPack);
+            }
+            return lightPack;
+        }
+
+        /// <summary>
+        /// Makes the light pack with this id the active one. False when there is none with it.
+        /// </summary>
+        internal static bool SetActiveLightPack(Guid id)
+        {
+            lock (_lock)
+            {
+                LightingEffects lightPack = _lightPacks.FirstOrDefault(p => p.Guid == id);
+                if (lightPack == null)
+                {
+                    return false;
+                }
+                _activeLightPack = lightPack;
+                return true;
             }
         }
 

@@ -1,4 +1,4 @@
-// Stand-in for the device service (Contract.LightingEffectsLib): the client that reads the light packs of the store.
+// Stand-in for the device service (Contract.LightingEffectsLib): the client of the light packs of the store.
 using System;
 using System.Collections.Generic;
 using Contract.Common;
@@ -6,7 +6,7 @@ using Contract.Common;
 namespace Contract.LightingEffectsLib
 {
     /// <summary>
-    /// Reads the light packs the device service holds.
+    /// Reads and adds the light packs the device service holds, and sets the active one.
     /// </summary>
     public class LightingEffectsClient : IDisposable
     {
@@ -24,6 +24,23 @@ namespace Contract.LightingEffectsLib
         public LightingEffects GetActiveLightPacSync()
         {
             return DeviceStore.GetActiveLightPack();
+        }
+
+        /// <summary>
+        /// Adds a light pack with this name (as the lighting module does once one is made) and
+        /// returns it with the id the device service gave it.
+        /// </summary>
+        public LightingEffects CreateLightPacSync(string name)
+        {
+            return DeviceStore.AddLightPack(name);
+        }
+
+        /// <summary>
+        /// Makes the light pack with this id the active one. False when there is none with it.
+        /// </summary>
+        public bool SetActiveLightPacSync(Guid id)
+        {
+            return DeviceStore.SetActiveLightPack(id);
         }
 
         /// <summary>

@@ -7,7 +7,8 @@ using Contract.LightingEffectsLib;
 namespace Ixtelin.Synapse3.CombinedLightingEffects
 {
     /// <summary>
-    /// The basic lighting effects box: shows the light packs the device service holds and the active one.
+    /// The basic lighting effects box: shows the light packs the device service holds and the active one; the
+    /// light pack chosen in its list becomes the active one.
     /// </summary>
     public class CombinedLightingEffects : UserControl
     {
@@ -25,6 +26,7 @@ namespace Ixtelin.Synapse3.CombinedLightingEffects
         {
             _txtActive = new TextBlock();
             _lstLightPacks = new ListBox { DisplayMemberPath = "Name", MinHeight = 60, Margin = new Thickness(0, 2, 0, 2) };
+            _lstLightPacks.SelectionChanged += LstLightPacks_SelectionChanged;
 
             var panel = new StackPanel { Margin = new Thickness(4) };
             panel.Children.Add(new TextBlock { Text = "Lighting effects", FontWeight = FontWeights.Bold });
@@ -65,6 +67,22 @@ namespace Ixtelin.Synapse3.CombinedLightingEffects
                 _lstLightPacks.ItemsSource = null;
                 _txtActive.Text = string.Empty;
             });
+        }
+
+        /// <summary>
+        /// Makes the chosen light pack the active one in the device service and shows it.
+        /// </summary>
+        private void LstLightPacks_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            if (!(_lstLightPacks.SelectedItem is LightingEffects chosen))
+            {
+                return;
+            }
+            using (var client = new LightingEffectsClient())
+            {
+                client.SetActiveLightPacSync(chosen.Guid);
+            }
+            _txtActive.Text = "Active light pack: " + chosen.Name;
         }
 
         /// <summary>

@@ -8,7 +8,7 @@ using Contract.MacroLib;
 namespace Ixtelin.Synapse3.Common
 {
     /// <summary>
-    /// Reads the macros the device service holds.
+    /// Reads the macros the device service holds and adds new ones.
     /// </summary>
     public class MacroClient : IDisposable
     {
@@ -28,6 +28,15 @@ namespace Ixtelin.Synapse3.Common
             return DeviceStore.GetMacros()
                               .Select(m => new Macro { Guid = m.Guid, Name = m.Name, Type = m.Type })
                               .ToList();
+        }
+
+        /// <summary>
+        /// Adds a macro with these events (as the macro module does once it has recorded one) and
+        /// returns it with the id the device service gave it.
+        /// </summary>
+        public Macro Create(string name, MacroType type, IEnumerable<MacroEvent> events)
+        {
+            return DeviceStore.AddMacro(name, type, events);
         }
 
         /// <summary>

@@ -529,6 +529,20 @@ namespace Ixtelin.Synapse3.Common
         }
 
         /// <summary>
+        /// The current plug-in's answer to the host request <paramref name="t"/>; false when it
+        /// registered none.
+        /// </summary>
+        public static bool InvokeCurrentPluginCallBack(CallBackType t, object arg)
+        {
+            Func<object, bool> cb;
+            lock (pluginCallBacks)
+            {
+                pluginCallBacks.TryGetValue(t, out cb);
+            }
+            return cb != null && cb(arg);
+        }
+
+        /// <summary>
         /// Drops the callbacks of the current plug-in.
         /// </summary>
         public static void RemoveCurrentPluginCallBack()

@@ -1,5 +1,7 @@
 // Stand-in for the configurator host's framework (Ixtelin.Synapse3.CommonViews.GameMode): the view model of the game mode box.
 using System.ComponentModel;
+using Contract.Common;
+using Ixtelin.Synapse3.Common;
 
 namespace Ixtelin.Synapse3.CommonViews.GameMode
 {
@@ -9,14 +11,23 @@ namespace Ixtelin.Synapse3.CommonViews.GameMode
     public delegate void UpdateDisableKeysHandler(int state, bool windowsKey, bool appsKey, bool isAltTabKey, bool isAltF4Key, bool isGameRunning);
 
     /// <summary>
-    /// View model of the game mode box: holds the settings and, while loaded, reports each change through UpdateDisableKeys.
+    /// View model of the game mode box: holds the settings and, from its creation until Unload, reports each change
+    /// through UpdateDisableKeys and switches the current device's game mode in the device service.
     /// </summary>
     public class GameModeViewModel
     {
-        private bool _isLoaded;
+        private bool _isReporting;
 
         /// <summary>
-        /// Raised when the user changes a game mode setting while the box is loaded.
+        /// Starts reporting setting changes.
+        /// </summary>
+        public GameModeViewModel()
+        {
+            StartReporting();
+        }
+
+        /// <summary>
+        /// Raised when the user changes a game mode setting while changes are reported.
         /// </summary>
         public event UpdateDisableKeysHandler UpdateDisableKeys;
 
@@ -26,15 +37,11 @@ namespace Ixtelin.Synapse3.CommonViews.GameMode
         public GamingModeModel GamingModeModel { get; } = new GamingModeModel();
 
         /// <summary>
-        /// Starts reporting setting changes and refreshes the view.
+        /// Reports setting changes again (after Unload) and refreshes the view.
         /// </summary>
         public void OnLoad()
         {
-            if (!_isLoaded)
-            {
-                GamingModeModel.PropertyChanged += GamingModeModel_PropertyChanged;
-                _isLoaded = true;
-            }
+            StartReporting();
             UpdateUi();
         }
 
@@ -51,10 +58,19 @@ namespace Ixtelin.Synapse3.CommonViews.GameMode
         /// </summary>
         public void Unload()
         {
-            if (_isLoaded)
+            if (_isReporting)
             {
                 GamingModeModel.PropertyChanged -= GamingModeModel_PropertyChanged;
-                _isLoaded = false;
+                _isReporting = false;
+            }
+        }
+
+        private void StartReporting()
+        {
+            if (!_isReporting)
+            {
+                GamingModeModel.PropertyChanged += GamingModeModel_PropertyChanged;
+                _isReporting = true;
             }
         }
 
@@ -64,6 +80,16 @@ namespace Ixtelin.Synapse3.CommonViews.GameMode
             if (string.IsNullOrEmpty(e.PropertyName))
             {
                 return;
+            }
+
+            // The game mode switch goes to the device service, which keeps it for the device and sends
+            // OnGameModeStateChanged when it changed.
+            if (e.PropertyName == nameof(GamingModeModel.GamingModeState))
+            {
+                using (var client = new GameModeClient())
+                {
+                    client.SetGameModeState(ApplicationSetting.GetApplicationSettingInstance().CurrentDevice.Handle, GamingModeModel.GamingModeState == 1);
+                }
             }
 
             // This box offers no Apps-key option and does not watch for running games, so both are reported as false.
