@@ -269,42 +269,6 @@ namespace Contract.Common
 
         #endregion
 
-        #region Game mode
-
-        /// <summary>
-        /// The game mode state of each device that has had it switched, by handle (off until then).
-        /// </summary>
-        private static readonly Dictionary<long, bool> _gameModeStates = new Dictionary<long, bool>();
-
-        /// <summary>
-        /// Switches the game mode of the device on or off. Sends the game-mode event when the
-        /// state changed; false when the store does not know the device.
-        /// </summary>
-        internal static bool SetGameModeState(long handle, bool state)
-        {
-            Device device;
-            lock (_lock)
-            {
-                DeviceEntry entry = Find(handle);
-                if (entry == null)
-                {
-                    return false;
-                }
-                _gameModeStates.TryGetValue(handle, out bool current);
-                if (current == state)
-                {
-                    return true;
-                }
-                _gameModeStates[handle] = state;
-                device = entry.Device;
-            }
-
-            DeviceEventsClient.getInstance().RaiseGameModeStateChanged(device, state);
-            return true;
-        }
-
-        #endregion
-
         #region Macros and light packs
 
         /// <summary>
@@ -398,6 +362,42 @@ namespace Contract.Common
                 _activeLightPack = lightPack;
                 return true;
             }
+        }
+
+        #endregion
+
+        #region Game mode
+
+        /// <summary>
+        /// The game mode state of each device that has had it switched, by handle (off until then).
+        /// </summary>
+        private static readonly Dictionary<long, bool> _gameModeStates = new Dictionary<long, bool>();
+
+        /// <summary>
+        /// Switches the game mode of the device on or off. Sends the game-mode event when the
+        /// state changed; false when the store does not know the device.
+        /// </summary>
+        internal static bool SetGameModeState(long handle, bool state)
+        {
+            Device device;
+            lock (_lock)
+            {
+                DeviceEntry entry = Find(handle);
+                if (entry == null)
+                {
+                    return false;
+                }
+                _gameModeStates.TryGetValue(handle, out bool current);
+                if (current == state)
+                {
+                    return true;
+                }
+                _gameModeStates[handle] = state;
+                device = entry.Device;
+            }
+
+            DeviceEventsClient.getInstance().RaiseGameModeStateChanged(device, state);
+            return true;
         }
 
         #endregion
