@@ -36,7 +36,9 @@ namespace Ixtelin.Synapse3.ButtonAssignment
                 EditorParts.Check("Also switch the light pack", "SwitchLightpacsProfile"),
                 EditorParts.Caption("Key map:"),
                 EditorParts.Choice("KeyMappingProfiles", "SelectedKeyMappingProfile", "Name"),
-                EditorParts.Check("Also switch the light pack", "SwitchLightpacsKeymap"));
+                EditorParts.Check("Also switch the light pack", "SwitchLightpacsKeymap"),
+                EditorParts.Caption("Light pack:"),
+                EditorParts.Choice("LightPacs", "SelectedLightPac", "Name"));
         }
 
         /// <summary>

@@ -53,12 +53,15 @@ namespace Ixtelin.Synapse3.Model
         private ObservableCollection<Profile> deviceProfiles = new ObservableCollection<Profile>();
         private ObservableCollection<Keymapping> keyMappingProfiles = new ObservableCollection<Keymapping>();
         private bool showKeymaps;
+        private readonly List<LightingEffects> lightPacs;
 
         #endregion
 
         /// <summary>
         /// An empty assignment: no device chosen yet, no action set. Keymap switching is offered on the
         /// base layer only, so a model for the hypershift layer (<paramref name="isDualMode"/>) hides it.
+        /// The lightpacs that can go with a keymap or profile are read from the lighting service; the
+        /// first is chosen.
         /// </summary>
         public InterdeviceModel(bool isDualMode)
         {
@@ -68,6 +71,12 @@ namespace Ixtelin.Synapse3.Model
             ObjSensitivityModel = new SensitivityModel(true);
             selectedProfileAction = NotSet;
             showKeymaps = !isDualMode;
+            using (LightingEffectsClient client = new LightingEffectsClient())
+            {
+                lightPacs = client.LoadLightPacsSync() ?? new List<LightingEffects>();
+            }
+            // The light pack list starts on its first entry, so a light pack switch names one.
+            selectedLightPac = lightPacs.Count > 0 ? lightPacs[0] : null;
         }
 
         #region Properties
@@ -161,6 +170,14 @@ namespace Ixtelin.Synapse3.Model
         {
             get { return selectedProfileAction; }
             set { SetProperty(ref selectedProfileAction, value); }
+        }
+
+        /// <summary>
+        /// The lightpacs that can go with the keymap or profile.
+        /// </summary>
+        public IEnumerable<LightingEffects> LightPacs
+        {
+            get { return lightPacs; }
         }
 
         /// <summary>
