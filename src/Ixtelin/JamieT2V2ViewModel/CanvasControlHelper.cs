@@ -1,6 +1,6 @@
 using Ixtelin.JamieChroma.UI;
+using Ixtelin.Synapse3.Common;
 using Ixtelin.Synapse3.Model;
-using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 
@@ -38,25 +38,10 @@ namespace Ixtelin.JamieT2V2ViewModel
             {
                 return;
             }
-            foreach (FrameworkElement item in Items(view).Where(i => i.ReadLocalValue(FrameworkElement.DataContextProperty) == button).ToList())
+            foreach (FrameworkElement item in UtilityFunctions.FindVisualChildren<FrameworkElement>(view).Where(i => i.ReadLocalValue(FrameworkElement.DataContextProperty) == button).ToList())
             {
                 item.DataContext = null;
                 item.DataContext = button;
-            }
-        }
-
-        /// <summary>
-        /// The elements of the view's logical tree, below the view.
-        /// </summary>
-        private static IEnumerable<FrameworkElement> Items(DependencyObject parent)
-        {
-            foreach (FrameworkElement child in LogicalTreeHelper.GetChildren(parent).OfType<FrameworkElement>())
-            {
-                yield return child;
-                foreach (FrameworkElement item in Items(child))
-                {
-                    yield return item;
-                }
             }
         }
     }
