@@ -53,12 +53,17 @@ namespace PluginHost
             _plugin = new JamieChroma { GetSetPluginModel = pluginModel };
             // The plug-in looks its elements up in the window's visual tree, which exists once the
             // window is loaded.
-            Loaded += (sender, e) =>
-            {
-                _plugin.OnPluginStart();
-                pluginContent.Content = _plugin.GetUiContent();
-                _plugin.GetCustomizeView();
-            };
+            Loaded += new RoutedEventHandler(HostWindow_Loaded);
+        }
+
+        /// <summary>
+        /// Starts the plug-in and shows its content once the window is loaded.
+        /// </summary>
+        private void HostWindow_Loaded(object sender, RoutedEventArgs e)
+        {
+            _plugin.OnPluginStart();
+            _pluginContent.Content = _plugin.GetUiContent();
+            _plugin.GetCustomizeView();
         }
 
         protected override void OnClosing(CancelEventArgs e)

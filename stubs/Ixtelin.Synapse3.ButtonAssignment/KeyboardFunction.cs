@@ -43,14 +43,27 @@ namespace Ixtelin.Synapse3.ButtonAssignment
                 _chkRecord,
                 _txtKeyCode);
 
-            Loaded += (s, e) => Shown = this;
-            Unloaded += (s, e) =>
+            Loaded += new RoutedEventHandler(KeyboardFunction_Loaded);
+            Unloaded += new RoutedEventHandler(KeyboardFunction_Unloaded);
+        }
+
+        /// <summary>
+        /// Makes this editor the one now shown.
+        /// </summary>
+        private void KeyboardFunction_Loaded(object sender, RoutedEventArgs e)
+        {
+            Shown = this;
+        }
+
+        /// <summary>
+        /// Clears the shown editor when it is this one.
+        /// </summary>
+        private void KeyboardFunction_Unloaded(object sender, RoutedEventArgs e)
+        {
+            if (Shown == this)
             {
-                if (Shown == this)
-                {
-                    Shown = null;
-                }
-            };
+                Shown = null;
+            }
         }
 
         /// <summary>

@@ -26,14 +26,7 @@ namespace Ixtelin.Synapse3.ButtonAssignment
             rdoProgram.SetBinding(ToggleButton.IsCheckedProperty, new Binding("SelectedProgram") { Mode = BindingMode.TwoWay });
             _txtProgram = EditorParts.Input("ProgramPath");
             // A path the user types is also the path the button launches (FileName).
-            _txtProgram.TextChanged += (s, e) =>
-            {
-                var model = DataContext as LaunchProgramsModel;
-                if (model != null && _txtProgram.IsKeyboardFocused)
-                {
-                    model.FileName = _txtProgram.Text;
-                }
-            };
+            _txtProgram.TextChanged += new TextChangedEventHandler(TxtProgram_TextChanged);
             var btnBrowse = new Button { Content = "Browse…", HorizontalAlignment = HorizontalAlignment.Left, Padding = new Thickness(8, 2, 8, 2) };
             btnBrowse.Click += BtnBrowse_Click;
 
@@ -42,6 +35,18 @@ namespace Ixtelin.Synapse3.ButtonAssignment
             _txtWebsite = EditorParts.Input("SiteAddress");
 
             Content = EditorParts.Stack(rdoProgram, _txtProgram, btnBrowse, rdoWebsite, _txtWebsite);
+        }
+
+        /// <summary>
+        /// Makes a path the user types in the program box the path the button launches (FileName).
+        /// </summary>
+        private void TxtProgram_TextChanged(object sender, TextChangedEventArgs e)
+        {
+            var model = DataContext as LaunchProgramsModel;
+            if (model != null && _txtProgram.IsKeyboardFocused)
+            {
+                model.FileName = _txtProgram.Text;
+            }
         }
 
         private void BtnBrowse_Click(object sender, RoutedEventArgs e)

@@ -37,8 +37,8 @@ namespace Ixtelin.Synapse3.Lighting
             _txtDevice = new TextBlock();
             _txtProfile = new TextBlock();
             _chkAdvanced = new CheckBox { Content = "Advanced effects", Margin = new Thickness(0, 4, 0, 2) };
-            _chkAdvanced.Checked += (s, e) => RaiseEffectModeChanged();
-            _chkAdvanced.Unchecked += (s, e) => RaiseEffectModeChanged();
+            _chkAdvanced.Checked += new RoutedEventHandler(ChkAdvanced_CheckedChanged);
+            _chkAdvanced.Unchecked += new RoutedEventHandler(ChkAdvanced_CheckedChanged);
 
             var panel = new StackPanel { Margin = new Thickness(4) };
             panel.Children.Add(new TextBlock { Text = "Lighting", FontWeight = FontWeights.Bold });
@@ -99,6 +99,14 @@ namespace Ixtelin.Synapse3.Lighting
                 _txtDevice.Text = "Device: " + deviceName;
                 _txtProfile.Text = "Profile: " + profileName;
             });
+        }
+
+        /// <summary>
+        /// Reports the new effect mode when the user switches between basic and advanced effects.
+        /// </summary>
+        private void ChkAdvanced_CheckedChanged(object sender, RoutedEventArgs e)
+        {
+            RaiseEffectModeChanged();
         }
 
         private void RaiseEffectModeChanged()

@@ -67,7 +67,7 @@ namespace Ixtelin.JamieChroma.BrightnessUsercontrol
         public void OnLoad()
         {
             _LoadedBrightness = null;
-            JamieChromaProfile profile = GetPanelProfile();
+            JamieChromaProfile profile = UIHelper.Instance.GetSelectedProfile(Common.Common.pCommonNavigationInterface);
             GetSetProfile = profile?.DeviceProfile ?? ApplicationSetting.GetApplicationSettingInstance().ActiveProfile ?? GetSetProfile;
             _DeviceName.Text = _Device == null ? string.Empty : _Device.Name;
             _ProfileName.Text = GetSetProfile == null ? string.Empty : GetSetProfile.Name;
@@ -113,20 +113,6 @@ namespace Ixtelin.JamieChroma.BrightnessUsercontrol
             DataContext = null;
             _DeviceName.Text = string.Empty;
             _ProfileName.Text = string.Empty;
-        }
-
-        /// <summary>
-        /// The selected profile of the panel this control sits in (found up the logical tree);
-        /// null when there is none.
-        /// </summary>
-        private JamieChromaProfile GetPanelProfile()
-        {
-            DependencyObject element = this;
-            while (element != null && !(element is CommonNavigationalPropertiesInterface))
-            {
-                element = LogicalTreeHelper.GetParent(element);
-            }
-            return UIHelper.Instance.GetSelectedProfile(element as CommonNavigationalPropertiesInterface);
         }
 
         /// <summary>

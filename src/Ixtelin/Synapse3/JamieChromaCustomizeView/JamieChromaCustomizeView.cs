@@ -47,7 +47,7 @@ namespace Ixtelin.Synapse3.JamieChromaCustomizeView
         /// </summary>
         private static readonly DependencyProperty ButtonGroupsProperty = DependencyProperty.Register(
             "ButtonGroups", typeof(IEnumerable<ButtonGroup>), typeof(JamieChromaCustomizeView),
-            new PropertyMetadata(null, (d, e) => ((JamieChromaCustomizeView)d).AssignmentBinding()));
+            new PropertyMetadata(null, new PropertyChangedCallback(OnButtonGroupsChanged)));
 
         private readonly StackPanel _rows = new StackPanel { Orientation = Orientation.Vertical, Margin = new Thickness(8) };
 
@@ -102,6 +102,14 @@ namespace Ixtelin.Synapse3.JamieChromaCustomizeView
         #region Private Methods
 
         /// <summary>
+        /// Rebuilds the keys when the selected profile's button groups are replaced.
+        /// </summary>
+        private static void OnButtonGroupsChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            ((JamieChromaCustomizeView)d).AssignmentBinding();
+        }
+
+        /// <summary>
         /// Builds the element of one button, bound to it: a Grid holding the key's face (a Border,
         /// or for the Enter key its L-shaped Path) and its texts.
         /// </summary>
@@ -117,10 +125,8 @@ namespace Ixtelin.Synapse3.JamieChromaCustomizeView
             // The factory label, or the key's name where the label is empty.
             Style nameStyle = new Style(typeof(TextBlock));
             nameStyle.Setters.Add(new Setter(TextBlock.TextProperty, new Binding("DefaultValue")));
-            foreach (string empty in new[] { null, string.Empty })
-            {
-                nameStyle.Triggers.Add(StateTrigger("DefaultValue", empty, TextBlock.TextProperty, new Binding("ButtonKey")));
-            }
+            nameStyle.Triggers.Add(StateTrigger("DefaultValue", null, TextBlock.TextProperty, new Binding("ButtonKey")));
+            nameStyle.Triggers.Add(StateTrigger("DefaultValue", string.Empty, TextBlock.TextProperty, new Binding("ButtonKey")));
             name.Style = nameStyle;
             text.Children.Add(name);
             TextBlock assignment = new TextBlock
@@ -169,7 +175,7 @@ namespace Ixtelin.Synapse3.JamieChromaCustomizeView
             keyStyle.Triggers.Add(StateTrigger("IsDisabled", true, IsEnabledProperty, false));
             keyStyle.Triggers.Add(StateTrigger("IsDisabled", true, OpacityProperty, 0.4));
             key.Style = keyStyle;
-            key.MouseLeftButtonUp += (sender, e) => SelectButton(button);
+            key.MouseLeftButtonUp += new MouseButtonEventHandler(Key_MouseLeftButtonUp);
             return key;
         }
 
@@ -211,6 +217,14 @@ namespace Ixtelin.Synapse3.JamieChromaCustomizeView
             }
             ApplicationSetting.GetApplicationSettingInstance().ButtonAction = button.ButtonKey;
             viewModel.GetJamieChroma.ButtonActionName = button.ButtonKey;
+        }
+
+        /// <summary>
+        /// Picks the clicked key's button (its DataContext) for editing.
+        /// </summary>
+        private void Key_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        {
+            SelectButton(((FrameworkElement)sender).DataContext as ButtonModel);
         }
 
         #endregion
