@@ -228,6 +228,10 @@ namespace Ixtelin.JamieChroma.UI
                                     data.SelectedProfileAction = InterDevice_ProfileNavigationAssignment.NextKeymap;
                                 else if (assignmentValue[4] == UtilityFunctions.GetLocalizedValue((Enum)InterDevice_ProfileNavigationAssignment.PrevKeymap))
                                     data.SelectedProfileAction = InterDevice_ProfileNavigationAssignment.PrevKeymap;
+                                else if (assignmentValue[4] == UtilityFunctions.GetLocalizedValue((Enum)InterDevice_ProfileNavigationAssignment.CycleUpKeyMapping))
+                                    data.SelectedProfileAction = InterDevice_ProfileNavigationAssignment.CycleUpKeyMapping;
+                                else if (assignmentValue[4] == UtilityFunctions.GetLocalizedValue((Enum)InterDevice_ProfileNavigationAssignment.CycleDownKeyMapping))
+                                    data.SelectedProfileAction = InterDevice_ProfileNavigationAssignment.CycleDownKeyMapping;
                                 else if (assignmentValue[4] == UtilityFunctions.GetLocalizedValue((Enum)InterDevice_ProfileNavigationAssignment.FirstKeymap))
                                     data.SelectedProfileAction = InterDevice_ProfileNavigationAssignment.FirstKeymap;
                                 else if (assignmentValue[4] == UtilityFunctions.GetLocalizedValue((Enum)InterDevice_ProfileNavigationAssignment.LastKeymap))
@@ -244,6 +248,10 @@ namespace Ixtelin.JamieChroma.UI
                                     data.SelectedProfileAction = InterDevice_ProfileNavigationAssignment.NextProfile;
                                 else if (assignmentValue[4] == UtilityFunctions.GetLocalizedValue((Enum)InterDevice_ProfileNavigationAssignment.PrevProfile))
                                     data.SelectedProfileAction = InterDevice_ProfileNavigationAssignment.PrevProfile;
+                                else if (assignmentValue[4] == UtilityFunctions.GetLocalizedValue((Enum)InterDevice_ProfileNavigationAssignment.ProfileChecklist))
+                                    data.SelectedProfileAction = InterDevice_ProfileNavigationAssignment.ProfileChecklist;
+                                else if (assignmentValue[4] == UtilityFunctions.GetLocalizedValue((Enum)InterDevice_ProfileNavigationAssignment.ProfileChecklistReverse))
+                                    data.SelectedProfileAction = InterDevice_ProfileNavigationAssignment.ProfileChecklistReverse;
                                 else if (assignmentValue[4] == UtilityFunctions.GetLocalizedValue((Enum)InterDevice_ProfileNavigationAssignment.FirstProfile))
                                     data.SelectedProfileAction = InterDevice_ProfileNavigationAssignment.FirstProfile;
                                 else if (assignmentValue[4] == UtilityFunctions.GetLocalizedValue((Enum)InterDevice_ProfileNavigationAssignment.LastProfile))

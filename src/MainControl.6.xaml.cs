@@ -587,6 +587,9 @@ namespace Ixtelin.JamieChroma.UI
                             NewMapping.InterDeviceGroup.InterDeviceType = InterDeviceType.Profile;
                             NewMapping.InterDeviceGroup.Guid = ((InterdeviceModel)this.GetSetObjIBaseModel).SelectedProfile.ProfileId;
                             NewMapping.InterDeviceGroup.ProfileGroup = ((InterdeviceModel)this.GetSetObjIBaseModel).SelectedProfile;
+                            // A lightpac left from the copied mapping would read back as switched
+                            // along; only a ticked SwitchGameProfile below names one.
+                            NewMapping.InterDeviceGroup.LightpackGuid = Guid.Empty;
                             // All switch-profile actions first set Profile type and target. The
                             // navigation cases then change the type to Il_NextProfile, while Guid
                             // and ProfileGroup stay set.

@@ -615,6 +615,12 @@ namespace Ixtelin.JamieChroma.UI
                                                 case SensitivityAssignment.Cycle:
                                                     objButton.FirstOrDefault().AssignmentValue = UtilityFunctions.GetLocalizedValue(SensitivityAssignmentType.SensitivityCycle);
                                                     break;
+                                                case SensitivityAssignment.NextSensitivity:
+                                                    objButton.FirstOrDefault().AssignmentValue = UtilityFunctions.GetLocalizedValue(SensitivityAssignmentType.NextSensitivityLevel);
+                                                    break;
+                                                case SensitivityAssignment.PreviousSensitivity:
+                                                    objButton.FirstOrDefault().AssignmentValue = UtilityFunctions.GetLocalizedValue(SensitivityAssignmentType.PreviousSensitivityLevel);
+                                                    break;
                                             }
                                             break;
                                         }
@@ -670,6 +676,10 @@ namespace Ixtelin.JamieChroma.UI
                                             case ProfileNavigationAssignment.CycleProfile:
                                                 objModel.SelectedProfileAction = InterDevice_ProfileNavigationAssignment.CycleProfile;
                                                 objButton.FirstOrDefault().AssignmentValue = UtilityFunctions.GetLocalizedValue(InterDevice_ProfileNavigationAssignment.CycleProfile);
+                                                break;
+                                            case ProfileNavigationAssignment.ProfileChecklistReverse:
+                                                objModel.SelectedProfileAction = InterDevice_ProfileNavigationAssignment.ProfileChecklistReverse;
+                                                objButton.FirstOrDefault().AssignmentValue = UtilityFunctions.GetLocalizedValue(InterDevice_ProfileNavigationAssignment.ProfileChecklistReverse);
                                                 break;
                                         }
                                         break;

@@ -582,12 +582,14 @@ namespace Ixtelin.JamieChroma.UI
                     {
                         switch (((Ixtelin.Synapse3.Model.InterdeviceModel)buttonModel.ButtonAssignmentModel).SelectedProfileAction)
                         {
-                            // The next, previous and fixed keymap slots all send the
+                            // The next, previous, cycle and fixed keymap slots all send the
                             // KEYMAPNAVIGATION tag followed by the button's assignment value.
                             case InterDevice_ProfileNavigationAssignment.SwitchKeyMap_Next:
                             case InterDevice_ProfileNavigationAssignment.SwitchKeyMap_Previous:
                             case InterDevice_ProfileNavigationAssignment.SwitchKeyMap_Profile1:
                             case InterDevice_ProfileNavigationAssignment.SwitchKeyMap_Profile2:
+                            case InterDevice_ProfileNavigationAssignment.KeyMapChecklist:
+                            case InterDevice_ProfileNavigationAssignment.KeyMapChecklistReverse:
                                 assignmentValue += "|" + "KEYMAPNAVIGATION" + "|" + buttonModel.AssignmentValue;
                                 break;
 
@@ -609,12 +611,14 @@ namespace Ixtelin.JamieChroma.UI
                     {
                         switch (((Ixtelin.Synapse3.Model.InterdeviceModel)buttonModel.ButtonAssignmentModel).SelectedProfileAction)
                         {
-                            // The next, previous and fixed profile slots all send the
+                            // The next, previous, cycle and fixed profile slots all send the
                             // PROFILENAVIGATION tag followed by the button's assignment value.
                             case InterDevice_ProfileNavigationAssignment.Profile_Next:
                             case InterDevice_ProfileNavigationAssignment.Profile_Previous:
                             case InterDevice_ProfileNavigationAssignment.Profile_1:
                             case InterDevice_ProfileNavigationAssignment.Profile_2:
+                            case InterDevice_ProfileNavigationAssignment.ProfileChecklist:
+                            case InterDevice_ProfileNavigationAssignment.ProfileChecklistReverse:
                                 assignmentValue += "|" + "PROFILENAVIGATION" + "|" + buttonModel.AssignmentValue;
                                 break;
 

@@ -1,10 +1,9 @@
 // The example host: does the configurator host's part (resources, main window, the devices in the
 // device service stand-in, the plug-in's lifecycle) so that the plug-in runs on Windows.
 using System;
-using System.Collections.Generic;
 using System.Windows;
-using System.Windows.Input;
 using Contract.Common;
+using Contract.KeymappingsLib;
 using Contract.LightingEffectsLib;
 using Contract.MacroLib;
 using Ixtelin.Synapse3.Common;
@@ -14,7 +13,8 @@ namespace PluginHost
     /// <summary>
     /// The host application: merges the host's resource dictionary, puts into the device service
     /// what the host's device detection, macro module and lighting module would have put there
-    /// (the device with two profiles, a mouse with two profiles, two macros, two light packs), sets
+    /// (the device with two profiles, a mouse with two profiles and two keymaps, two macros, two
+    /// light packs), sets
     /// the current device and shows the main window.
     /// </summary>
     public class App : Application
@@ -47,27 +47,18 @@ namespace PluginHost
                 profiles.Set(new Profile { ProfileId = Guid.NewGuid(), Name = "Shooter", Device = mouse });
             }
 
+            // The mouse's keymaps, as its own module would have made them.
+            using (var keymaps = new KeymappingClient())
+            {
+                keymaps.CreateKeymapping(mouse.Handle, "Everyday");
+                keymaps.CreateKeymapping(mouse.Handle, "Sniper");
+            }
+
             // The macros the macro module would have recorded.
             using (var macros = new MacroClient())
             {
-                macros.Create("Copy and paste", MacroType.STANDARD, new List<MacroEvent>
-                {
-                    new MacroEvent { Key = Key.LeftCtrl, IsKeyDown = true },
-                    new MacroEvent { Key = Key.C, IsKeyDown = true },
-                    new MacroEvent { Key = Key.C, IsKeyDown = false },
-                    new MacroEvent { Key = Key.V, IsKeyDown = true },
-                    new MacroEvent { Key = Key.V, IsKeyDown = false },
-                    new MacroEvent { Key = Key.LeftCtrl, IsKeyDown = false }
-                });
-                macros.Create("Say hi", MacroType.STANDARD, new List<MacroEvent>
-                {
-                    new MacroEvent { Key = Key.H, IsKeyDown = true },
-                    new MacroEvent { Key = Key.H, IsKeyDown = false },
-                    new MacroEvent { Key = Key.I, IsKeyDown = true },
-                    new MacroEvent { Key = Key.I, IsKeyDown = false },
-                    new MacroEvent { Key = Key.Enter, IsKeyDown = true },
-                    new MacroEvent { Key = Key.Enter, IsKeyDown = false }
-                });
+                macros.Create("Copy and paste", MacroType.STANDARD);
+                macros.Create("Say hi", MacroType.STANDARD);
             }
 
             // The light packs the lighting module would have made; the first one plays.

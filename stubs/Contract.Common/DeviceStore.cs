@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Contract.DefaultMappingsLib;
+using Contract.KeymappingsLib;
 using Contract.LightingEffectsLib;
 using Contract.MacroLib;
 using Contract.MappingsLib;
@@ -12,8 +13,8 @@ namespace Contract.Common
 {
     /// <summary>
     /// What the device service holds: devices, their profiles (one active per device), the
-    /// mappings of each profile, the default mappings of each device, macros, light packs and the
-    /// mapping state. Every access takes one lock; callers get copies, so what they change stays
+    /// mappings of each profile, the default mappings and keymaps of each device, macros, light
+    /// packs and the mapping state. Every access takes one lock; callers get copies, so what they change stays
     /// theirs until they set it. Events are sent after the lock is released.
     /// </summary>
     internal static class DeviceStore
@@ -30,6 +31,7 @@ namespace Contract.Common
             public Guid ActiveProfileId;
             public readonly Dictionary<Guid, List<Mapping>> Mappings = new Dictionary<Guid, List<Mapping>>();
             public readonly List<Mapping> DefaultMappings = new List<Mapping>();
+            public readonly List<Keymapping> Keymappings = new List<Keymapping>();
         }
 
         #endregion
@@ -147,6 +149,37 @@ namespace Contract.Common
             {
                 DeviceEntry entry = Find(handle);
                 return entry?.Profiles.FirstOrDefault(p => p.ProfileId == entry.ActiveProfileId)?.Copy();
+            }
+        }
+
+        /// <summary>
+        /// The keymaps of the device, in the order they were added (an empty list when it has none).
+        /// </summary>
+        internal static List<Keymapping> GetKeymappings(long handle)
+        {
+            lock (_lock)
+            {
+                DeviceEntry entry = Find(handle);
+                return entry == null ? new List<Keymapping>() : entry.Keymappings.ToList();
+            }
+        }
+
+        /// <summary>
+        /// Adds a keymap with a new id to the device and returns it; null when the store does not
+        /// know the device.
+        /// </summary>
+        internal static Keymapping AddKeymapping(long handle, string name)
+        {
+            lock (_lock)
+            {
+                DeviceEntry entry = Find(handle);
+                if (entry == null)
+                {
+                    return null;
+                }
+                var keymapping = new Keymapping { Id = Guid.NewGuid(), Name = name };
+                entry.Keymappings.Add(keymapping);
+                return keymapping;
             }
         }
 
@@ -347,16 +380,15 @@ namespace Contract.Common
         }
 
         /// <summary>
-        /// Adds a macro with a new id, holding copies of the events, and returns it.
+        /// Adds a macro with a new id and returns it.
         /// </summary>
-        internal static Macro AddMacro(string name, MacroType type, IEnumerable<MacroEvent> events)
+        internal static Macro AddMacro(string name, MacroType type)
         {
             var macro = new Macro
             {
                 Guid = Guid.NewGuid(),
                 Name = name,
-                Type = type,
-                Events = (events ?? Enumerable.Empty<MacroEvent>()).Select(e => new MacroEvent { Key = e.Key, IsKeyDown = e.IsKeyDown }).ToList()
+                Type = type
             };
             lock (_lock)
             {

@@ -4,7 +4,7 @@ using System;
 namespace Contract.KeymappingsLib
 {
     /// <summary>
-    /// A keymap (a set of key assignments of another device).
+    /// A keymap (a set of key assignments of another device). Two keymaps are equal when their Id is.
     /// </summary>
     public class Keymapping
     {
@@ -17,5 +17,21 @@ namespace Contract.KeymappingsLib
         /// Name of the keymap.
         /// </summary>
         public string Name { get; internal set; }
+
+        /// <summary>
+        /// Keymaps are equal by Id.
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            return obj is Keymapping other && other.Id == Id;
+        }
+
+        /// <summary>
+        /// Hash of Id.
+        /// </summary>
+        public override int GetHashCode()
+        {
+            return Id.GetHashCode();
+        }
     }
 }

@@ -4,7 +4,7 @@ using System;
 namespace Contract.LightingEffectsLib
 {
     /// <summary>
-    /// A light pack. Guid and Id both identify it.
+    /// A light pack. Guid and Id both identify it; two light packs are equal when their Guid is.
     /// </summary>
     public class LightingEffects
     {
@@ -35,6 +35,22 @@ namespace Contract.LightingEffectsLib
         /// The light pack's view state.
         /// </summary>
         public LightingEffectsModel _Model { get; protected set; }
+
+        /// <summary>
+        /// Light packs are equal by Guid.
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            return obj is LightingEffects other && other.Guid == Guid;
+        }
+
+        /// <summary>
+        /// Hash of Guid.
+        /// </summary>
+        public override int GetHashCode()
+        {
+            return Guid.GetHashCode();
+        }
     }
 
     /// <summary>

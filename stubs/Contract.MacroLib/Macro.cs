@@ -1,7 +1,5 @@
 // Stand-in for the device service (Contract.MacroLib): a recorded macro.
 using System;
-using System.Collections.Generic;
-using System.Windows.Input;
 
 namespace Contract.MacroLib
 {
@@ -24,27 +22,6 @@ namespace Contract.MacroLib
         /// Kind of macro.
         /// </summary>
         public MacroType Type { get; internal set; }
-
-        /// <summary>
-        /// The recorded events, in the order they are played.
-        /// </summary>
-        public List<MacroEvent> Events { get; internal set; } = new List<MacroEvent>();
-    }
-
-    /// <summary>
-    /// One recorded key event of a macro.
-    /// </summary>
-    public class MacroEvent
-    {
-        /// <summary>
-        /// The key.
-        /// </summary>
-        public Key Key { get; set; }
-
-        /// <summary>
-        /// True for the key going down, false for it coming up.
-        /// </summary>
-        public bool IsKeyDown { get; set; }
     }
 
     /// <summary>

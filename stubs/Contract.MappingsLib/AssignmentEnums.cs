@@ -56,11 +56,11 @@ namespace Contract.MappingsLib
         NextSensitivity = 2,
         PreviousSensitivity = 3,
         ChecklistSensitivity = 4,
+        CycleUp = ChecklistSensitivity,
         ChecklistReverseSensitivity = 5,
+        CycleDown = ChecklistReverseSensitivity,
         Both = 6,
-        CycleUp = 7,
-        CycleDown = 8,
-        Cycle = 9
+        Cycle = 7
     }
 
     /// <summary>

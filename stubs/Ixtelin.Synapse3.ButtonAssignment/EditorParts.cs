@@ -1,9 +1,11 @@
 // Stand-in for the configurator host's framework (Ixtelin.Synapse3.ButtonAssignment): the small WPF parts the function editors are built from.
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
+using Ixtelin.Synapse3.Common;
 
 namespace Ixtelin.Synapse3.ButtonAssignment
 {
@@ -47,12 +49,15 @@ namespace Ixtelin.Synapse3.ButtonAssignment
 
         /// <summary>
         /// A drop-down list of the distinct values of an enum (only <paramref name="values"/> when
-        /// given), its selected item bound to the model.
+        /// given), shown by their localized texts, its selected item bound to the model.
         /// </summary>
         public static ComboBox EnumChoice(Type enumType, string selectedPath, params Enum[] values)
         {
             var combo = new ComboBox { Margin = new Thickness(0, 2, 0, 2), MinWidth = 200 };
             combo.ItemsSource = values.Length > 0 ? values.Cast<object>().ToList() : Enum.GetValues(enumType).Cast<object>().Distinct().ToList();
+            var text = new FrameworkElementFactory(typeof(TextBlock));
+            text.SetBinding(TextBlock.TextProperty, new Binding { Converter = new LocalizedTextConverter() });
+            combo.ItemTemplate = new DataTemplate { VisualTree = text };
             combo.SetBinding(System.Windows.Controls.Primitives.Selector.SelectedItemProperty, new Binding(selectedPath) { Mode = BindingMode.TwoWay });
             return combo;
         }
@@ -88,6 +93,22 @@ namespace Ixtelin.Synapse3.ButtonAssignment
                 panel.Children.Add(part);
             }
             return panel;
+        }
+
+        /// <summary>
+        /// Shows an enum value by its localized text.
+        /// </summary>
+        private sealed class LocalizedTextConverter : IValueConverter
+        {
+            public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+            {
+                return value is Enum member ? UtilityFunctions.GetLocalizedValue(member) : value;
+            }
+
+            public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+            {
+                throw new NotSupportedException();
+            }
         }
     }
 }

@@ -1,5 +1,8 @@
 // Stand-in for the configurator host's framework (Ixtelin.Synapse3.ButtonAssignment): the inter-device editor and its X/Y sensitivity values.
+using System;
+using System.Globalization;
 using System.Windows.Controls;
+using System.Windows.Data;
 using Ixtelin.Synapse3.ButtonAssignmentBaseModel;
 using Ixtelin.Synapse3.Common;
 using Ixtelin.Synapse3.Model;
@@ -17,6 +20,9 @@ namespace Ixtelin.Synapse3.ButtonAssignment
         /// </summary>
         public InterDevice()
         {
+            // The actions follow the chosen option: those the panel's save has a case for.
+            ComboBox actions = EditorParts.EnumChoice(typeof(InterDevice_ProfileNavigationAssignment), "SelectedProfileAction");
+            actions.SetBinding(ItemsControl.ItemsSourceProperty, new Binding("SelectedOption") { Converter = new OptionActionsConverter() });
             Content = EditorParts.Stack(
                 EditorParts.Caption("Device:"),
                 EditorParts.Choice("ConnectedDevices", "SelectedDevice", "Device.Name"),
@@ -30,7 +36,7 @@ namespace Ixtelin.Synapse3.ButtonAssignment
                 EditorParts.Caption("Y:"),
                 EditorParts.Input("ObjSensitivityModel.Stage.YValue"),
                 EditorParts.Caption("Profile or key map action:"),
-                EditorParts.EnumChoice(typeof(InterDevice_ProfileNavigationAssignment), "SelectedProfileAction"),
+                actions,
                 EditorParts.Caption("Profile:"),
                 EditorParts.Choice("DeviceProfiles", "SelectedProfile", "Name"),
                 EditorParts.Check("Also switch the light pack", "SwitchLightpacsProfile"),
@@ -59,6 +65,46 @@ namespace Ixtelin.Synapse3.ButtonAssignment
                     X = stage.XValue,
                     Y = stage.YValue
                 };
+            }
+        }
+
+        /// <summary>
+        /// The keymap or profile actions offered under an option (an <see cref="InterdeviceOptions"/>);
+        /// none under the others.
+        /// </summary>
+        private sealed class OptionActionsConverter : IValueConverter
+        {
+            private static readonly Enum[] KeymapActions =
+            {
+                InterDevice_ProfileNavigationAssignment.KeyMapWindows, InterDevice_ProfileNavigationAssignment.NextKeyMapWindows,
+                InterDevice_ProfileNavigationAssignment.PreviousKeyMapWindows, InterDevice_ProfileNavigationAssignment.KeyMapChecklist,
+                InterDevice_ProfileNavigationAssignment.KeyMapChecklistReverse
+            };
+
+            private static readonly Enum[] ProfileActions =
+            {
+                InterDevice_ProfileNavigationAssignment.SwitchGameProfile, InterDevice_ProfileNavigationAssignment.ProfileNext,
+                InterDevice_ProfileNavigationAssignment.ProfilePrevious, InterDevice_ProfileNavigationAssignment.ProfileChecklist,
+                InterDevice_ProfileNavigationAssignment.ProfileChecklistReverse
+            };
+
+            public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+            {
+                string option = (value as InterdeviceOptions)?.Option;
+                if (option == null)
+                {
+                    return new Enum[0];
+                }
+                if (option == HostResource.Find("INTERDEVICE_OPTION_SWITCHKEYMAP")?.ToString())
+                {
+                    return KeymapActions;
+                }
+                return option == HostResource.Find("INTERDEVICE_OPTION_SWITCHPROFILE")?.ToString() ? ProfileActions : new Enum[0];
+            }
+
+            public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+            {
+                throw new NotSupportedException();
             }
         }
     }

@@ -31,12 +31,12 @@ namespace Ixtelin.Synapse3.Common
         }
 
         /// <summary>
-        /// Adds a macro with these events (as the macro module does once it has recorded one) and
-        /// returns it with the id the device service gave it.
+        /// Adds a macro (as the macro module does once it has recorded one) and returns it with the
+        /// id the device service gave it.
         /// </summary>
-        public Macro Create(string name, MacroType type, IEnumerable<MacroEvent> events)
+        public Macro Create(string name, MacroType type)
         {
-            return DeviceStore.AddMacro(name, type, events);
+            return DeviceStore.AddMacro(name, type);
         }
 
         /// <summary>

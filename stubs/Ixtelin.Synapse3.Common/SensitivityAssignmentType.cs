@@ -36,20 +36,16 @@ namespace Ixtelin.Synapse3.Common
 
         [StringValue("Cycle Sensitivity Stages Up")]
         ChecklistSensitivityLevel = 6,
+        SensitivityUp = ChecklistSensitivityLevel,
 
         [StringValue("Cycle Sensitivity Stages Down")]
         ChecklistSensitivityLevelReverse = 7,
+        SensitivityDown = ChecklistSensitivityLevelReverse,
 
         [StringValue("Sensitivity Both")]
         SensitivityBoth = 8,
 
-        [StringValue("Sensitivity Up")]
-        SensitivityUp = 9,
-
-        [StringValue("Sensitivity Down")]
-        SensitivityDown = 10,
-
         [StringValue("Sensitivity Cycle")]
-        SensitivityCycle = 11
+        SensitivityCycle = 9
     }
 }

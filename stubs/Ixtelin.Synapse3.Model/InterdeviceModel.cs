@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.ComponentModel;
+using System.Linq;
 using Contract.Common;
 using Contract.KeymappingsLib;
 using Contract.LightingEffectsLib;
@@ -60,8 +61,8 @@ namespace Ixtelin.Synapse3.Model
         /// <summary>
         /// An empty assignment: no device chosen yet, no action set. Keymap switching is offered on the
         /// base layer only, so a model for the hypershift layer (<paramref name="isDualMode"/>) hides it.
-        /// The lightpacs that can go with a keymap or profile are read from the lighting service; the
-        /// first is chosen.
+        /// The lightpacs that can go with a keymap or profile are read from the lighting service; none
+        /// is chosen until a light pack switch is asked for.
         /// </summary>
         public InterdeviceModel(bool isDualMode)
         {
@@ -75,8 +76,6 @@ namespace Ixtelin.Synapse3.Model
             {
                 lightPacs = client.LoadLightPacsSync() ?? new List<LightingEffects>();
             }
-            // The light pack list starts on its first entry, so a light pack switch names one.
-            selectedLightPac = lightPacs.Count > 0 ? lightPacs[0] : null;
         }
 
         #region Properties
@@ -102,7 +101,8 @@ namespace Ixtelin.Synapse3.Model
         }
 
         /// <summary>
-        /// The targeted device. Choosing one loads its profiles into <see cref="DeviceProfiles"/>.
+        /// The targeted device. Choosing one loads its profiles into <see cref="DeviceProfiles"/> and
+        /// its keymaps into <see cref="KeyMappingProfiles"/>, and chooses the first of each.
         /// </summary>
         public ConnectedDevice SelectedDevice
         {
@@ -154,11 +154,14 @@ namespace Ixtelin.Synapse3.Model
                 if (objSensitivityModel != null)
                 {
                     objSensitivityModel.PropertyChanged -= ObjSensitivityModel_PropertyChanged;
+                    objSensitivityModel.Stage.PropertyChanged -= ObjSensitivityModel_PropertyChanged;
                 }
                 SetProperty(ref objSensitivityModel, value);
                 if (objSensitivityModel != null)
                 {
+                    // The stage's X and Y are edited in place, so its changes count as well.
                     objSensitivityModel.PropertyChanged += ObjSensitivityModel_PropertyChanged;
+                    objSensitivityModel.Stage.PropertyChanged += ObjSensitivityModel_PropertyChanged;
                 }
             }
         }
@@ -190,39 +193,51 @@ namespace Ixtelin.Synapse3.Model
         }
 
         /// <summary>
-        /// The keymap switched to.
+        /// The keymap switched to. One given by its id alone (a saved one) is taken from
+        /// <see cref="KeyMappingProfiles"/>, so it keeps its name.
         /// </summary>
         public Keymapping SelectedKeyMappingProfile
         {
             get { return selectedKeyMappingProfile; }
-            set { SetProperty(ref selectedKeyMappingProfile, value); }
+            set { SetProperty(ref selectedKeyMappingProfile, keyMappingProfiles?.FirstOrDefault(k => k.Equals(value)) ?? value); }
         }
 
         /// <summary>
-        /// The profile switched to.
+        /// The profile switched to. One given by its id alone (a saved one) is taken from
+        /// <see cref="DeviceProfiles"/>, so it keeps its name.
         /// </summary>
         public Profile SelectedProfile
         {
             get { return selectedProfile; }
-            set { SetProperty(ref selectedProfile, value); }
+            set { SetProperty(ref selectedProfile, deviceProfiles?.FirstOrDefault(p => p.Equals(value)) ?? value); }
         }
 
         /// <summary>
-        /// Whether a lightpac is switched on with the keymap.
+        /// Whether a lightpac is switched on with the keymap. Asking for it with none chosen
+        /// chooses the first.
         /// </summary>
         public bool SwitchLightpacsKeymap
         {
             get { return switchLightpacsKeymap; }
-            set { SetProperty(ref switchLightpacsKeymap, value); }
+            set
+            {
+                SetProperty(ref switchLightpacsKeymap, value);
+                ChooseFirstLightPac(value);
+            }
         }
 
         /// <summary>
-        /// Whether a lightpac is switched on with the profile.
+        /// Whether a lightpac is switched on with the profile. Asking for it with none chosen
+        /// chooses the first.
         /// </summary>
         public bool SwitchLightpacsProfile
         {
             get { return switchLightpacsProfile; }
-            set { SetProperty(ref switchLightpacsProfile, value); }
+            set
+            {
+                SetProperty(ref switchLightpacsProfile, value);
+                ChooseFirstLightPac(value);
+            }
         }
 
         /// <summary>
@@ -311,21 +326,42 @@ namespace Ixtelin.Synapse3.Model
         }
 
         /// <summary>
-        /// Reads the profiles of the targeted device from the device service; a device the
-        /// service does not know (not plugged in) has none.
+        /// Reads the profiles and keymaps of the targeted device from the device service; a device
+        /// the service does not know (not plugged in) has none. The first profile and keymap are
+        /// chosen, so every profile action and a keymap switch name one.
         /// </summary>
         private void LoadDeviceProfiles()
         {
             long handle = selectedDevice?.Device?.Handle ?? 0;
             List<Profile> profiles = null;
+            List<Keymapping> keymaps = null;
             if (handle != 0)
             {
                 using (ProfileControllerClient client = new ProfileControllerClient())
                 {
                     profiles = client.GetProfilesByDeviceHandle(handle);
                 }
+                using (KeymappingClient client = new KeymappingClient())
+                {
+                    keymaps = client.GetKeymappingsByDeviceHandle(handle);
+                }
             }
             DeviceProfiles = new ObservableCollection<Profile>(profiles ?? new List<Profile>());
+            KeyMappingProfiles = new ObservableCollection<Keymapping>(keymaps ?? new List<Keymapping>());
+            SelectedProfile = deviceProfiles.FirstOrDefault();
+            SelectedKeyMappingProfile = keyMappingProfiles.FirstOrDefault();
+        }
+
+        /// <summary>
+        /// Chooses the first lightpac when a lightpac switch is asked for (<paramref name="isSwitched"/>)
+        /// and none is chosen, so the switch names one.
+        /// </summary>
+        private void ChooseFirstLightPac(bool isSwitched)
+        {
+            if (isSwitched && selectedLightPac == null && lightPacs.Count > 0)
+            {
+                SelectedLightPac = lightPacs[0];
+            }
         }
 
         private static ObservableCollection<InterdeviceOptions> BuildOptions()

@@ -63,12 +63,10 @@ namespace Ixtelin.Synapse3.Model
     public class SensitivityModel : ObservableObjectModel, IBaseModel
     {
         /// <summary>
-        /// The kinds offered, in order.
+        /// The kinds offered, in order: those the panel's save has a case for.
         /// </summary>
         private static readonly SensitivityAssignmentType[] TypeTable =
         {
-            SensitivityAssignmentType.SENSITIVITY,
-            SensitivityAssignmentType.OnTheFly,
             SensitivityAssignmentType.IncreaseSensitivity,
             SensitivityAssignmentType.DecreaseSensitivity,
             SensitivityAssignmentType.NextSensitivityLevel,
@@ -77,19 +75,17 @@ namespace Ixtelin.Synapse3.Model
             SensitivityAssignmentType.ChecklistSensitivityLevelReverse
         };
 
-        private readonly bool isInterDevice;
         private SensitivityType selectedType;
         private List<SensitivityType> sensitivityTypes;
         private SensitivityStage stage;
         private ObservableCollection<SensitivityStage> sensitivityStages;
 
         /// <summary>
-        /// Fills the list of kinds (stages, on the fly, then the stage steps) and selects its first
-        /// entry. A model for another device (<paramref name="isInterDevice"/>) also offers the clutch stage.
+        /// Fills the list of kinds (increase, decrease, then the stage steps) and selects its first
+        /// entry. A model for another device (<paramref name="isInterDevice"/>) offers the same kinds.
         /// </summary>
         public SensitivityModel(bool isInterDevice)
         {
-            this.isInterDevice = isInterDevice;
             sensitivityTypes = BuildTypes();
             selectedType = sensitivityTypes[0];
             stage = new SensitivityStage();
@@ -158,10 +154,6 @@ namespace Ixtelin.Synapse3.Model
             foreach (SensitivityAssignmentType type in TypeTable)
             {
                 types.Add(new SensitivityType { Type = UtilityFunctions.GetLocalizedValue(type) });
-            }
-            if (isInterDevice && HostResource.Find("Sensitivity_Clutch") is string clutch && !types.Exists(t => t.Type == clutch))
-            {
-                types.Add(new SensitivityType { Type = clutch });
             }
             return types;
         }
