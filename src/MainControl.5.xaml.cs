@@ -539,8 +539,9 @@ namespace Ixtelin.JamieChroma.UI
             else if (cChoice.ToUpper().Equals(((string)Application.Current.TryFindResource((object)"Function_WINDOWS_SHORTCUTS")).ToUpper()))
             {
                 WindowsShortcutsModel windowsShortcutsModel = new WindowsShortcutsModel();
-                // The panel's extra zoom shortcuts (AddMoreWindowsShortCut) are not offered: the
-                // save has no case for them, so they could not be read back.
+                // The extra shortcuts are added before the lookup, so saved values naming them can
+                // still be matched.
+                this.AddMoreWindowsShortCut(windowsShortcutsModel);
                 if (assignment != string.Empty)
                     windowsShortcutsModel.SelectedShortcut = windowsShortcutsModel.ShortcutsList.Find(
                         (Predicate<WindowsShortcut>)(a => a.Shourtcut.ToUpper() == assignment.ToUpper()));

@@ -1067,6 +1067,28 @@ namespace Ixtelin.JamieChroma.UI
                         {
                             NewMapping.WindowsShortcutGroup.WindowsShortcutAssignment = WindowsShortcutAssignment.Launch_LockWorkStation;
                         }
+                        // The panel's own zoom shortcuts (AddMoreWindowsShortCut) go by their
+                        // resource text.
+                        else if (((WindowsShortcutsModel)this.GetSetObjIBaseModel).SelectedShortcut.Shourtcut.Trim().ToUpper() ==
+                                   ((string)Application.Current.TryFindResource("Windows_Zoom_In")).ToUpper())
+                        {
+                            NewMapping.WindowsShortcutGroup.WindowsShortcutAssignment = WindowsShortcutAssignment.ZoomIn;
+                        }
+                        else if (((WindowsShortcutsModel)this.GetSetObjIBaseModel).SelectedShortcut.Shourtcut.Trim().ToUpper() ==
+                                   ((string)Application.Current.TryFindResource("Windows_Zoom_Out")).ToUpper())
+                        {
+                            NewMapping.WindowsShortcutGroup.WindowsShortcutAssignment = WindowsShortcutAssignment.ZoomOut;
+                        }
+                        else if (((WindowsShortcutsModel)this.GetSetObjIBaseModel).SelectedShortcut.Shourtcut.Trim().ToUpper() ==
+                                   ((string)Application.Current.TryFindResource("Office_Zoom_In")).ToUpper())
+                        {
+                            NewMapping.WindowsShortcutGroup.WindowsShortcutAssignment = WindowsShortcutAssignment.OfficeZoomIn;
+                        }
+                        else if (((WindowsShortcutsModel)this.GetSetObjIBaseModel).SelectedShortcut.Shourtcut.Trim().ToUpper() ==
+                                   ((string)Application.Current.TryFindResource("Office_Zoom_Out")).ToUpper())
+                        {
+                            NewMapping.WindowsShortcutGroup.WindowsShortcutAssignment = WindowsShortcutAssignment.OfficeZoomOut;
+                        }
 
                     }
                     else if (this.GetSetObjIBaseModel.GetType() == typeof(DisableModel))

@@ -540,6 +540,22 @@ namespace Ixtelin.JamieChroma.UI
                                 {
                                     objButton.FirstOrDefault().AssignmentValue = UtilityFunctions.GetLocalizedValue(WindowsShortcutAssignmentType.LaunchLockWorkStation);
                                 }
+                                else if (objMapping.WindowsShortcutGroup.WindowsShortcutAssignment == WindowsShortcutAssignment.ZoomIn)
+                                {
+                                    objButton.FirstOrDefault().AssignmentValue = (string)Application.Current.TryFindResource("Windows_Zoom_In");
+                                }
+                                else if (objMapping.WindowsShortcutGroup.WindowsShortcutAssignment == WindowsShortcutAssignment.ZoomOut)
+                                {
+                                    objButton.FirstOrDefault().AssignmentValue = (string)Application.Current.TryFindResource("Windows_Zoom_Out");
+                                }
+                                else if (objMapping.WindowsShortcutGroup.WindowsShortcutAssignment == WindowsShortcutAssignment.OfficeZoomIn)
+                                {
+                                    objButton.FirstOrDefault().AssignmentValue = (string)Application.Current.TryFindResource("Office_Zoom_In");
+                                }
+                                else if (objMapping.WindowsShortcutGroup.WindowsShortcutAssignment == WindowsShortcutAssignment.OfficeZoomOut)
+                                {
+                                    objButton.FirstOrDefault().AssignmentValue = (string)Application.Current.TryFindResource("Office_Zoom_Out");
+                                }
                                 #endregion
 
                                 foreach (var objAssignment in objButton.FirstOrDefault().FunctionList)

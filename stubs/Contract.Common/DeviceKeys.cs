@@ -37,7 +37,7 @@ namespace Contract.Common
                 mappings.Add(Key("DK" + i, (ushort)i, VendorPage, 0, 0));
             }
             mappings.Add(Media("DIAL_CLICK", 7, VendorPage, MultimediaAssignment.Mute));
-            mappings.Add(Media("DIAL_RIGHT_ROTATION", 8, VendorPage, MultimediaAssignment.VolumeUp));
+            mappings.Add(Media("DIAL_RIGHT_ROTATION", 8, VendorPage, MultimediaAssignment.MultimediaNext));
             mappings.Add(Media("DIAL_LEFT_ROTATION", 9, VendorPage, MultimediaAssignment.VolumeDown));
             mappings.Add(Media("MEDIA_PREV", 182, ConsumerPage, MultimediaAssignment.MediaPrevTrack));
             mappings.Add(Media("MEDIA_PAUSE_PLAY", 205, ConsumerPage, MultimediaAssignment.MediaPlayPause));

@@ -283,7 +283,9 @@ namespace Contract.MappingsLib
         SnapBottom = 74,
         SnapLeft = 75,
         SnapRight = 76,
-        SnapReStore = 77
+        SnapReStore = 77,
+        OfficeZoomIn = 78,
+        OfficeZoomOut = 79
     }
 
     /// <summary>
