@@ -202,8 +202,9 @@ namespace Ixtelin.JamieChroma.UI
             // Customize is shown first. The profile handler reads the selected tab's name, which
             // can happen before the first layout would select a tab. The flag keeps this selection
             // out of the navigation history, as Unload does: the plug-in model it records does not
-            // exist yet. InitializePlugin clears the flag.
+            // exist yet. InitializePlugin clears the flag; MainControl_Loaded records this visit.
             selectedTabIndexInitialized = true;
+            isFirstVisitUnrecorded = true;
             tbPluginSubMenu.SelectedItem = tabCustomize;
 
             TextureGrid = new Grid();
@@ -308,9 +309,11 @@ namespace Ixtelin.JamieChroma.UI
             ButtonAssignmentFunctions = new ListBox();
             ButtonAssignmentFunctions.DisplayMemberPath = "FunctionName";
             // A function shows selected while its IsSelected is set (the button's current
-            // function), which opens its editor, and cannot be picked while it is disabled.
+            // function), which opens its editor, and cannot be picked while it is disabled. The
+            // binding goes both ways (ListBoxItem's default), so clearing the list's selection
+            // clears IsSelected too and a second pick selects the function again.
             Style functionItemStyle = new Style(typeof(ListBoxItem));
-            functionItemStyle.Setters.Add(new Setter(ListBoxItem.IsSelectedProperty, new Binding("IsSelected") { Mode = BindingMode.OneWay }));
+            functionItemStyle.Setters.Add(new Setter(ListBoxItem.IsSelectedProperty, new Binding("IsSelected")));
             DataTrigger functionDisabled = new DataTrigger { Binding = new Binding("IsDisabled"), Value = true };
             functionDisabled.Setters.Add(new Setter(UIElement.IsEnabledProperty, false));
             functionItemStyle.Triggers.Add(functionDisabled);

@@ -20,6 +20,12 @@ namespace Ixtelin.JamieChroma.UI
         private bool _bInitializationCompleted;
 
         /// <summary>
+        /// Set while the Customize tab that BuildLayout selects is not yet in the navigation
+        /// history; MainControl_Loaded records it and clears the flag.
+        /// </summary>
+        private bool isFirstVisitUnrecorded;
+
+        /// <summary>
         /// Idle time counted for the macro host. PasteIdleTimerReset clears it.
         /// </summary>
         public int IdleTimerTime { get; set; }
