@@ -33,16 +33,17 @@ namespace Ixtelin.Synapse3.ButtonAssignment
         }
 
         /// <summary>
-        /// A drop-down list whose items and selected item are bound to the model.
+        /// A drop-down list whose items (through <paramref name="itemsConverter"/> when given) and
+        /// selected item are bound to the model.
         /// </summary>
-        public static ComboBox Choice(string itemsPath, string selectedPath, string displayPath)
+        public static ComboBox Choice(string itemsPath, string selectedPath, string displayPath, IValueConverter itemsConverter = null)
         {
             var combo = new ComboBox { Margin = new Thickness(0, 2, 0, 2), MinWidth = 200 };
             if (!string.IsNullOrEmpty(displayPath))
             {
                 combo.DisplayMemberPath = displayPath;
             }
-            combo.SetBinding(ItemsControl.ItemsSourceProperty, new Binding(itemsPath) { Mode = BindingMode.OneWay });
+            combo.SetBinding(ItemsControl.ItemsSourceProperty, new Binding(itemsPath) { Mode = BindingMode.OneWay, Converter = itemsConverter });
             combo.SetBinding(System.Windows.Controls.Primitives.Selector.SelectedItemProperty, new Binding(selectedPath) { Mode = BindingMode.TwoWay });
             return combo;
         }
@@ -55,11 +56,19 @@ namespace Ixtelin.Synapse3.ButtonAssignment
         {
             var combo = new ComboBox { Margin = new Thickness(0, 2, 0, 2), MinWidth = 200 };
             combo.ItemsSource = values.Length > 0 ? values.Cast<object>().ToList() : Enum.GetValues(enumType).Cast<object>().Distinct().ToList();
+            ShowLocalized(combo);
+            combo.SetBinding(System.Windows.Controls.Primitives.Selector.SelectedItemProperty, new Binding(selectedPath) { Mode = BindingMode.TwoWay });
+            return combo;
+        }
+
+        /// <summary>
+        /// Shows the enum values a drop-down list holds by their localized texts.
+        /// </summary>
+        public static void ShowLocalized(ComboBox combo)
+        {
             var text = new FrameworkElementFactory(typeof(TextBlock));
             text.SetBinding(TextBlock.TextProperty, new Binding { Converter = new LocalizedTextConverter() });
             combo.ItemTemplate = new DataTemplate { VisualTree = text };
-            combo.SetBinding(System.Windows.Controls.Primitives.Selector.SelectedItemProperty, new Binding(selectedPath) { Mode = BindingMode.TwoWay });
-            return combo;
         }
 
         /// <summary>

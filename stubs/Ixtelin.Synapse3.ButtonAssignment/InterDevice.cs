@@ -21,8 +21,8 @@ namespace Ixtelin.Synapse3.ButtonAssignment
         public InterDevice()
         {
             // The actions follow the chosen option: those the panel's save has a case for.
-            ComboBox actions = EditorParts.EnumChoice(typeof(InterDevice_ProfileNavigationAssignment), "SelectedProfileAction");
-            actions.SetBinding(ItemsControl.ItemsSourceProperty, new Binding("SelectedOption") { Converter = new OptionActionsConverter() });
+            ComboBox actions = EditorParts.Choice("SelectedOption", "SelectedProfileAction", null, new OptionActionsConverter());
+            EditorParts.ShowLocalized(actions);
             Content = EditorParts.Stack(
                 EditorParts.Caption("Device:"),
                 EditorParts.Choice("ConnectedDevices", "SelectedDevice", "Device.Name"),
