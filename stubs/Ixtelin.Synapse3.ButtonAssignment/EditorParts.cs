@@ -1,7 +1,6 @@
 // Stand-in for the configurator host's framework (Ixtelin.Synapse3.ButtonAssignment): the small WPF parts the function editors are built from.
 using System;
 using System.Globalization;
-using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
@@ -49,13 +48,13 @@ namespace Ixtelin.Synapse3.ButtonAssignment
         }
 
         /// <summary>
-        /// A drop-down list of the distinct values of an enum (only <paramref name="values"/> when
-        /// given), shown by their localized texts, its selected item bound to the model.
+        /// A drop-down list of the given enum values, shown by their localized texts, its selected
+        /// item bound to the model.
         /// </summary>
-        public static ComboBox EnumChoice(Type enumType, string selectedPath, params Enum[] values)
+        public static ComboBox EnumChoice(string selectedPath, params Enum[] values)
         {
             var combo = new ComboBox { Margin = new Thickness(0, 2, 0, 2), MinWidth = 200 };
-            combo.ItemsSource = values.Length > 0 ? values.Cast<object>().ToList() : Enum.GetValues(enumType).Cast<object>().Distinct().ToList();
+            combo.ItemsSource = values;
             ShowLocalized(combo);
             combo.SetBinding(System.Windows.Controls.Primitives.Selector.SelectedItemProperty, new Binding(selectedPath) { Mode = BindingMode.TwoWay });
             return combo;

@@ -19,7 +19,7 @@ namespace Ixtelin.Synapse3.ButtonAssignment
             Content = EditorParts.Stack(
                 EditorParts.Caption("Profile action:"),
                 // The actions the panel saves: next, previous, cycle up/down, or one chosen profile.
-                EditorParts.EnumChoice(typeof(InterDevice_ProfileNavigationAssignment), "SelectedProfileAction",
+                EditorParts.EnumChoice("SelectedProfileAction",
                     InterDevice_ProfileNavigationAssignment.ProfileNext,
                     InterDevice_ProfileNavigationAssignment.ProfilePrevious,
                     InterDevice_ProfileNavigationAssignment.ProfileChecklist,
