@@ -585,8 +585,8 @@ namespace Ixtelin.JamieChroma.UI
             TabMainGrid.Height = MainPanel.ActualHeight - 48;
             ((StackPanel)this.FindName("MainStack")).Children.Insert(0, (UIElement)m_jamieChromaCustomizeViewControl);
             objJamieChromaVM.GameModeVm.UpdateDisableKeys += GamingModeControl_UpdateDisableKeys;
-            // The first visit to Customize, selected while the panel was built, is recorded at
-            // the first layout, once GetUiContent has handed over the plug-in model.
+            // The first visit to Customize, selected while the panel was built, is recorded here,
+            // when the panel is loaded, once GetUiContent has handed over the plug-in model.
             if (isFirstVisitUnrecorded)
             {
                 isFirstVisitUnrecorded = false;

@@ -59,7 +59,8 @@ namespace Ixtelin.Synapse3.Model
         #endregion
 
         /// <summary>
-        /// An empty assignment: no device chosen yet, no action set. Keymap switching is offered on the
+        /// An empty assignment: no device chosen yet, the first option (sensitivity) chosen with its
+        /// first kind, no action set. Keymap switching is offered on the
         /// base layer only, so a model for the hypershift layer (<paramref name="isDualMode"/>) hides it.
         /// The lightpacs that can go with a keymap or profile are read from the lighting service; none
         /// is chosen until a light pack switch is asked for.
@@ -69,6 +70,7 @@ namespace Ixtelin.Synapse3.Model
             ConnectedDevices = new ObservableCollection<ConnectedDevice>();
             selectedDevice = new ConnectedDevice { Device = new Device(), Enabled = false };
             options = BuildOptions();
+            selectedOption = options[0];
             ObjSensitivityModel = new SensitivityModel(true);
             selectedProfileAction = NotSet;
             showKeymaps = !isDualMode;
@@ -126,12 +128,19 @@ namespace Ixtelin.Synapse3.Model
         }
 
         /// <summary>
-        /// The chosen option.
+        /// The chosen option. Another option sets the action back to None, since each option
+        /// offers only its own actions.
         /// </summary>
         public InterdeviceOptions SelectedOption
         {
             get { return selectedOption; }
-            set { SetProperty(ref selectedOption, value); }
+            set
+            {
+                if (SetProperty(ref selectedOption, value))
+                {
+                    SelectedProfileAction = InterDevice_ProfileNavigationAssignment.None;
+                }
+            }
         }
 
         /// <summary>
@@ -305,10 +314,12 @@ namespace Ixtelin.Synapse3.Model
         }
 
         /// <summary>
-        /// Rebuilds the option texts and the sensitivity kinds in the current language, keeping the choices.
+        /// Rebuilds the option texts and the sensitivity kinds in the current language, keeping the
+        /// choices: the option's new text is the same option, so its action stays.
         /// </summary>
         public void UpdateTranslations()
         {
+            InterDevice_ProfileNavigationAssignment action = selectedProfileAction;
             int index = -1;
             for (int i = 0; i < options.Count; i++)
             {
@@ -322,6 +333,7 @@ namespace Ixtelin.Synapse3.Model
             {
                 SelectedOption = options[index];
             }
+            SelectedProfileAction = action;
             objSensitivityModel?.UpdateTranslations();
         }
 
