@@ -171,7 +171,7 @@ namespace Ixtelin.JamieChroma.UI
                 // option Id, 2 the localized playback option text, 3 the repeat count.
                 var objPlayback = model.PlaybackOptions.Where(P => P.Id == Convert.ToInt16(assignmentMacroValue[1]));
                 model.SelectedMacro = selectedMacro.FirstOrDefault();
-                if (assignmentMacroValue.Length > 1)
+                if (assignmentMacroValue.Length > 3)
                 {
                     model.RepeatCount = Convert.ToInt16(assignmentMacroValue[3]);
                 }
@@ -179,8 +179,9 @@ namespace Ixtelin.JamieChroma.UI
                 // Id 4 option that the lookups below depend on.
                 UpdateMacroPaybackSettings(selectedMacro.FirstOrDefault(), model.PlaybackOptions);
                 // Continuous macros always get the Id 4 option, whatever Id the assignment
-                // carried.
-                if (selectedMacro.FirstOrDefault().Type != MacroType.CONTINUOUS)
+                // carried. A macro name that matches no macro leaves SelectedMacro null and takes
+                // the assignment's option.
+                if (selectedMacro.FirstOrDefault()?.Type != MacroType.CONTINUOUS)
                 {
                     model.SelectedPlybackOption = objPlayback.FirstOrDefault();
                 }
@@ -262,12 +263,12 @@ namespace Ixtelin.JamieChroma.UI
         }
 
         /// <summary>
-        /// Continuous macros need the extra "Play_Sequence" option with Id 4. Other macro types
-        /// must not offer it.
+        /// Continuous macros need the extra "Play_Sequence" option with Id 4. Other macro types,
+        /// and no macro, must not offer it.
         /// </summary>
         private void UpdateMacroPaybackSettings(Macro objMacro, ObservableCollection<PlaybackOption> options)
         {
-            if (objMacro.Type == MacroType.CONTINUOUS)
+            if (objMacro?.Type == MacroType.CONTINUOUS)
             {
                 // Returning here when the option is already present keeps repeated calls from
                 // adding a duplicate.

@@ -580,11 +580,16 @@ namespace Ixtelin.JamieChroma.UI
 
         private void MainControl_Loaded(object sender, RoutedEventArgs e)
         {
-            ApplicationSetting.GetApplicationSettingInstance().PlugedDevices.CollectionChanged += PlugedDevices_CollectionChanged;
-            // The 48 units taken off leave space for the area above the tabs.
-            TabMainGrid.Height = MainPanel.ActualHeight - 48;
-            ((StackPanel)this.FindName("MainStack")).Children.Insert(0, (UIElement)m_jamieChromaCustomizeViewControl);
-            objJamieChromaVM.GameModeVm.UpdateDisableKeys += GamingModeControl_UpdateDisableKeys;
+            // After a high contrast theme switch the unload kept the key view and these
+            // subscriptions, so they are not added a second time.
+            if (!((StackPanel)this.FindName("MainStack")).Children.Contains((UIElement)m_jamieChromaCustomizeViewControl))
+            {
+                ApplicationSetting.GetApplicationSettingInstance().PlugedDevices.CollectionChanged += PlugedDevices_CollectionChanged;
+                // The 48 units taken off leave space for the area above the tabs.
+                TabMainGrid.Height = MainPanel.ActualHeight - 48;
+                ((StackPanel)this.FindName("MainStack")).Children.Insert(0, (UIElement)m_jamieChromaCustomizeViewControl);
+                objJamieChromaVM.GameModeVm.UpdateDisableKeys += GamingModeControl_UpdateDisableKeys;
+            }
             // The first visit to Customize, selected while the panel was built, is recorded here,
             // when the panel is loaded, once GetUiContent has handed over the plug-in model.
             if (isFirstVisitUnrecorded)

@@ -202,7 +202,8 @@ namespace Ixtelin.JamieChroma.UI
         {
             // The timer fires on a thread-pool thread, so UI access is marshalled to the
             // dispatcher; the null check inside catches a timer already stopped by key up before
-            // this queued action ran.
+            // this queued action ran. The timer is stopped on its first tick whatever screen is
+            // shown, so it does not keep firing.
             Dispatcher.BeginInvoke(new Action(() =>
             {
                 if (_timer != null)
@@ -214,8 +215,8 @@ namespace Ixtelin.JamieChroma.UI
                             SetKeyCodeVal(pressedKeyName);
                             EnableCancelSaveButton();
                         }
-                        StopKeyDownTimer();
                     }
+                    StopKeyDownTimer();
                 }
             }));
         }

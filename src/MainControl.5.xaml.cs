@@ -53,8 +53,10 @@ namespace Ixtelin.JamieChroma.UI
             else if (cChoice.ToUpper().Equals(((string)Application.Current.TryFindResource((object)"Function_MOUSE_FUNCTION")).ToUpper()))
             {
                 MouseFunctionModel mouseFunctionModel = new MouseFunctionModel();
+                // A saved value that matches no listed function keeps the model's own selection,
+                // as an empty one does.
                 if (assignment != string.Empty)
-                    mouseFunctionModel.SelectedFunction = mouseFunctionModel.Functions.Find((Predicate<Synapse3.Model.MouseFunction>)(a => a.Function.Equals(assignment, StringComparison.InvariantCultureIgnoreCase)));
+                    mouseFunctionModel.SelectedFunction = mouseFunctionModel.Functions.Find((Predicate<Synapse3.Model.MouseFunction>)(a => a.Function.Equals(assignment, StringComparison.InvariantCultureIgnoreCase))) ?? mouseFunctionModel.SelectedFunction;
                 this.GetSetObjIBaseModel = mouseFunctionModel;
                 this.oldButtonActionBaseModel = ObjectExtensions.Copy<MouseFunctionModel>(mouseFunctionModel);
                 ((ObservableObjectModel)(MouseFunctionModel)(object)this.GetSetObjIBaseModel).PropertyChanged += new PropertyChangedEventHandler(this.MouseModel_PropertyChanged);
@@ -455,7 +457,7 @@ namespace Ixtelin.JamieChroma.UI
                 MultimediaModel multimediaModel = new MultimediaModel();
                 if (assignment != string.Empty)
                     multimediaModel.SelectedFunction = multimediaModel.MultimediaFunctions.Find(
-                        (Predicate<MultimediaFunction>)(a => a.Function.ToUpper() == assignment.ToUpper()));
+                        (Predicate<MultimediaFunction>)(a => a.Function.ToUpper() == assignment.ToUpper())) ?? multimediaModel.SelectedFunction;
                 this.GetSetObjIBaseModel = multimediaModel;
                 this.oldButtonActionBaseModel = ObjectExtensions.Copy<MultimediaModel>(multimediaModel);
                 ((ObservableObjectModel)(MultimediaModel)(object)this.GetSetObjIBaseModel).PropertyChanged += new PropertyChangedEventHandler(this.MultimediaModel_PropertyChanged);
@@ -495,7 +497,7 @@ namespace Ixtelin.JamieChroma.UI
                 Windows8CharmsModel windows8CharmsModel = new Windows8CharmsModel();
                 if (assignment != string.Empty)
                     windows8CharmsModel.SelectedCharm = windows8CharmsModel.CharmsList.Find(
-                        (Predicate<Synapse3.Model.Windows8Charms>)(a => a.Name.ToUpper() == assignment.ToUpper()));
+                        (Predicate<Synapse3.Model.Windows8Charms>)(a => a.Name.ToUpper() == assignment.ToUpper())) ?? windows8CharmsModel.SelectedCharm;
                 this.GetSetObjIBaseModel = windows8CharmsModel;
                 this.oldButtonActionBaseModel = ObjectExtensions.Copy<Windows8CharmsModel>(windows8CharmsModel);
                 ((ObservableObjectModel)(Windows8CharmsModel)(object)this.GetSetObjIBaseModel).PropertyChanged += new PropertyChangedEventHandler(this.Window8CharmsModel_PropertyChanged);
@@ -544,7 +546,7 @@ namespace Ixtelin.JamieChroma.UI
                 this.AddMoreWindowsShortCut(windowsShortcutsModel);
                 if (assignment != string.Empty)
                     windowsShortcutsModel.SelectedShortcut = windowsShortcutsModel.ShortcutsList.Find(
-                        (Predicate<WindowsShortcut>)(a => a.Shourtcut.ToUpper() == assignment.ToUpper()));
+                        (Predicate<WindowsShortcut>)(a => a.Shourtcut.ToUpper() == assignment.ToUpper())) ?? windowsShortcutsModel.SelectedShortcut;
                 this.GetSetObjIBaseModel = windowsShortcutsModel;
                 this.oldButtonActionBaseModel = ObjectExtensions.Copy<WindowsShortcutsModel>(windowsShortcutsModel);
                 ((ObservableObjectModel)(WindowsShortcutsModel)(object)this.GetSetObjIBaseModel).PropertyChanged += new PropertyChangedEventHandler(this.WindowShortcutsModel_PropertyChanged);

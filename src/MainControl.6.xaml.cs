@@ -87,9 +87,14 @@ namespace Ixtelin.JamieChroma.UI
             }
 
             // A button without both HID and PageID cannot be matched to a mapping, so nothing is
-            // saved. The busy indicator shown above is not hidden on this path.
+            // saved. No device reply will clear the busy state shown above, so it is cleared here.
             if (string.IsNullOrEmpty(objButtonModel.HID) || string.IsNullOrEmpty(objButtonModel.PageID))
             {
+                if (customizeTabBusyAnimation != null)
+                {
+                    customizeTabBusyAnimation.Visibility = Visibility.Collapsed;
+                }
+                UtilityFunctions.OBMProcessingProfilesIds.Remove(objJamieChromaVM.SelectedProfile.DeviceProfile.ProfileId);
                 return;
             }
 
@@ -735,7 +740,8 @@ namespace Ixtelin.JamieChroma.UI
                         // no entry in DialMultiFunctionsDetails.
                         var buttonAction = dialMultiFunctionModel.DialMultiFunctionsDetails[dialMultiFunctionModel.SelectedFunction.Id].Where(x => x.DialFunctionKey == objButtonModel.ButtonKey).FirstOrDefault();
                         // A dial key with no action for the chosen function is skipped without
-                        // saving. The recursive sibling save for that key ends here.
+                        // saving, and its busy state is cleared. The recursive sibling save for that
+                        // key ends here.
                         if (buttonAction != null)
                         {
                             objButtonModel.Assignment = UtilityFunctions.GetStringValue(buttonAction.AssignmentType);
@@ -784,6 +790,11 @@ namespace Ixtelin.JamieChroma.UI
                         }
                         else
                         {
+                            if (customizeTabBusyAnimation != null)
+                            {
+                                customizeTabBusyAnimation.Visibility = Visibility.Collapsed;
+                            }
+                            UtilityFunctions.OBMProcessingProfilesIds.Remove(objJamieChromaVM.SelectedProfile.DeviceProfile.ProfileId);
                             return;
                         }
                     }

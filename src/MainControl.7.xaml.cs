@@ -89,7 +89,7 @@ namespace Ixtelin.JamieChroma.UI
                 }
                 else if (getSetObjIBaseModel.GetType() == typeof(LaunchProgramsModel))
                 {
-                    if (objButton.AssignmentValue != (getSetObjIBaseModel as LaunchProgramsModel).ProgramPath || objButton.AssignmentValue != (getSetObjIBaseModel as LaunchProgramsModel).SiteAddress)
+                    if (objButton.AssignmentValue != (getSetObjIBaseModel as LaunchProgramsModel).ProgramPath && objButton.AssignmentValue != (getSetObjIBaseModel as LaunchProgramsModel).SiteAddress)
                     {
                         result = true;
                     }

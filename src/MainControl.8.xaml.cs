@@ -991,8 +991,8 @@ namespace Ixtelin.JamieChroma.UI
                             else if (objMapping.MappingGroup == MappingGroup.Keyboard)
                             {
                                 string strVirtualKey = string.Empty;
-                                // With no KeyGroup the text stays empty, but the turbo lines at
-                                // the end of this branch still read KeyGroup.
+                                // With no KeyGroup the text stays empty, and the turbo settings at
+                                // the end of this branch are left as they are.
                                 if (objMapping.KeyGroup != null)
                                 {
                                     strVirtualKey = RzKeyConverter.GetRzModifierName((int)objMapping.KeyGroup.KeyAssignment.Modifier);
@@ -1013,8 +1013,11 @@ namespace Ixtelin.JamieChroma.UI
 
                                 objButton.FirstOrDefault().ButtonAssignmentModel = new KeyboardFunctionModel();
                                 objButton.FirstOrDefault().Assignment = UtilityFunctions.GetStringValue(AssignmentType.Keyboard);
-                                objButton.FirstOrDefault().TurboModeKeyboard.IsEnabled = objMapping.KeyGroup.TurboMode.IsTurbo;
-                                objButton.FirstOrDefault().TurboModeKeyboard.TurboSpeed = objMapping.KeyGroup.TurboMode.KeysPerSecond;
+                                if (objMapping.KeyGroup != null)
+                                {
+                                    objButton.FirstOrDefault().TurboModeKeyboard.IsEnabled = objMapping.KeyGroup.TurboMode.IsTurbo;
+                                    objButton.FirstOrDefault().TurboModeKeyboard.TurboSpeed = objMapping.KeyGroup.TurboMode.KeysPerSecond;
+                                }
                             }
                             else if (objMapping.MappingGroup == MappingGroup.Disable)
                             {

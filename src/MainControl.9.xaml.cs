@@ -121,7 +121,7 @@ namespace Ixtelin.JamieChroma.UI
 
                     int index = 0;
                     // After the loop, index points at the first tab whose header text equals the
-                    // clicked text.
+                    // clicked text. A label that names no tab leaves the click to its own control.
                     for (index = 0; index < tbPluginSubMenu.Items.Count; index++)
                     {
                         if (string.Equals(((tbPluginSubMenu.Items[index] as Ixtelin.Synapse3.CommonResources.Common.RzTabItem).Header as System.Windows.Controls.Label).Content.ToString().ToUpper(CultureInfo.InvariantCulture), clickedSubSubMenu))
@@ -129,7 +129,8 @@ namespace Ixtelin.JamieChroma.UI
                             break;
                         }
                     }
-
+                    if (index == tbPluginSubMenu.Items.Count)
+                        return;
 
                     TabItem sti = tbPluginSubMenu.Items[index] as TabItem;
 

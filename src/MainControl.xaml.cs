@@ -611,7 +611,10 @@ namespace Ixtelin.JamieChroma.UI
                         }
                     }
                 }
-                catch (Exception) {  }
+                catch (Exception exception)
+                {
+                    RzLogger.WriteLine("exception:" + exception);
+                }
             });
         }
 

@@ -133,6 +133,12 @@ namespace Ixtelin.JamieChroma.UI
 			// restores mapping.
 			RemoveHooks();
     		SetMappingState(true);
+			// The turbo handlers attached for the previous keyboard or mouse control are removed
+			// as well, so picking a function again does not attach them a second time.
+			((CheckBox)this.TurboModeControl.FindName("chkEnableTurbo")).Checked -= MainControl_Checked;
+			((CheckBox)this.TurboModeControl.FindName("chkEnableTurbo")).Unchecked -= MainControl_Checked;
+			((TextBox)this.TurboModeControl.FindName("txtTurboSpeed")).TextChanged -= MainControl_TextChanged;
+			((Slider)this.TurboModeControl.FindName("singleTickSlider")).ValueChanged -= MainControl_ValueChanged;
 			var control = ButtonAssignmentFactory.CreateandReturnObj(categeoryType); //function assignment UC get assigned in this object
 
             if (control != null)
@@ -233,7 +239,7 @@ namespace Ixtelin.JamieChroma.UI
                     MouseFunctionModel mouseFunctionModel = new MouseFunctionModel();
                     if (assignment != string.Empty)
                     {
-                        mouseFunctionModel.SelectedFunction = mouseFunctionModel.Functions.Find(function => function.Function.ToUpper() == assignment.ToUpper());
+                        mouseFunctionModel.SelectedFunction = mouseFunctionModel.Functions.Find(function => function.Function.ToUpper() == assignment.ToUpper()) ?? mouseFunctionModel.SelectedFunction;
 
                     }
 
