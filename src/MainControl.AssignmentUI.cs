@@ -40,7 +40,7 @@ namespace Ixtelin.JamieChroma.UI
             // Each branch looks up its resource with TryFindResource. If a key is missing, the
             // cast yields null and ToUpper throws, so every listed key must exist in the
             // application resources.
-            if (cChoice.ToUpper().Equals(((string)Application.Current.TryFindResource((object)"Function_DEFAULT")).ToUpper()))
+            if (cChoice.ToUpper().Equals(((string)Application.Current.TryFindResource("Function_DEFAULT")).ToUpper()))
             {
                 DefaultModel defaultModel = new DefaultModel();
                 if (assignment != string.Empty)
@@ -50,16 +50,16 @@ namespace Ixtelin.JamieChroma.UI
                 // taken after the saved value is applied.
                 this.oldButtonActionBaseModel = ObjectExtensions.Copy<DefaultModel>(defaultModel);
             }
-            else if (cChoice.ToUpper().Equals(((string)Application.Current.TryFindResource((object)"Function_MOUSE_FUNCTION")).ToUpper()))
+            else if (cChoice.ToUpper().Equals(((string)Application.Current.TryFindResource("Function_MOUSE_FUNCTION")).ToUpper()))
             {
                 MouseFunctionModel mouseFunctionModel = new MouseFunctionModel();
                 // A saved value that matches no listed function keeps the model's own selection,
                 // as an empty one does.
                 if (assignment != string.Empty)
-                    mouseFunctionModel.SelectedFunction = mouseFunctionModel.Functions.Find((Predicate<Synapse3.Model.MouseFunction>)(a => a.Function.Equals(assignment, StringComparison.InvariantCultureIgnoreCase))) ?? mouseFunctionModel.SelectedFunction;
+                    mouseFunctionModel.SelectedFunction = mouseFunctionModel.Functions.Find(a => a.Function.Equals(assignment, StringComparison.InvariantCultureIgnoreCase)) ?? mouseFunctionModel.SelectedFunction;
                 this.GetSetObjIBaseModel = mouseFunctionModel;
                 this.oldButtonActionBaseModel = ObjectExtensions.Copy<MouseFunctionModel>(mouseFunctionModel);
-                ((ObservableObjectModel)(MouseFunctionModel)(object)this.GetSetObjIBaseModel).PropertyChanged += new PropertyChangedEventHandler(this.MouseModel_PropertyChanged);
+                ((MouseFunctionModel)this.GetSetObjIBaseModel).PropertyChanged += new PropertyChangedEventHandler(this.MouseModel_PropertyChanged);
                 // This mapping exists only to test validity. It is never assigned to the model.
                 Mapping mapping = new Mapping()
                 {
@@ -94,13 +94,13 @@ namespace Ixtelin.JamieChroma.UI
                     this.InvalidOBMFunctionMsg.Visibility = Visibility.Visible;
                 }
             }
-            else if (cChoice.ToUpper().Equals(((string)Application.Current.TryFindResource((object)"Function_KEYBOARD_FUNCTION")).ToUpper()))
+            else if (cChoice.ToUpper().Equals(((string)Application.Current.TryFindResource("Function_KEYBOARD_FUNCTION")).ToUpper()))
             {
                 KeyboardFunctionModel keyboardFunctionModel = new KeyboardFunctionModel();
                 // The keyboard rebind is read back from the current button and from the profile's
                 // dual mode, not from assignment. HyperShift and normal layers can therefore hold
                 // different bindings.
-                keyboardFunctionModel.RebindKeyTo = this._keyboardFunctionCommon.GetKeyboardFunctionAssignmentValue((IButtonKeyAssignment)new ButtonKeyAssignment()
+                keyboardFunctionModel.RebindKeyTo = this._keyboardFunctionCommon.GetKeyboardFunctionAssignmentValue(new ButtonKeyAssignment()
                 {
                     ButtonKey = ApplicationSetting.GetApplicationSettingInstance().ButtonAction,
                     IsHyperShift = this.objJamieChromaVM.GetJamieChroma.SelectedProfile.IsDualMode
@@ -108,7 +108,7 @@ namespace Ixtelin.JamieChroma.UI
                 this.GetSetObjIBaseModel = keyboardFunctionModel;
                 this.oldButtonActionBaseModel = ObjectExtensions.Copy<KeyboardFunctionModel>(keyboardFunctionModel);
             }
-            else if (cChoice.ToUpper().Equals(((string)Application.Current.TryFindResource((object)"Function_Text")).ToUpper()))
+            else if (cChoice.ToUpper().Equals(((string)Application.Current.TryFindResource("Function_Text")).ToUpper()))
             {
                 TextFunctionModel textFunctionModel = new TextFunctionModel();
                 if (assignment != string.Empty)
@@ -118,7 +118,7 @@ namespace Ixtelin.JamieChroma.UI
                 // The warning is shown every time text is chosen, with no validity check.
                 this.InvalidOBMFunctionMsg.Visibility = Visibility.Visible;
             }
-            else if (cChoice.ToUpper().Equals(((string)Application.Current.TryFindResource((object)"Function_INTERDEVICE")).ToUpper()))
+            else if (cChoice.ToUpper().Equals(((string)Application.Current.TryFindResource("Function_INTERDEVICE")).ToUpper()))
             {
                 // The model takes the profile's dual-mode flag at construction, before the device
                 // list is filled.
@@ -140,12 +140,12 @@ namespace Ixtelin.JamieChroma.UI
                     // When the saved target device is not connected, a disabled placeholder entry
                     // is added. This keeps the saved choice selectable and visible rather than
                     // silently lost.
-                    if (!((IEnumerable<ConnectedDevice>)data.ConnectedDevices).Any<ConnectedDevice>((Func<ConnectedDevice, bool>)(p =>
+                    if (!data.ConnectedDevices.Any<ConnectedDevice>(p =>
                     {
                         if (p.Device.Product_ID == Convert.ToUInt16(assignmentValue[0]))
                             return p.Device.Edition_ID == Convert.ToUInt16(assignmentValue[1]);
                         return false;
-                    })))
+                    }))
                     {
                         Contract.Common.Device device = new Contract.Common.Device()
                         {
@@ -156,26 +156,26 @@ namespace Ixtelin.JamieChroma.UI
                         // The device's resources are registered first, so the "product_edition"
                         // name lookup below can resolve.
                         UtilityFunctions.AddDeviceResources(device);
-                        device.Name = Application.Current.TryFindResource((object)(device.Product_ID + "_" + device.Edition_ID))?.ToString();
+                        device.Name = Application.Current.TryFindResource(device.Product_ID + "_" + device.Edition_ID)?.ToString();
                         if (string.IsNullOrEmpty(device.Name))
-                            device.Name = Application.Current.FindResource((object)"DeviceNotFound").ToString();
-                        ((Collection<ConnectedDevice>)data.ConnectedDevices).Add(new ConnectedDevice()
+                            device.Name = Application.Current.FindResource("DeviceNotFound").ToString();
+                        data.ConnectedDevices.Add(new ConnectedDevice()
                         {
                             Device = device,
                             Enabled = false
                         });
                         // The list is re-sorted after the placeholder is added, so it does not
                         // always sit at the end.
-                        UtilityFunctions.Sort<ConnectedDevice>(data.ConnectedDevices, (Comparison<ConnectedDevice>)((a, b) => a.CompareTo((object)b)));
+                        UtilityFunctions.Sort<ConnectedDevice>(data.ConnectedDevices, (a, b) => a.CompareTo(b));
                     }
                     // This uses the same match as the check above, so SelectedDevice is either a
                     // connected device or the placeholder just added.
-                    data.SelectedDevice = ((IEnumerable<ConnectedDevice>)data.ConnectedDevices).FirstOrDefault<ConnectedDevice>((Func<ConnectedDevice, bool>)(p =>
+                    data.SelectedDevice = data.ConnectedDevices.FirstOrDefault<ConnectedDevice>(p =>
                     {
                         if (p.Device.Product_ID == Convert.ToUInt16(assignmentValue[0]))
                             return p.Device.Edition_ID == Convert.ToUInt16(assignmentValue[1]);
                         return false;
-                    }));
+                    });
                     data.IsSelectedDeviceMapped = true;
                     // Option is compared against localized resource text. A value saved under
                     // another UI language matches none of the branches and keeps only the device.
@@ -183,20 +183,20 @@ namespace Ixtelin.JamieChroma.UI
                     {
                         Option = assignmentValue[2].ToString()
                     };
-                    if (data.SelectedOption.Option == Application.Current.TryFindResource((object)"INTERDEVICE_OPTION_SENSITIVITY").ToString())
+                    if (data.SelectedOption.Option == Application.Current.TryFindResource("INTERDEVICE_OPTION_SENSITIVITY").ToString())
                     {
                         // SelectedType is null when the saved type is not listed.
-                        data.ObjSensitivityModel.SelectedType = data.ObjSensitivityModel.SensitivityTypes.Find((Predicate<SensitivityType>)(a => a.Type.ToUpper() == assignmentValue[3].ToUpper()));
+                        data.ObjSensitivityModel.SelectedType = data.ObjSensitivityModel.SensitivityTypes.Find(a => a.Type.ToUpper() == assignmentValue[3].ToUpper());
                         // Only the clutch type carries fields 4 to 6: the XY-enabled flag, then
                         // the X and Y values. Other types stop at field 3.
-                        if (assignmentValue[3].ToUpper() == ((string)Application.Current.TryFindResource((object)"Sensitivity_Clutch")).ToUpper())
+                        if (assignmentValue[3].ToUpper() == ((string)Application.Current.TryFindResource("Sensitivity_Clutch")).ToUpper())
                         {
                             data.ObjSensitivityModel.Stage.IsXYSensitivityEnabled = Convert.ToBoolean(assignmentValue[4]);
                             data.ObjSensitivityModel.Stage.XValue = Convert.ToInt32(assignmentValue[5]);
                             data.ObjSensitivityModel.Stage.YValue = Convert.ToInt32(assignmentValue[6]);
                         }
                     }
-                    else if (data.SelectedOption.Option == Application.Current.TryFindResource((object)"INTERDEVICE_OPTION_SWITCHKEYMAP").ToString())
+                    else if (data.SelectedOption.Option == Application.Current.TryFindResource("INTERDEVICE_OPTION_SWITCHKEYMAP").ToString())
                     {
                         switch (assignmentValue[3])
                         {
@@ -226,37 +226,37 @@ namespace Ixtelin.JamieChroma.UI
                                 // The navigation words are compared against localized enum text.
                                 // If nothing matches, SelectedProfileAction keeps whatever the
                                 // model already had.
-                                if (assignmentValue[4] == UtilityFunctions.GetLocalizedValue((Enum)InterDevice_ProfileNavigationAssignment.NextKeymap))
+                                if (assignmentValue[4] == UtilityFunctions.GetLocalizedValue(InterDevice_ProfileNavigationAssignment.NextKeymap))
                                     data.SelectedProfileAction = InterDevice_ProfileNavigationAssignment.NextKeymap;
-                                else if (assignmentValue[4] == UtilityFunctions.GetLocalizedValue((Enum)InterDevice_ProfileNavigationAssignment.PrevKeymap))
+                                else if (assignmentValue[4] == UtilityFunctions.GetLocalizedValue(InterDevice_ProfileNavigationAssignment.PrevKeymap))
                                     data.SelectedProfileAction = InterDevice_ProfileNavigationAssignment.PrevKeymap;
-                                else if (assignmentValue[4] == UtilityFunctions.GetLocalizedValue((Enum)InterDevice_ProfileNavigationAssignment.CycleUpKeyMapping))
+                                else if (assignmentValue[4] == UtilityFunctions.GetLocalizedValue(InterDevice_ProfileNavigationAssignment.CycleUpKeyMapping))
                                     data.SelectedProfileAction = InterDevice_ProfileNavigationAssignment.CycleUpKeyMapping;
-                                else if (assignmentValue[4] == UtilityFunctions.GetLocalizedValue((Enum)InterDevice_ProfileNavigationAssignment.CycleDownKeyMapping))
+                                else if (assignmentValue[4] == UtilityFunctions.GetLocalizedValue(InterDevice_ProfileNavigationAssignment.CycleDownKeyMapping))
                                     data.SelectedProfileAction = InterDevice_ProfileNavigationAssignment.CycleDownKeyMapping;
-                                else if (assignmentValue[4] == UtilityFunctions.GetLocalizedValue((Enum)InterDevice_ProfileNavigationAssignment.FirstKeymap))
+                                else if (assignmentValue[4] == UtilityFunctions.GetLocalizedValue(InterDevice_ProfileNavigationAssignment.FirstKeymap))
                                     data.SelectedProfileAction = InterDevice_ProfileNavigationAssignment.FirstKeymap;
-                                else if (assignmentValue[4] == UtilityFunctions.GetLocalizedValue((Enum)InterDevice_ProfileNavigationAssignment.LastKeymap))
+                                else if (assignmentValue[4] == UtilityFunctions.GetLocalizedValue(InterDevice_ProfileNavigationAssignment.LastKeymap))
                                     data.SelectedProfileAction = InterDevice_ProfileNavigationAssignment.LastKeymap;
                                 break;
                         }
                     }
-                    else if (data.SelectedOption.Option == Application.Current.TryFindResource((object)"INTERDEVICE_OPTION_SWITCHPROFILE").ToString())
+                    else if (data.SelectedOption.Option == Application.Current.TryFindResource("INTERDEVICE_OPTION_SWITCHPROFILE").ToString())
                     {
                         switch (assignmentValue[3])
                         {
                             case "PROFILENAVIGATION":
-                                if (assignmentValue[4] == UtilityFunctions.GetLocalizedValue((Enum)InterDevice_ProfileNavigationAssignment.NextProfile))
+                                if (assignmentValue[4] == UtilityFunctions.GetLocalizedValue(InterDevice_ProfileNavigationAssignment.NextProfile))
                                     data.SelectedProfileAction = InterDevice_ProfileNavigationAssignment.NextProfile;
-                                else if (assignmentValue[4] == UtilityFunctions.GetLocalizedValue((Enum)InterDevice_ProfileNavigationAssignment.PrevProfile))
+                                else if (assignmentValue[4] == UtilityFunctions.GetLocalizedValue(InterDevice_ProfileNavigationAssignment.PrevProfile))
                                     data.SelectedProfileAction = InterDevice_ProfileNavigationAssignment.PrevProfile;
-                                else if (assignmentValue[4] == UtilityFunctions.GetLocalizedValue((Enum)InterDevice_ProfileNavigationAssignment.ProfileChecklist))
+                                else if (assignmentValue[4] == UtilityFunctions.GetLocalizedValue(InterDevice_ProfileNavigationAssignment.ProfileChecklist))
                                     data.SelectedProfileAction = InterDevice_ProfileNavigationAssignment.ProfileChecklist;
-                                else if (assignmentValue[4] == UtilityFunctions.GetLocalizedValue((Enum)InterDevice_ProfileNavigationAssignment.ProfileChecklistReverse))
+                                else if (assignmentValue[4] == UtilityFunctions.GetLocalizedValue(InterDevice_ProfileNavigationAssignment.ProfileChecklistReverse))
                                     data.SelectedProfileAction = InterDevice_ProfileNavigationAssignment.ProfileChecklistReverse;
-                                else if (assignmentValue[4] == UtilityFunctions.GetLocalizedValue((Enum)InterDevice_ProfileNavigationAssignment.FirstProfile))
+                                else if (assignmentValue[4] == UtilityFunctions.GetLocalizedValue(InterDevice_ProfileNavigationAssignment.FirstProfile))
                                     data.SelectedProfileAction = InterDevice_ProfileNavigationAssignment.FirstProfile;
-                                else if (assignmentValue[4] == UtilityFunctions.GetLocalizedValue((Enum)InterDevice_ProfileNavigationAssignment.LastProfile))
+                                else if (assignmentValue[4] == UtilityFunctions.GetLocalizedValue(InterDevice_ProfileNavigationAssignment.LastProfile))
                                     data.SelectedProfileAction = InterDevice_ProfileNavigationAssignment.LastProfile;
                                 break;
                             case "SWITCHPROFILE":
@@ -287,7 +287,7 @@ namespace Ixtelin.JamieChroma.UI
                 {
                     // With nothing saved, the first connected device is picked, or null if none is
                     // connected, and it is marked unmapped.
-                    data.SelectedDevice = ((IEnumerable<ConnectedDevice>)data.ConnectedDevices).FirstOrDefault<ConnectedDevice>();
+                    data.SelectedDevice = data.ConnectedDevices.FirstOrDefault<ConnectedDevice>();
                     data.SelectedProfileAction = InterDevice_ProfileNavigationAssignment.None;
                     data.IsSelectedDeviceMapped = false;
                 }
@@ -295,13 +295,13 @@ namespace Ixtelin.JamieChroma.UI
                 // object is not what the handler watches.
                 this.GetSetObjIBaseModel = ObjectExtensions.Copy<InterdeviceModel>(data);
                 this.oldButtonActionBaseModel = ObjectExtensions.Copy<InterdeviceModel>(data);
-                ((ObservableObjectModel)(InterdeviceModel)(object)this.GetSetObjIBaseModel).PropertyChanged += new PropertyChangedEventHandler(this.InterdeviceModel_PropertyChanged);
+                ((InterdeviceModel)this.GetSetObjIBaseModel).PropertyChanged += new PropertyChangedEventHandler(this.InterdeviceModel_PropertyChanged);
             }
-            else if (cChoice.ToUpper().Equals(((string)Application.Current.TryFindResource((object)"Function_MACRO")).ToUpper()))
+            else if (cChoice.ToUpper().Equals(((string)Application.Current.TryFindResource("Function_MACRO")).ToUpper()))
             {
                 this.UpdateMacroSettings(assignment);
             }
-            else if (cChoice.ToUpper().Equals(((string)Application.Current.TryFindResource((object)"Function_SWITCH_PROFILE")).ToUpper()))
+            else if (cChoice.ToUpper().Equals(((string)Application.Current.TryFindResource("Function_SWITCH_PROFILE")).ToUpper()))
             {
                 SwitchProfileModel switchProfileModel = new SwitchProfileModel();
                 // Profiles come from the current device's handle. The profile now being edited is
@@ -315,26 +315,26 @@ namespace Ixtelin.JamieChroma.UI
                 {
                     // Profiles are sorted by name, and the first is preselected as the default
                     // target.
-                    switchProfileModel.AllProfiles = Enumerable.ToList<Contract.Common.Profile>(Enumerable.OrderBy<Contract.Common.Profile, string>((IEnumerable<Contract.Common.Profile>)switchProfileModel.AllProfiles, (Func<Contract.Common.Profile, string>)(q => q.Name)));
+                    switchProfileModel.AllProfiles = Enumerable.ToList<Contract.Common.Profile>(Enumerable.OrderBy<Contract.Common.Profile, string>(switchProfileModel.AllProfiles, q => q.Name));
                     switchProfileModel.SelectedProfile = switchProfileModel.AllProfiles[0];
                 }
                 // The navigation keywords are checked before the pipe format. A saved value equal
                 // to one of them never reaches the GUID parse.
-                if (assignment == UtilityFunctions.GetLocalizedValue((Enum)InterDevice_ProfileNavigationAssignment.NextProfile))
+                if (assignment == UtilityFunctions.GetLocalizedValue(InterDevice_ProfileNavigationAssignment.NextProfile))
                     switchProfileModel.SelectedProfileAction = InterDevice_ProfileNavigationAssignment.NextProfile;
-                else if (assignment == UtilityFunctions.GetLocalizedValue((Enum)InterDevice_ProfileNavigationAssignment.PrevProfile))
+                else if (assignment == UtilityFunctions.GetLocalizedValue(InterDevice_ProfileNavigationAssignment.PrevProfile))
                     switchProfileModel.SelectedProfileAction = InterDevice_ProfileNavigationAssignment.PrevProfile;
-                else if (assignment == UtilityFunctions.GetLocalizedValue((Enum)InterDevice_ProfileNavigationAssignment.ProfileChecklist))
+                else if (assignment == UtilityFunctions.GetLocalizedValue(InterDevice_ProfileNavigationAssignment.ProfileChecklist))
                     switchProfileModel.SelectedProfileAction = InterDevice_ProfileNavigationAssignment.ProfileChecklist;
-                else if (assignment == UtilityFunctions.GetLocalizedValue((Enum)InterDevice_ProfileNavigationAssignment.ProfileChecklistReverse))
+                else if (assignment == UtilityFunctions.GetLocalizedValue(InterDevice_ProfileNavigationAssignment.ProfileChecklistReverse))
                     switchProfileModel.SelectedProfileAction = InterDevice_ProfileNavigationAssignment.ProfileChecklistReverse;
-                else if (assignment == UtilityFunctions.GetLocalizedValue((Enum)InterDevice_ProfileNavigationAssignment.FirstProfile))
+                else if (assignment == UtilityFunctions.GetLocalizedValue(InterDevice_ProfileNavigationAssignment.FirstProfile))
                 {
                     switchProfileModel.SelectedProfileAction = InterDevice_ProfileNavigationAssignment.FirstProfile;
                 }
                 else
                 {
-                    if (assignment == UtilityFunctions.GetLocalizedValue((Enum)InterDevice_ProfileNavigationAssignment.LastProfile))
+                    if (assignment == UtilityFunctions.GetLocalizedValue(InterDevice_ProfileNavigationAssignment.LastProfile))
                         switchProfileModel.SelectedProfileAction = InterDevice_ProfileNavigationAssignment.LastProfile;
                     else if (!string.IsNullOrEmpty(assignment))
                     {
@@ -342,15 +342,15 @@ namespace Ixtelin.JamieChroma.UI
                         // not read. If the GUID matches no remaining profile, SelectedProfile
                         // becomes null.
                         string[] assignmentValue = assignment.Split('|');
-                        switchProfileModel.SelectedProfile = Enumerable.FirstOrDefault<Contract.Common.Profile>((IEnumerable<Contract.Common.Profile>)switchProfileModel.AllProfiles, (Func<Contract.Common.Profile, bool>)(P => P.ProfileId == new Guid(assignmentValue[1])));
+                        switchProfileModel.SelectedProfile = Enumerable.FirstOrDefault<Contract.Common.Profile>(switchProfileModel.AllProfiles, P => P.ProfileId == new Guid(assignmentValue[1]));
                         switchProfileModel.SelectedProfileAction = InterDevice_ProfileNavigationAssignment.LoadProfile;
-                        if (Enumerable.Count<string>((IEnumerable<string>)assignmentValue) > 2)
+                        if (Enumerable.Count<string>(assignmentValue) > 2)
                         {
                             switchProfileModel.SwitchLightpacsProfile = true;
                             // The lightpac is searched in the model's own LightPacs list.
                             // SelectedLightPac is null if it is not there, while the switch flag
                             // stays true.
-                            switchProfileModel.SelectedLightPac = Enumerable.FirstOrDefault<LightingEffects>((IEnumerable<LightingEffects>)switchProfileModel.LightPacs, (Func<LightingEffects, bool>)(x => x.Guid == new Guid(assignmentValue[2])));
+                            switchProfileModel.SelectedLightPac = Enumerable.FirstOrDefault<LightingEffects>(switchProfileModel.LightPacs, x => x.Guid == new Guid(assignmentValue[2]));
                         }
                     }
                 }
@@ -362,11 +362,11 @@ namespace Ixtelin.JamieChroma.UI
                 // then shown without any validity check.
                 if (switchProfileModel.SelectedProfile != null)
                 {
-                    ((ObservableObjectModel)(SwitchProfileModel)(object)this.GetSetObjIBaseModel).PropertyChanged += new PropertyChangedEventHandler(this.SwitchProfileModel_PropertyChanged);
+                    ((SwitchProfileModel)this.GetSetObjIBaseModel).PropertyChanged += new PropertyChangedEventHandler(this.SwitchProfileModel_PropertyChanged);
                     this.InvalidOBMFunctionMsg.Visibility = Visibility.Visible;
                 }
             }
-            else if (cChoice.ToUpper().Equals(((string)Application.Current.TryFindResource((object)"Function_Switch")).ToUpper()))
+            else if (cChoice.ToUpper().Equals(((string)Application.Current.TryFindResource("Function_Switch")).ToUpper()))
             {
                 SwitchLightingModel switchLightingModel = new SwitchLightingModel();
                 // The lightpac list is shared by reference with objLightPacks, not copied.
@@ -377,8 +377,7 @@ namespace Ixtelin.JamieChroma.UI
                 {
                     // Lightpacs are matched by exact, case-sensitive name. If the name is unknown,
                     // the selection ends up null even when an active lightpac was found.
-                    IEnumerable<Contract.LightingEffectsLib.LightingEffects> lightingEffectses = Enumerable.Where<Contract.LightingEffectsLib.LightingEffects>((IEnumerable<Contract.LightingEffectsLib.LightingEffects>)this.objLightPacks, (Func<Contract.LightingEffectsLib.LightingEffects, bool>)(P => P.Name == assignment));
-                    switchLightingModel.SelectedLightpac = Enumerable.FirstOrDefault<Contract.LightingEffectsLib.LightingEffects>(lightingEffectses);
+                    switchLightingModel.SelectedLightpac = Enumerable.FirstOrDefault<Contract.LightingEffectsLib.LightingEffects>(Enumerable.Where<Contract.LightingEffectsLib.LightingEffects>(this.objLightPacks, P => P.Name == assignment));
                 }
                 this.GetSetObjIBaseModel = switchLightingModel;
                 this.oldButtonActionBaseModel = ObjectExtensions.Copy<SwitchLightingModel>(switchLightingModel);
@@ -386,7 +385,7 @@ namespace Ixtelin.JamieChroma.UI
                 this.CanSwitchProfiles.Tag = switchLightingModel.AllLightpacs.Count > 0 ? CanSwitchProfilesMessage.CanSwitchProfiles : CanSwitchProfilesMessage.NoLightPacksCreated;
                 if (switchLightingModel.SelectedLightpac != null)
                 {
-                    ((ObservableObjectModel)(SwitchLightingModel)(object)this.GetSetObjIBaseModel).PropertyChanged += new PropertyChangedEventHandler(this.SwitchLightingModel_PropertyChanged);
+                    ((SwitchLightingModel)this.GetSetObjIBaseModel).PropertyChanged += new PropertyChangedEventHandler(this.SwitchLightingModel_PropertyChanged);
                     if (!UtilityFunctions.IsValid(new Mapping()
                     {
                         MappingGroup = MappingGroup.LightpacGroup,
@@ -395,20 +394,20 @@ namespace Ixtelin.JamieChroma.UI
                         this.InvalidOBMFunctionMsg.Visibility = Visibility.Visible;
                 }
             }
-            else if (cChoice.ToUpper().Equals(((string)Application.Current.TryFindResource((object)"Function_BRIGHTNESS")).ToUpper()))
+            else if (cChoice.ToUpper().Equals(((string)Application.Current.TryFindResource("Function_BRIGHTNESS")).ToUpper()))
             {
                 LightingBrightnessModel lightingBrightnessModel = new LightingBrightnessModel();
                 // An unmatched or empty saved value falls back to the first brightness function.
                 // Selection is null only if the list is empty.
-                LightingBrightnessFunction brightnessFunction = Enumerable.FirstOrDefault<LightingBrightnessFunction>((IEnumerable<LightingBrightnessFunction>)lightingBrightnessModel.AllLightingAssignments, (Func<LightingBrightnessFunction, bool>)(x => x.Function == assignment));
+                LightingBrightnessFunction brightnessFunction = Enumerable.FirstOrDefault<LightingBrightnessFunction>(lightingBrightnessModel.AllLightingAssignments, x => x.Function == assignment);
                 if (brightnessFunction == null)
-                    brightnessFunction = Enumerable.FirstOrDefault<LightingBrightnessFunction>((IEnumerable<LightingBrightnessFunction>)lightingBrightnessModel.AllLightingAssignments);
+                    brightnessFunction = Enumerable.FirstOrDefault<LightingBrightnessFunction>(lightingBrightnessModel.AllLightingAssignments);
                 lightingBrightnessModel.SelectedLightingAssignment = brightnessFunction;
                 this.GetSetObjIBaseModel = lightingBrightnessModel;
                 this.oldButtonActionBaseModel = ObjectExtensions.Copy<LightingBrightnessModel>(lightingBrightnessModel);
                 if (lightingBrightnessModel.SelectedLightingAssignment != null)
                 {
-                    ((ObservableObjectModel)(LightingBrightnessModel)(object)this.GetSetObjIBaseModel).PropertyChanged += new PropertyChangedEventHandler(this.LightingBrightnessModel_PropertyChanged);
+                    ((LightingBrightnessModel)this.GetSetObjIBaseModel).PropertyChanged += new PropertyChangedEventHandler(this.LightingBrightnessModel_PropertyChanged);
                     if (!UtilityFunctions.IsValid(new Mapping()
                     {
                         MappingGroup = MappingGroup.LightingGroup,
@@ -419,7 +418,7 @@ namespace Ixtelin.JamieChroma.UI
                         this.InvalidOBMFunctionMsg.Visibility = Visibility.Visible;
                 }
             }
-            else if (cChoice.ToUpper().Equals(((string)Application.Current.TryFindResource((object)"Function_LAUNCH_PROGRAM")).ToUpper()))
+            else if (cChoice.ToUpper().Equals(((string)Application.Current.TryFindResource("Function_LAUNCH_PROGRAM")).ToUpper()))
             {
                 LaunchProgramsModel launchProgramsModel = new LaunchProgramsModel();
                 if (assignment != string.Empty)
@@ -443,24 +442,24 @@ namespace Ixtelin.JamieChroma.UI
                 // shares no reference with the local model.
                 this.GetSetObjIBaseModel = new LaunchProgramsModel();
                 this.oldButtonActionBaseModel = new LaunchProgramsModel();
-                ((LaunchProgramsModel)(object)this.GetSetObjIBaseModel).ProgramPath = launchProgramsModel.ProgramPath;
-                ((LaunchProgramsModel)(object)this.GetSetObjIBaseModel).SelectedProgram = launchProgramsModel.SelectedProgram;
-                ((LaunchProgramsModel)(object)this.GetSetObjIBaseModel).SiteAddress = launchProgramsModel.SiteAddress;
-                ((LaunchProgramsModel)(object)this.GetSetObjIBaseModel).SelectedWebsite = launchProgramsModel.SelectedWebsite;
+                ((LaunchProgramsModel)this.GetSetObjIBaseModel).ProgramPath = launchProgramsModel.ProgramPath;
+                ((LaunchProgramsModel)this.GetSetObjIBaseModel).SelectedProgram = launchProgramsModel.SelectedProgram;
+                ((LaunchProgramsModel)this.GetSetObjIBaseModel).SiteAddress = launchProgramsModel.SiteAddress;
+                ((LaunchProgramsModel)this.GetSetObjIBaseModel).SelectedWebsite = launchProgramsModel.SelectedWebsite;
                 // This replaces the empty baseline made above with a copy of the restored values.
                 this.oldButtonActionBaseModel = ObjectExtensions.Copy<LaunchProgramsModel>(launchProgramsModel);
                 // The warning is shown for every launch choice, with no validity check.
                 this.InvalidOBMFunctionMsg.Visibility = Visibility.Visible;
             }
-            else if (cChoice.ToUpper().Equals(((string)Application.Current.TryFindResource((object)"Function_MULTIMEDIA")).ToUpper()))
+            else if (cChoice.ToUpper().Equals(((string)Application.Current.TryFindResource("Function_MULTIMEDIA")).ToUpper()))
             {
                 MultimediaModel multimediaModel = new MultimediaModel();
                 if (assignment != string.Empty)
                     multimediaModel.SelectedFunction = multimediaModel.MultimediaFunctions.Find(
-                        (Predicate<MultimediaFunction>)(a => a.Function.ToUpper() == assignment.ToUpper())) ?? multimediaModel.SelectedFunction;
+                        a => a.Function.ToUpper() == assignment.ToUpper()) ?? multimediaModel.SelectedFunction;
                 this.GetSetObjIBaseModel = multimediaModel;
                 this.oldButtonActionBaseModel = ObjectExtensions.Copy<MultimediaModel>(multimediaModel);
-                ((ObservableObjectModel)(MultimediaModel)(object)this.GetSetObjIBaseModel).PropertyChanged += new PropertyChangedEventHandler(this.MultimediaModel_PropertyChanged);
+                ((MultimediaModel)this.GetSetObjIBaseModel).PropertyChanged += new PropertyChangedEventHandler(this.MultimediaModel_PropertyChanged);
                 Mapping mapping = new Mapping()
                 {
                     MappingGroup = MappingGroup.MultimediaGroup
@@ -492,15 +491,15 @@ namespace Ixtelin.JamieChroma.UI
                     this.InvalidOBMFunctionMsg.Visibility = Visibility.Visible;
                 }
             }
-            else if (cChoice.ToUpper().Equals(((string)Application.Current.TryFindResource((object)"Function_WINDOWS_8_CHARMS")).ToUpper()))
+            else if (cChoice.ToUpper().Equals(((string)Application.Current.TryFindResource("Function_WINDOWS_8_CHARMS")).ToUpper()))
             {
                 Windows8CharmsModel windows8CharmsModel = new Windows8CharmsModel();
                 if (assignment != string.Empty)
                     windows8CharmsModel.SelectedCharm = windows8CharmsModel.CharmsList.Find(
-                        (Predicate<Synapse3.Model.Windows8Charms>)(a => a.Name.ToUpper() == assignment.ToUpper())) ?? windows8CharmsModel.SelectedCharm;
+                        a => a.Name.ToUpper() == assignment.ToUpper()) ?? windows8CharmsModel.SelectedCharm;
                 this.GetSetObjIBaseModel = windows8CharmsModel;
                 this.oldButtonActionBaseModel = ObjectExtensions.Copy<Windows8CharmsModel>(windows8CharmsModel);
-                ((ObservableObjectModel)(Windows8CharmsModel)(object)this.GetSetObjIBaseModel).PropertyChanged += new PropertyChangedEventHandler(this.Window8CharmsModel_PropertyChanged);
+                ((Windows8CharmsModel)this.GetSetObjIBaseModel).PropertyChanged += new PropertyChangedEventHandler(this.Window8CharmsModel_PropertyChanged);
                 Mapping mapping = new Mapping()
                 {
                     MappingGroup = MappingGroup.Win8CharmsGroup
@@ -538,7 +537,7 @@ namespace Ixtelin.JamieChroma.UI
                     this.InvalidOBMFunctionMsg.Visibility = Visibility.Visible;
                 }
             }
-            else if (cChoice.ToUpper().Equals(((string)Application.Current.TryFindResource((object)"Function_WINDOWS_SHORTCUTS")).ToUpper()))
+            else if (cChoice.ToUpper().Equals(((string)Application.Current.TryFindResource("Function_WINDOWS_SHORTCUTS")).ToUpper()))
             {
                 WindowsShortcutsModel windowsShortcutsModel = new WindowsShortcutsModel();
                 // The extra shortcuts are added before the lookup, so saved values naming them can
@@ -546,10 +545,10 @@ namespace Ixtelin.JamieChroma.UI
                 this.AddMoreWindowsShortCut(windowsShortcutsModel);
                 if (assignment != string.Empty)
                     windowsShortcutsModel.SelectedShortcut = windowsShortcutsModel.ShortcutsList.Find(
-                        (Predicate<WindowsShortcut>)(a => a.Shourtcut.ToUpper() == assignment.ToUpper())) ?? windowsShortcutsModel.SelectedShortcut;
+                        a => a.Shourtcut.ToUpper() == assignment.ToUpper()) ?? windowsShortcutsModel.SelectedShortcut;
                 this.GetSetObjIBaseModel = windowsShortcutsModel;
                 this.oldButtonActionBaseModel = ObjectExtensions.Copy<WindowsShortcutsModel>(windowsShortcutsModel);
-                ((ObservableObjectModel)(WindowsShortcutsModel)(object)this.GetSetObjIBaseModel).PropertyChanged += new PropertyChangedEventHandler(this.WindowShortcutsModel_PropertyChanged);
+                ((WindowsShortcutsModel)this.GetSetObjIBaseModel).PropertyChanged += new PropertyChangedEventHandler(this.WindowShortcutsModel_PropertyChanged);
                 Mapping mapping = new Mapping()
                 {
                     MappingGroup = MappingGroup.WindowsShortcutGroup
@@ -611,13 +610,13 @@ namespace Ixtelin.JamieChroma.UI
                     this.InvalidOBMFunctionMsg.Visibility = Visibility.Visible;
                 }
             }
-            else if (cChoice.ToUpper().Equals(((string)Application.Current.TryFindResource((object)"Function_DISABLE")).ToUpper()))
+            else if (cChoice.ToUpper().Equals(((string)Application.Current.TryFindResource("Function_DISABLE")).ToUpper()))
             {
                 DisableModel disableModel = new DisableModel();
                 this.GetSetObjIBaseModel = disableModel;
                 this.oldButtonActionBaseModel = ObjectExtensions.Copy<DisableModel>(disableModel);
             }
-            else if (cChoice.ToUpper().Equals(((string)Application.Current.TryFindResource((object)"Function_IXTELIN_HYPERSHIFT")).ToUpper()))
+            else if (cChoice.ToUpper().Equals(((string)Application.Current.TryFindResource("Function_IXTELIN_HYPERSHIFT")).ToUpper()))
             {
                 HypershiftModel hypershiftModel = new HypershiftModel();
                 this.GetSetObjIBaseModel = hypershiftModel;
@@ -626,12 +625,12 @@ namespace Ixtelin.JamieChroma.UI
                 // it again.
                 this.razerhypershift.Visibility = Visibility.Visible;
             }
-            else if (cChoice.ToUpper().Equals(((string)Application.Current.TryFindResource((object)"Function_DIAL_MULTI_FUNCTION")).ToUpper()))
+            else if (cChoice.ToUpper().Equals(((string)Application.Current.TryFindResource("Function_DIAL_MULTI_FUNCTION")).ToUpper()))
             {
                 DialMultiFunctionModel multiFunctionModel = new DialMultiFunctionModel();
                 this.GetSetObjIBaseModel = multiFunctionModel;
                 this.oldButtonActionBaseModel = ObjectExtensions.Copy<DialMultiFunctionModel>(multiFunctionModel);
-                ((ObservableObjectModel)(DialMultiFunctionModel)(object)this.GetSetObjIBaseModel).PropertyChanged += new PropertyChangedEventHandler(this.DialMultiFunctionChanged_PropertyChanged);
+                ((DialMultiFunctionModel)this.GetSetObjIBaseModel).PropertyChanged += new PropertyChangedEventHandler(this.DialMultiFunctionModel_PropertyChanged);
             }
             else
             {

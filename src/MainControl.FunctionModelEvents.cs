@@ -159,7 +159,7 @@ namespace Ixtelin.JamieChroma.UI {
             
             this.InvalidOBMFunctionMsg.Visibility = System.Windows.Visibility.Collapsed;
         }
-        private void DialMultiFunctionChanged_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        private void DialMultiFunctionModel_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             if (e.PropertyName == "SelectedFunction")
             {
