@@ -114,19 +114,19 @@ namespace Ixtelin.JamieChroma.UI
         {
             // Returns true only when there are unsaved changes and the user picks Cancel in the
             // save prompt; any other answer, or no change, lets the caller go on.
-            bool flag = false;
+            bool isCancelled = false;
             if (ButtonAssignmentFunctionHelper.IsButtonAssignmentValueChanged(getSetObjIBaseModel, oldButtonActionBaseModel) == true)
             {
                 if (ShowSaveRemappedWindow() == "Cancel")
                 {
-                    flag = true;
+                    isCancelled = true;
                 }
                 else
                 {
-                    flag = false;
+                    isCancelled = false;
                 }
             }
-            return flag;
+            return isCancelled;
         }
 
         /// <summary>
@@ -193,15 +193,15 @@ namespace Ixtelin.JamieChroma.UI
         /// <returns></returns>
         private bool CustProfile_InvokeProfileActions()
         {
-            bool flag = false;
+            bool isCancelled = false;
             if (ButtonAssignmentFunctionHelper.IsButtonAssignmentValueChanged(getSetObjIBaseModel, oldButtonActionBaseModel) == true)
             {
                 if (ShowSaveRemappedWindow() == "Cancel")
                 {
-                    flag = true;
+                    isCancelled = true;
                 }
             }
-            return flag;
+            return isCancelled;
         }
 
         /// <summary>
@@ -351,7 +351,7 @@ namespace Ixtelin.JamieChroma.UI
         {
             // Only events for product ID 620 are handled; other devices share the same event
             // source.
-            if (device.Product_ID == 620)
+            if (device.Product_ID == JAMIECHROMA_T1_PID)
             {
 
                 Dispatcher.BeginInvoke(new Action(async () =>
@@ -371,7 +371,7 @@ namespace Ixtelin.JamieChroma.UI
         private void Dec_OnEventLoadingOnboardMemCompleted(Device device)
         {
 
-            if (device.Product_ID == 620)
+            if (device.Product_ID == JAMIECHROMA_T1_PID)
             {
                 Dispatcher.BeginInvoke(new Action(async () =>
                 {
@@ -472,7 +472,7 @@ namespace Ixtelin.JamieChroma.UI
 
             // Every handler attached in InitializePlugin and MainControl_Loaded is removed here; a
             // missed one keeps this control alive through the shared event sources.
-            objJamieChromaVM.UnScbScribeEvents();
+            objJamieChromaVM.UnsubscribeEvents();
             objJamieChromaVM.GameModeVm.UpdateDisableKeys -= GamingModeControl_UpdateDisableKeys;
             custProfile.ReloadProfiles -= ReloadProfiles;
             custProfile.InvokeProfileActions -= CustProfile_InvokeProfileActions;
@@ -655,7 +655,7 @@ namespace Ixtelin.JamieChroma.UI
         private void Dec_OnProfileChanged(Device device, Guid guid)
         {
             // Handled only for product ID 620, and only once a tab is selected so the UI is ready.
-            if (device.Product_ID != 620) return;
+            if (device.Product_ID != JAMIECHROMA_T1_PID) return;
             Application.Current.Dispatcher.Invoke(() =>
             {
                 if (tbPluginSubMenu.SelectedItem != null)

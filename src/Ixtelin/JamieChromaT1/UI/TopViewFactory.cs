@@ -16,11 +16,11 @@ namespace Ixtelin.JamieChromaT1.UI
             ICustomizeView objCustomizeView = TopViewLoader.GetCommonTopViewControl(objdevice);
             if (objCustomizeView == null)
             {
-                Device objDevice = UtilityFunctions.ConvertDevice(objdevice);
-                DeviceInfo objParentDevice = new DeviceInfo(objDevice);
+                Device objConvertedDevice = UtilityFunctions.ConvertDevice(objdevice);
+                DeviceInfo objParentDevice = new DeviceInfo(objConvertedDevice);
                 // Product_ID and Edition_ID are overwritten with the parent's values so the second
                 // lookup matches the parent product.
-                ResourceHelper.GetDeviceDeatilsForMainControl(objDevice, out uint usbPid, out uint editionId);
+                ResourceHelper.GetDeviceDeatilsForMainControl(objConvertedDevice, out uint usbPid, out uint editionId);
                 objParentDevice.Product_ID = usbPid;
                 objParentDevice.Edition_ID = editionId;
                 objCustomizeView = TopViewLoader.GetCommonTopViewControl(objParentDevice);

@@ -135,8 +135,7 @@ namespace Ixtelin.Synapse3.ViewModel
             }
             JamieChromaOnBoardMemory slot = profile == null ? null
                 : _jamieChroma.JamieChromaOnBoardMemoryList.FirstOrDefault(s => s.Profile.DeviceProfile.ProfileId == profile.ProfileId);
-            Brush fill = slot != null ? SlotBrushes[slot.Index] : (_owner?.Foreground ?? Brushes.Gray);
-            _memoryIcon.Fill = fill;
+            _memoryIcon.Fill = slot != null ? SlotBrushes[slot.Index] : (_owner?.Foreground ?? Brushes.Gray);
         }
 
         /// <summary>
@@ -262,7 +261,7 @@ namespace Ixtelin.Synapse3.ViewModel
         /// <summary>
         /// Detaches the view model from the device model (the panel is unloaded).
         /// </summary>
-        public void UnScbScribeEvents()
+        public void UnsubscribeEvents()
         {
             _jamieChroma.PropertyChanged -= JamieChroma_PropertyChanged;
         }
