@@ -135,10 +135,10 @@ namespace Ixtelin.JamieChroma.UI
     		SetMappingState(true);
 			// The turbo handlers attached for the previous keyboard or mouse control are removed
 			// as well, so picking a function again does not attach them a second time.
-			((CheckBox)this.TurboModeControl.FindName("chkEnableTurbo")).Checked -= MainControl_Checked;
-			((CheckBox)this.TurboModeControl.FindName("chkEnableTurbo")).Unchecked -= MainControl_Checked;
-			((TextBox)this.TurboModeControl.FindName("txtTurboSpeed")).TextChanged -= MainControl_TextChanged;
-			((Slider)this.TurboModeControl.FindName("singleTickSlider")).ValueChanged -= MainControl_ValueChanged;
+			((CheckBox)this.TurboModeControl.FindName("chkEnableTurbo")).Checked -= chkEnableTurbo_Checked;
+			((CheckBox)this.TurboModeControl.FindName("chkEnableTurbo")).Unchecked -= chkEnableTurbo_Checked;
+			((TextBox)this.TurboModeControl.FindName("txtTurboSpeed")).TextChanged -= txtTurboSpeed_TextChanged;
+			((Slider)this.TurboModeControl.FindName("singleTickSlider")).ValueChanged -= singleTickSlider_ValueChanged;
 			var control = ButtonAssignmentFactory.CreateandReturnObj(categeoryType); //function assignment UC get assigned in this object
 
             if (control != null)
@@ -204,11 +204,11 @@ namespace Ixtelin.JamieChroma.UI
                     if (this.ButtonAssignmentContent.Content.GetType() == typeof(Synapse3.ButtonAssignment.KeyboardFunction))
                     {
                         //subscribe keyboard events for Keyboard function assignment UI
-                        GetKeyCodeControl().KeyUp += MainControl_KeyUp;
-                        ((CheckBox)this.TurboModeControl.FindName("chkEnableTurbo")).Checked += MainControl_Checked;
-                        ((CheckBox)this.TurboModeControl.FindName("chkEnableTurbo")).Unchecked += MainControl_Checked;
-                        ((TextBox)this.TurboModeControl.FindName("txtTurboSpeed")).TextChanged += MainControl_TextChanged;
-                        ((Slider)this.TurboModeControl.FindName("singleTickSlider")).ValueChanged += MainControl_ValueChanged;
+                        GetKeyCodeControl().KeyUp += KeyCode_KeyUp;
+                        ((CheckBox)this.TurboModeControl.FindName("chkEnableTurbo")).Checked += chkEnableTurbo_Checked;
+                        ((CheckBox)this.TurboModeControl.FindName("chkEnableTurbo")).Unchecked += chkEnableTurbo_Checked;
+                        ((TextBox)this.TurboModeControl.FindName("txtTurboSpeed")).TextChanged += txtTurboSpeed_TextChanged;
+                        ((Slider)this.TurboModeControl.FindName("singleTickSlider")).ValueChanged += singleTickSlider_ValueChanged;
                     }
                 }
                 //Mouse Function Assignment
@@ -230,10 +230,10 @@ namespace Ixtelin.JamieChroma.UI
 
                     if (this.ButtonAssignmentContent.Content.GetType() == typeof(Synapse3.ButtonAssignment.MouseFunction))
                     {
-                        ((CheckBox)this.TurboModeControl.FindName("chkEnableTurbo")).Checked += MainControl_Checked;
-                        ((CheckBox)this.TurboModeControl.FindName("chkEnableTurbo")).Unchecked += MainControl_Checked;
-                        ((TextBox)this.TurboModeControl.FindName("txtTurboSpeed")).TextChanged += MainControl_TextChanged;
-                        ((Slider)this.TurboModeControl.FindName("singleTickSlider")).ValueChanged += MainControl_ValueChanged;
+                        ((CheckBox)this.TurboModeControl.FindName("chkEnableTurbo")).Checked += chkEnableTurbo_Checked;
+                        ((CheckBox)this.TurboModeControl.FindName("chkEnableTurbo")).Unchecked += chkEnableTurbo_Checked;
+                        ((TextBox)this.TurboModeControl.FindName("txtTurboSpeed")).TextChanged += txtTurboSpeed_TextChanged;
+                        ((Slider)this.TurboModeControl.FindName("singleTickSlider")).ValueChanged += singleTickSlider_ValueChanged;
                     }
 
                     MouseFunctionModel mouseFunctionModel = new MouseFunctionModel();
@@ -306,16 +306,16 @@ namespace Ixtelin.JamieChroma.UI
         }
 
         #region Event Handlers
-        private void MainControl_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        private void singleTickSlider_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
             // Sender and arguments are not used by the shared handler, so null is passed.
-            MainControl_Checked(null, null);
+            chkEnableTurbo_Checked(null, null);
         }
-        private void MainControl_TextChanged(object sender, TextChangedEventArgs e)
+        private void txtTurboSpeed_TextChanged(object sender, TextChangedEventArgs e)
         {
-            MainControl_Checked(null, null);
+            chkEnableTurbo_Checked(null, null);
         }
-        private void MainControl_Checked(object sender, RoutedEventArgs e)
+        private void chkEnableTurbo_Checked(object sender, RoutedEventArgs e)
         {
             if (this.ButtonAssignmentContent.Content != null)
             {
@@ -347,9 +347,9 @@ namespace Ixtelin.JamieChroma.UI
                 }
             }
         }
-        private void MainControl_KeyUp(object sender, KeyEventArgs e)
+        private void KeyCode_KeyUp(object sender, KeyEventArgs e)
         {
-            MainControl_Checked(null, null);
+            chkEnableTurbo_Checked(null, null);
         }
         #endregion
 

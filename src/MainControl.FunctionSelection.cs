@@ -106,11 +106,11 @@ namespace Ixtelin.JamieChroma.UI {
                                     if (objSelectedButton.FirstOrDefault().ButtonAssignmentModel.GetType() == typeof(SensitivityModel) &&
                                          objSelectedButton.FirstOrDefault().AssignmentValue.ToUpper() == UtilityFunctions.GetLocalizedValue(SensitivityAssignmentType.OnTheFly).ToUpper())
                                     {
-                                        string str = objSelectedButton.FirstOrDefault().AssignmentValue;
-                                        str += "|" + (objSelectedButton.FirstOrDefault().ButtonAssignmentModel as SensitivityModel).Stage.IsXYSensitivityEnabled.ToString();
-                                        str += "|" + (objSelectedButton.FirstOrDefault().ButtonAssignmentModel as SensitivityModel).Stage.XValue.ToString();
-                                        str += "|" + (objSelectedButton.FirstOrDefault().ButtonAssignmentModel as SensitivityModel).Stage.YValue.ToString();
-                                        DisplayUI((selectedFunction as AssignmentFunctions).FunctionName, str);
+                                        string strSensitivity = objSelectedButton.FirstOrDefault().AssignmentValue;
+                                        strSensitivity += "|" + (objSelectedButton.FirstOrDefault().ButtonAssignmentModel as SensitivityModel).Stage.IsXYSensitivityEnabled.ToString();
+                                        strSensitivity += "|" + (objSelectedButton.FirstOrDefault().ButtonAssignmentModel as SensitivityModel).Stage.XValue.ToString();
+                                        strSensitivity += "|" + (objSelectedButton.FirstOrDefault().ButtonAssignmentModel as SensitivityModel).Stage.YValue.ToString();
+                                        DisplayUI((selectedFunction as AssignmentFunctions).FunctionName, strSensitivity);
                                         break;
                                     }
                                     else if (objSelectedButton.FirstOrDefault().ButtonAssignmentModel.GetType() == typeof(SwitchProfileModel))
@@ -240,15 +240,15 @@ namespace Ixtelin.JamieChroma.UI {
                 }
                 // Keeps IsSelected in step with the list so exactly the entries with the picked
                 // name are marked; this runs even when no focused button was found.
-                foreach (AssignmentFunctions objRes in (sender as ListBox).Items)
+                foreach (AssignmentFunctions listedFunction in (sender as ListBox).Items)
                 {
-                    if (objRes.FunctionName == (selectedFunction as AssignmentFunctions).FunctionName)
+                    if (listedFunction.FunctionName == (selectedFunction as AssignmentFunctions).FunctionName)
                     {
-                        objRes.IsSelected = true;
+                        listedFunction.IsSelected = true;
                     }
                     else
                     {
-                        objRes.IsSelected = false;
+                        listedFunction.IsSelected = false;
                     }
                 }
             }
@@ -335,7 +335,7 @@ namespace Ixtelin.JamieChroma.UI {
                 }
                 // The OBM hint is shown for any selected option when the current device supports
                 // OBM, not only for sensitivity.
-                if (DeviceHelper.GetDeviceInstance((Device)Ixtelin.Synapse3.Common.ApplicationSetting.GetApplicationSettingInstance().CurrentDevice).IsOBMSupported)
+                if (DeviceHelper.GetDeviceInstance(Ixtelin.Synapse3.Common.ApplicationSetting.GetApplicationSettingInstance().CurrentDevice).IsOBMSupported)
                 {
                     InvalidOBMFunctionMsg.Visibility = Visibility.Visible;
                 }

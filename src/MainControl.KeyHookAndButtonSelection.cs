@@ -98,8 +98,8 @@ namespace Ixtelin.JamieChroma.UI
                     scanCode = (ushort)e.ScanCode;
                     virtualKey = (ushort)keyEventArgs.KeyCode;
 
-                    int tmpValue = RzKeyConverter.GetRzModifierForMappings((int)keyEventArgs.KeyCode);
-                    modifier = (Modifier)tmpValue;
+                    int rzModifier = RzKeyConverter.GetRzModifierForMappings((int)keyEventArgs.KeyCode);
+                    modifier = (Modifier)rzModifier;
                     // Extended keys are recorded as the right-hand variant and also carry the
                     // NUMPAD flag, which changes the name lookup below.
                     if (e.IsExtended)
@@ -119,7 +119,7 @@ namespace Ixtelin.JamieChroma.UI
                     // the held-modifier prefix in pressedKeyName can reach the text block.
                     if (keyEventArgs.KeyCode != System.Windows.Forms.Keys.F22 && keyEventArgs.KeyCode != System.Windows.Forms.Keys.F24)
                     {
-                        tmpModifierName = RzKeyConverter.GetRzModifierName(tmpValue);
+                        tmpModifierName = RzKeyConverter.GetRzModifierName(rzModifier);
                         keyName = tmpModifierName + _keyLib.GetKeyName(scanCode, modifier.HasFlag(Modifier.NUMPAD), ApplicationSetting._instance.CurrentDevice.Layout);
                     }
 
@@ -280,12 +280,12 @@ namespace Ixtelin.JamieChroma.UI
                             {
                                 await Dispatcher.BeginInvoke(new Action(() =>
                                 {
-                                    var m_mainwindow = Application.Current;
+                                    var currentApplication = Application.Current;
 
-                                    var openprofilelist = UtilityFunctions.FindElementByName<ComboBox>(m_mainwindow.MainWindow, "cmbProfile");
+                                    var openprofilelist = UtilityFunctions.FindElementByName<ComboBox>(currentApplication.MainWindow, "cmbProfile");
                                     openprofilelist.Visibility = Visibility.Visible;
 
-                                    var editProfileName = UtilityFunctions.FindElementByName<TextBox>(m_mainwindow.MainWindow, "txtEditProfile");
+                                    var editProfileName = UtilityFunctions.FindElementByName<TextBox>(currentApplication.MainWindow, "txtEditProfile");
                                     editProfileName.Visibility = Visibility.Collapsed;
 
                                     openprofilelist.Focus();
@@ -386,27 +386,27 @@ namespace Ixtelin.JamieChroma.UI
                     if (e.PropertyName == "ButtonActionName")
                     {
                         onthefly.Visibility = Visibility.Collapsed;
-                        var b = ((JamieChromaVM)DataContext).GetJamieChroma.ButtonActionName;
+                        var buttonActionName = ((JamieChromaVM)DataContext).GetJamieChroma.ButtonActionName;
 
                         // An empty name or "dummy" means no real button is selected, so nothing is
                         // shown.
-                        if (b != "" && b != "dummy")
+                        if (buttonActionName != "" && buttonActionName != "dummy")
                         {
                             foreach (var group in ((JamieChromaVM)DataContext).GetJamieChroma.SelectedProfile.GetSetButtonGroup)
                             {
                                 foreach (var objButtonModel in group.ButtonList)
                                 {
-                                    if (objButtonModel.ButtonKey == b)
+                                    if (objButtonModel.ButtonKey == buttonActionName)
                                     {
-                                        var bValue = false;
+                                        var isCancelSelected = false;
                                         // If the current assignment has unsaved changes the user
                                         // is asked first; choosing Cancel keeps the old button and
                                         // stops here.
                                         if (ButtonAssignmentFunctionHelper.IsButtonAssignmentValueChanged(getSetObjIBaseModel, oldButtonActionBaseModel))
                                         {
-                                            bValue = ShowSaveRemappedWindow() == "Cancel";
+                                            isCancelSelected = ShowSaveRemappedWindow() == "Cancel";
                                         }
-                                        if (bValue == true)
+                                        if (isCancelSelected == true)
                                         {
                                             // This break only leaves the inner button loop; the
                                             // outer group loop continues, and the dummy rectangle
@@ -513,68 +513,68 @@ namespace Ixtelin.JamieChroma.UI
                                                 // Inter-device display string starts with product
                                                 // id|edition id|option, then adds a tagged tail for
                                                 // the chosen option.
-                                                var val1 = ((InterdeviceModel)objButtonModel.ButtonAssignmentModel).SelectedDevice.Device.Product_ID.ToString();
-                                                val1 = val1 + "|" + ((InterdeviceModel)objButtonModel.ButtonAssignmentModel).SelectedDevice.Device.Edition_ID;
-                                                val1 = val1 + "|" + ((InterdeviceModel)objButtonModel.ButtonAssignmentModel).SelectedOption.Option;
+                                                var interdeviceValue = ((InterdeviceModel)objButtonModel.ButtonAssignmentModel).SelectedDevice.Device.Product_ID.ToString();
+                                                interdeviceValue = interdeviceValue + "|" + ((InterdeviceModel)objButtonModel.ButtonAssignmentModel).SelectedDevice.Device.Edition_ID;
+                                                interdeviceValue = interdeviceValue + "|" + ((InterdeviceModel)objButtonModel.ButtonAssignmentModel).SelectedOption.Option;
                                                 if (((InterdeviceModel)objButtonModel.ButtonAssignmentModel).SelectedOption.Option == Application.Current.TryFindResource("INTERDEVICE_OPTION_SENSITIVITY").ToString())
                                                 {
-                                                    val1 = val1 + "|" + (objButtonModel.AssignmentValue);
+                                                    interdeviceValue = interdeviceValue + "|" + (objButtonModel.AssignmentValue);
                                                     if (objButtonModel.AssignmentValue.ToUpper() == UtilityFunctions.GetLocalizedValue(SensitivityAssignmentType.SENSITIVITY).ToUpper())
                                                     {
-                                                        val1 = val1 + "|" + (((InterdeviceModel)objButtonModel.ButtonAssignmentModel).ObjSensitivityModel.Stage.IsXYSensitivityEnabled);
-                                                        val1 = val1 + "|" + (((InterdeviceModel)objButtonModel.ButtonAssignmentModel).ObjSensitivityModel.Stage.XValue);
-                                                        val1 = val1 + "|" + (((InterdeviceModel)objButtonModel.ButtonAssignmentModel).ObjSensitivityModel.Stage.YValue);
+                                                        interdeviceValue = interdeviceValue + "|" + (((InterdeviceModel)objButtonModel.ButtonAssignmentModel).ObjSensitivityModel.Stage.IsXYSensitivityEnabled);
+                                                        interdeviceValue = interdeviceValue + "|" + (((InterdeviceModel)objButtonModel.ButtonAssignmentModel).ObjSensitivityModel.Stage.XValue);
+                                                        interdeviceValue = interdeviceValue + "|" + (((InterdeviceModel)objButtonModel.ButtonAssignmentModel).ObjSensitivityModel.Stage.YValue);
                                                     }
                                                 }
                                                 else if (((InterdeviceModel)objButtonModel.ButtonAssignmentModel).SelectedOption.Option == Application.Current.TryFindResource("INTERDEVICE_OPTION_SWITCHKEYMAP").ToString())
                                                 {
-                                                    var EnumVal = ((InterdeviceModel)objButtonModel.ButtonAssignmentModel).SelectedProfileAction;
-                                                    if (EnumVal == InterDevice_ProfileNavigationAssignment.KEYMAPNEXT
-                                                        || EnumVal == InterDevice_ProfileNavigationAssignment.KEYMAPPREVIOUS
-                                                        || EnumVal == InterDevice_ProfileNavigationAssignment.KEYMAPCYCLENEXT
-                                                        || EnumVal == InterDevice_ProfileNavigationAssignment.KEYMAPCYCLEPREVIOUS)
+                                                    var profileAction = ((InterdeviceModel)objButtonModel.ButtonAssignmentModel).SelectedProfileAction;
+                                                    if (profileAction == InterDevice_ProfileNavigationAssignment.KEYMAPNEXT
+                                                        || profileAction == InterDevice_ProfileNavigationAssignment.KEYMAPPREVIOUS
+                                                        || profileAction == InterDevice_ProfileNavigationAssignment.KEYMAPCYCLENEXT
+                                                        || profileAction == InterDevice_ProfileNavigationAssignment.KEYMAPCYCLEPREVIOUS)
                                                     {
-                                                        val1 = val1 + "|KEYMAPNAVIGATION|" + (objButtonModel.AssignmentValue);
+                                                        interdeviceValue = interdeviceValue + "|KEYMAPNAVIGATION|" + (objButtonModel.AssignmentValue);
                                                     }
-                                                    else if (EnumVal == InterDevice_ProfileNavigationAssignment.KEYMAP)
+                                                    else if (profileAction == InterDevice_ProfileNavigationAssignment.KEYMAP)
                                                     {
                                                         // The light pack guid is appended only when a light
                                                         // pack is set with a non-empty guid; otherwise the
                                                         // string ends at the id.
                                                         if (((InterdeviceModel)objButtonModel.ButtonAssignmentModel).SelectedLightPac != null && ((InterdeviceModel)objButtonModel.ButtonAssignmentModel).SelectedLightPac.Guid != Guid.Empty)
                                                         {
-                                                            val1 = val1 + "|SWITCHKEYMAP|" + ((InterdeviceModel)objButtonModel.ButtonAssignmentModel).SelectedKeyMappingProfile.Id + "|" + ((InterdeviceModel)objButtonModel.ButtonAssignmentModel).SelectedLightPac.Guid;
+                                                            interdeviceValue = interdeviceValue + "|SWITCHKEYMAP|" + ((InterdeviceModel)objButtonModel.ButtonAssignmentModel).SelectedKeyMappingProfile.Id + "|" + ((InterdeviceModel)objButtonModel.ButtonAssignmentModel).SelectedLightPac.Guid;
                                                         }
                                                         else
                                                         {
-                                                            val1 = val1 + "|SWITCHKEYMAP|" + ((InterdeviceModel)objButtonModel.ButtonAssignmentModel).SelectedKeyMappingProfile.Id;
+                                                            interdeviceValue = interdeviceValue + "|SWITCHKEYMAP|" + ((InterdeviceModel)objButtonModel.ButtonAssignmentModel).SelectedKeyMappingProfile.Id;
                                                         }
                                                     }
                                                 }
                                                 else if (((InterdeviceModel)objButtonModel.ButtonAssignmentModel).SelectedOption.Option == Application.Current.TryFindResource("INTERDEVICE_OPTION_SWITCHPROFILE").ToString())
                                                 {
-                                                    var EnumVal = ((InterdeviceModel)objButtonModel.ButtonAssignmentModel).SelectedProfileAction;
-                                                    if (EnumVal == InterDevice_ProfileNavigationAssignment.NEXT
-                                                        || EnumVal == InterDevice_ProfileNavigationAssignment.PREVIOUS
-                                                        || EnumVal == InterDevice_ProfileNavigationAssignment.CYCLENEXT
-                                                        || EnumVal == InterDevice_ProfileNavigationAssignment.CYCLEPREVIOUS)
+                                                    var profileAction = ((InterdeviceModel)objButtonModel.ButtonAssignmentModel).SelectedProfileAction;
+                                                    if (profileAction == InterDevice_ProfileNavigationAssignment.NEXT
+                                                        || profileAction == InterDevice_ProfileNavigationAssignment.PREVIOUS
+                                                        || profileAction == InterDevice_ProfileNavigationAssignment.CYCLENEXT
+                                                        || profileAction == InterDevice_ProfileNavigationAssignment.CYCLEPREVIOUS)
                                                     {
-                                                        val1 = val1 + "|PROFILENAVIGATION|" + (objButtonModel.AssignmentValue);
+                                                        interdeviceValue = interdeviceValue + "|PROFILENAVIGATION|" + (objButtonModel.AssignmentValue);
                                                     }
 
-                                                    else if (EnumVal == InterDevice_ProfileNavigationAssignment.SWITCH)
+                                                    else if (profileAction == InterDevice_ProfileNavigationAssignment.SWITCH)
                                                     {
                                                         if (((InterdeviceModel)objButtonModel.ButtonAssignmentModel).SelectedLightPac != null && ((InterdeviceModel)objButtonModel.ButtonAssignmentModel).SelectedLightPac.Guid != Guid.Empty)
                                                         {
-                                                            val1 = val1 + "|SWITCHPROFILE|" + ((InterdeviceModel)objButtonModel.ButtonAssignmentModel).SelectedProfile.ProfileId + "|" + ((InterdeviceModel)objButtonModel.ButtonAssignmentModel).SelectedLightPac.Guid;
+                                                            interdeviceValue = interdeviceValue + "|SWITCHPROFILE|" + ((InterdeviceModel)objButtonModel.ButtonAssignmentModel).SelectedProfile.ProfileId + "|" + ((InterdeviceModel)objButtonModel.ButtonAssignmentModel).SelectedLightPac.Guid;
                                                         }
                                                         else
                                                         {
-                                                            val1 = val1 + "|SWITCHPROFILE|" + ((InterdeviceModel)objButtonModel.ButtonAssignmentModel).SelectedProfile.ProfileId;
+                                                            interdeviceValue = interdeviceValue + "|SWITCHPROFILE|" + ((InterdeviceModel)objButtonModel.ButtonAssignmentModel).SelectedProfile.ProfileId;
                                                         }
                                                     }
                                                 }
-                                                DisplayUI(objButtonModel.Assignment, val1);
+                                                DisplayUI(objButtonModel.Assignment, interdeviceValue);
                                             }
                                             else
                                             {
@@ -656,7 +656,7 @@ namespace Ixtelin.JamieChroma.UI
 
 
 
-        private void Button_MouseEnter(object sender, System.Windows.Input.MouseEventArgs e)
+        private void helpbtn_MouseEnter(object sender, System.Windows.Input.MouseEventArgs e)
         {
             // The tooltip is opened by hand on hover and on mouse up and placed to the right of
             // the help button.
@@ -665,7 +665,7 @@ namespace Ixtelin.JamieChroma.UI
             helpbtn_toolTip.Placement = System.Windows.Controls.Primitives.PlacementMode.Right;
         }
 
-        private void Button_MouseLeave(object sender, System.Windows.Input.MouseEventArgs e)
+        private void helpbtn_MouseLeave(object sender, System.Windows.Input.MouseEventArgs e)
         {
             helpbtn_toolTip.IsOpen = false;
         }

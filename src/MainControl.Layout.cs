@@ -94,7 +94,7 @@ namespace Ixtelin.JamieChroma.UI
         internal Button on_board_mem_HelpBtn;
         internal ToolTip on_board_mem_HelpBtnTooltip;
         internal ListBox onBoardProfilesList;
-        internal TextBlock allProfileTxtBloc1k;
+        internal TextBlock allProfileTxtBlock;
         internal Grid animationOnBoard;
         internal Path pathInner2;
         internal EllipseGeometry elips4;
@@ -187,7 +187,7 @@ namespace Ixtelin.JamieChroma.UI
             #region Customize Tab
             tabCustomize = new RzTabItem();
             tabCustomize.Name = "tabCustomize";
-            ((UIElement)tabCustomize).MouseLeftButtonUp += new MouseButtonEventHandler(TabItem_MouseLeftButtonUp);
+            tabCustomize.MouseLeftButtonUp += new MouseButtonEventHandler(TabItem_MouseLeftButtonUp);
             CUSTOMIZE = new Label();
             CUSTOMIZE.Name = "CUSTOMIZE";
             CUSTOMIZE.Content = "CUSTOMIZE";
@@ -265,7 +265,7 @@ namespace Ixtelin.JamieChroma.UI
             leftMenuUpperPanel.Children.Add(cmbButtonsFilter);
 
             listScroller = new RzScrollViewer();
-            ((UIElement)listScroller).PreviewMouseWheel += new MouseWheelEventHandler(listScroller_PreviewMouseWheel);
+            listScroller.PreviewMouseWheel += new MouseWheelEventHandler(listScroller_PreviewMouseWheel);
             pnlButtonListing.Children.Add(listScroller);
 
             ButtonAssignmentList = new ListBox();
@@ -392,8 +392,8 @@ namespace Ixtelin.JamieChroma.UI
             TabMainGrid.Children.Add(RightPanel);
 
             CusScroller = new RzScrollViewer();
-            ((ScrollViewer)CusScroller).ScrollChanged += new ScrollChangedEventHandler(RzScrollViewer_ScrollChanged);
-            ((UIElement)CusScroller).PreviewMouseWheel += new MouseWheelEventHandler(CustomiseScroller_PreviewMouseWheel);
+            CusScroller.ScrollChanged += new ScrollChangedEventHandler(RzScrollViewer_ScrollChanged);
+            CusScroller.PreviewMouseWheel += new MouseWheelEventHandler(CustomiseScroller_PreviewMouseWheel);
             RightPanel.Children.Add(CusScroller);
 
             StackPanel customizeContent = new StackPanel();
@@ -411,7 +411,7 @@ namespace Ixtelin.JamieChroma.UI
             customizeContent.Children.Add(onBoardProfilesIconBorder);
 
             StackPanel memoryIconPanel = new StackPanel();
-            memoryIconPanel.MouseLeftButtonDown += new MouseButtonEventHandler(Canvas_MouseLeftButtonDown);
+            memoryIconPanel.MouseLeftButtonDown += new MouseButtonEventHandler(memoryIconPanel_MouseLeftButtonDown);
             onBoardProfilesIconBorder.Child = memoryIconPanel;
 
             memoryIcon = new Path();
@@ -424,7 +424,7 @@ namespace Ixtelin.JamieChroma.UI
 
             animationHybridStorage = new Grid();
             // The guides and their animations start hidden; MainControl_Loaded and
-            // ObjAnimation_Completed3 show them while their first-run flags are set.
+            // OnBoardMemPanelOpenAnimation_Completed show them while their first-run flags are set.
             animationHybridStorage.Visibility = Visibility.Collapsed;
             animationHybridStorage.Tag = "busyAnimationStoryboard";
             // The same handler serves animationHybridStorage, animationIxtelinHypershift and
@@ -504,8 +504,8 @@ namespace Ixtelin.JamieChroma.UI
             animationIxtelinHypershift.Children.Add(pathStatic1);
 
             helpbtn = new Button();
-            helpbtn.MouseEnter += new MouseEventHandler(Button_MouseEnter);
-            helpbtn.MouseLeave += new MouseEventHandler(Button_MouseLeave);
+            helpbtn.MouseEnter += new MouseEventHandler(helpbtn_MouseEnter);
+            helpbtn.MouseLeave += new MouseEventHandler(helpbtn_MouseLeave);
             // PreviewMouseUp is used here while MouseEnter and MouseLeave drive hover, so the help
             // action runs on release before any Button Click logic.
             helpbtn.PreviewMouseUp += new MouseButtonEventHandler(helpbtn_PreviewMouseUp);
@@ -534,7 +534,7 @@ namespace Ixtelin.JamieChroma.UI
             CusWrapPanel.Children.Add(PollingControl);
 
             onBoardMemPanel = new Grid();
-            // Closed until the memory icon opens it (Canvas_MouseLeftButtonDown).
+            // Closed until the memory icon opens it (memoryIconPanel_MouseLeftButtonDown).
             onBoardMemPanel.Visibility = Visibility.Collapsed;
             // As a Preview handler on the whole grid, this runs for left presses on every child of
             // onBoardMemPanel, including the buttons and lists in sideBar, before they handle the
@@ -547,8 +547,8 @@ namespace Ixtelin.JamieChroma.UI
 
             on_board_mem_HelpBtn = new Button();
             on_board_mem_HelpBtn.PreviewMouseUp += new MouseButtonEventHandler(on_board_mem_HelpBtn_PreviewMouseUp);
-            on_board_mem_HelpBtn.MouseEnter += new MouseEventHandler(Button_MouseEnter_1);
-            on_board_mem_HelpBtn.MouseLeave += new MouseEventHandler(Button_MouseLeave_1);
+            on_board_mem_HelpBtn.MouseEnter += new MouseEventHandler(on_board_mem_HelpBtn_MouseEnter);
+            on_board_mem_HelpBtn.MouseLeave += new MouseEventHandler(on_board_mem_HelpBtn_MouseLeave);
             on_board_mem_HelpBtnTooltip = new ToolTip();
             on_board_mem_HelpBtn.ToolTip = on_board_mem_HelpBtnTooltip;
             sideBar.Children.Add(on_board_mem_HelpBtn);
@@ -556,15 +556,15 @@ namespace Ixtelin.JamieChroma.UI
             Button onBoardProfilesButton = new Button();
             // Unlike the other buttons, this one reacts to PreviewMouseLeftButtonDown rather than
             // Click, so it acts on press and before the Button's own click handling.
-            onBoardProfilesButton.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(Button_MouseLeftButtonDown);
+            onBoardProfilesButton.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(onBoardProfilesButton_PreviewMouseLeftButtonDown);
             sideBar.Children.Add(onBoardProfilesButton);
 
             onBoardProfilesList = new ListBox();
             onBoardProfilesList.GiveFeedback += new GiveFeedbackEventHandler(onBoardProfilesList_GiveFeedback);
             sideBar.Children.Add(onBoardProfilesList);
 
-            allProfileTxtBloc1k = new TextBlock();
-            sideBar.Children.Add(allProfileTxtBloc1k);
+            allProfileTxtBlock = new TextBlock();
+            sideBar.Children.Add(allProfileTxtBlock);
 
             animationOnBoard = new Grid();
             animationOnBoard.Visibility = Visibility.Collapsed;
@@ -629,7 +629,7 @@ namespace Ixtelin.JamieChroma.UI
             #region Lighting Tab
             tabLighting = new RzTabItem();
             tabLighting.Name = "tabLighting";
-            ((UIElement)tabLighting).MouseLeftButtonUp += new MouseButtonEventHandler(TabItem_MouseLeftButtonUp);
+            tabLighting.MouseLeftButtonUp += new MouseButtonEventHandler(TabItem_MouseLeftButtonUp);
             LIGHTING = new Label();
             LIGHTING.Name = "LIGHTING";
             LIGHTING.Content = "LIGHTING";

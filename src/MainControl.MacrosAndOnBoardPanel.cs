@@ -347,7 +347,7 @@ namespace Ixtelin.JamieChroma.UI
         /// IsAnimationOnGoing drops clicks while the panel is sliding. The Completed handlers clear
         /// it.
         /// </summary>
-        private void Canvas_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        private void memoryIconPanel_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             if (IsAnimationOnGoing)
             {
@@ -387,7 +387,7 @@ namespace Ixtelin.JamieChroma.UI
                 };
                 // The first-run hint waits until the panel is fully open, since it belongs to the
                 // panel's contents.
-                objAnimation.Completed += ObjAnimation_Completed3;
+                objAnimation.Completed += OnBoardMemPanelOpenAnimation_Completed;
                 onBoardMemPanel.BeginAnimation(Canvas.WidthProperty, objAnimation);
             }
             else
@@ -415,7 +415,7 @@ namespace Ixtelin.JamieChroma.UI
                 };
                 // Collapsing happens in the Completed handler so the shrink animation stays
                 // visible.
-                objAnimation.Completed += ObjAnimation_Completed2;
+                objAnimation.Completed += OnBoardMemPanelCloseAnimation_Completed;
                 onBoardMemPanel.BeginAnimation(Canvas.WidthProperty, objAnimation);
             }
         }
@@ -423,13 +423,13 @@ namespace Ixtelin.JamieChroma.UI
         /// <summary>
         /// This also clears the flag shared with the on-board memory panel.
         /// </summary>
-        private void ObjAnimation_Completed(object sender, EventArgs e)
+        private void MacrosListCloseAnimation_Completed(object sender, EventArgs e)
         {
             macrosListPanel.Visibility = Visibility.Collapsed;
             IsAnimationOnGoing = false;
         }
 
-        private void ObjAnimation_Completed2(object sender, EventArgs e)
+        private void OnBoardMemPanelCloseAnimation_Completed(object sender, EventArgs e)
         {
             onBoardMemPanel.Visibility = Visibility.Collapsed;
             IsAnimationOnGoing = false;
@@ -439,7 +439,7 @@ namespace Ixtelin.JamieChroma.UI
         /// The hint is shown only while IsFirstLoad is still set. Dismissing it clears the flag, so
         /// it appears at most until then.
         /// </summary>
-        private void ObjAnimation_Completed3(object sender, EventArgs e)
+        private void OnBoardMemPanelOpenAnimation_Completed(object sender, EventArgs e)
         {
             if (ApplicationSetting.GetApplicationSettingInstance().IsFirstLoad)
             {
@@ -453,7 +453,7 @@ namespace Ixtelin.JamieChroma.UI
         /// This always animates from 270 to 0 and collapses on completion, whatever the panel's
         /// current width.
         /// </summary>
-        private void Button_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        private void onBoardProfilesButton_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             DoubleAnimation objAnimation = new DoubleAnimation();
             objAnimation.BeginTime = TimeSpan.FromSeconds(0);
@@ -466,7 +466,7 @@ namespace Ixtelin.JamieChroma.UI
                 Oscillations = 0,
                 Springiness = 3
             };
-            objAnimation.Completed += ObjAnimation_Completed2;
+            objAnimation.Completed += OnBoardMemPanelCloseAnimation_Completed;
 
             onBoardMemPanel.BeginAnimation(Canvas.WidthProperty, objAnimation);
         }
@@ -520,14 +520,14 @@ namespace Ixtelin.JamieChroma.UI
             }
         }
 
-        private void Button_MouseEnter_1(object sender, MouseEventArgs e)
+        private void on_board_mem_HelpBtn_MouseEnter(object sender, MouseEventArgs e)
         {
             on_board_mem_HelpBtnTooltip.IsOpen = true;
             on_board_mem_HelpBtnTooltip.PlacementTarget = on_board_mem_HelpBtn;
             on_board_mem_HelpBtnTooltip.Placement = System.Windows.Controls.Primitives.PlacementMode.Right;
         }
 
-        private void Button_MouseLeave_1(object sender, MouseEventArgs e)
+        private void on_board_mem_HelpBtn_MouseLeave(object sender, MouseEventArgs e)
         {
             on_board_mem_HelpBtnTooltip.IsOpen = false;
         }
@@ -604,7 +604,7 @@ namespace Ixtelin.JamieChroma.UI
                     Oscillations = 0,
                     Springiness = 3
                 };
-                objAnimation.Completed += ObjAnimation_Completed;
+                objAnimation.Completed += MacrosListCloseAnimation_Completed;
                 macrosListPanel.BeginAnimation(Canvas.HeightProperty, objAnimation);
             }
         }        
