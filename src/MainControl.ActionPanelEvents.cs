@@ -25,7 +25,7 @@ namespace Ixtelin.JamieChroma.UI
 {
     public partial class MainControl : UserControl, CommonNavigationalPropertiesInterface, IMacro
     {
-        private void MainControl_PropertyChanged1(object sender, PropertyChangedEventArgs e)
+        private void NewOrSelectedMacro_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             if (e.PropertyName == "NewMacro")
             {
@@ -78,33 +78,33 @@ namespace Ixtelin.JamieChroma.UI
                     curMapping = objKeyMappingList.MappingList.Where(p => p.KeyInput.HID_Id == Convert.ToUInt16(objButtonModel.HID) && p.KeyInput.HID_Page == Convert.ToUInt16(objButtonModel.PageID));
                 }
 
-                var curMappping = curMapping.FirstOrDefault();
+                var targetMapping = curMapping.FirstOrDefault();
 
                 // In dual mode a shifted mapping for the same input wins over the first match; if
                 // none is shifted the first match is kept.
                 if (objJamieChromaVM.GetJamieChroma.SelectedProfile.IsDualMode)
                 {
                     if (curMapping.Where(p => p.IsHyperShift).Count() > 0)
-                        curMappping = curMapping.Where(p => p.IsHyperShift).FirstOrDefault();
+                        targetMapping = curMapping.Where(p => p.IsHyperShift).FirstOrDefault();
                 }
                 // When no mapping matches the focused button, nothing is changed here, but the
                 // full list is still written back below.
-                if (curMappping != null)
+                if (targetMapping != null)
                 {
 
                     // Marking the mapping non-default and giving it a fresh MacroGroup replaces
                     // any earlier assignment on this input with the new macro, in normal playback.
-                    curMappping.IsDefault = false;
-                    curMappping.MappingGroup = MappingGroup.Macro;
-                    curMappping.MacroGroup = new MacroGroup();
-                    curMappping.MacroGroup.Id = ((MacrosConfigrationModel)sender).NewMacro.Guid;
-                    curMappping.MacroGroup.MacroPlaybackOption = MacroPlaybackOption.Normal;
+                    targetMapping.IsDefault = false;
+                    targetMapping.MappingGroup = MappingGroup.Macro;
+                    targetMapping.MacroGroup = new MacroGroup();
+                    targetMapping.MacroGroup.Id = ((MacrosConfigrationModel)sender).NewMacro.Guid;
+                    targetMapping.MacroGroup.MacroPlaybackOption = MacroPlaybackOption.Normal;
 
                     // IsChecked is a nullable bool; Convert.ToBoolean turns null into false, so an
                     // indeterminate toggle leaves the mapping on the base layer.
                     if (Convert.ToBoolean(btnDualModeToggle.IsChecked))
                     {
-                        curMappping.IsHyperShift = true;
+                        targetMapping.IsHyperShift = true;
                     }
 
                 }

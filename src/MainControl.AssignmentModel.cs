@@ -70,7 +70,7 @@ namespace Ixtelin.JamieChroma.UI
                     ((MacrosConfigrationModel)getSetObjIBaseModel).SelectedMacro = ((MacrosConfigrationModel)value).SelectedMacro;
                     ((MacrosConfigrationModel)getSetObjIBaseModel).AvailableMacros = ((MacrosConfigrationModel)value).AvailableMacros;
                     ((MacrosConfigrationModel)getSetObjIBaseModel).RepeatCount = ((MacrosConfigrationModel)value).RepeatCount;
-                    ((MacrosConfigrationModel)getSetObjIBaseModel).PropertyChanged += MainControl_PropertyChanged1;
+                    ((MacrosConfigrationModel)getSetObjIBaseModel).PropertyChanged += NewOrSelectedMacro_PropertyChanged;
                 }
                 else if (value.GetType() == typeof(LaunchProgramsModel))
                 {
@@ -390,12 +390,12 @@ namespace Ixtelin.JamieChroma.UI
                 // address keep save and cancel in step.
                 if (assignment == string.Empty)
                 {
-                    ((Ixtelin.Synapse3.Model.LaunchProgramsModel)GetSetObjIBaseModel).PropertyChanged += MainControl_PropertyChanged;
+                    ((Ixtelin.Synapse3.Model.LaunchProgramsModel)GetSetObjIBaseModel).PropertyChanged += LaunchProgramsModel_PropertyChanged;
                     DisableCancelSaveButton();
                 }
                 else
                 {
-                    ((Ixtelin.Synapse3.Model.LaunchProgramsModel)GetSetObjIBaseModel).PropertyChanged += MainControl_PropertyChanged;
+                    ((Ixtelin.Synapse3.Model.LaunchProgramsModel)GetSetObjIBaseModel).PropertyChanged += LaunchProgramsModel_PropertyChanged;
                     EnableCancelSaveButton();
 
                 }
@@ -433,7 +433,7 @@ namespace Ixtelin.JamieChroma.UI
                 DisableCancelSaveButton();
         }
 
-        private void MainControl_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        private void LaunchProgramsModel_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             // Save needs the chosen mode's field to be filled. A program needs SelectedProgram and
             // a path; a website needs SelectedWebsite and an address. A path typed while the

@@ -158,7 +158,7 @@ namespace Ixtelin.JamieChroma.UI
             mappingData.TryGetValue("Mapping", out Mapping objMapping);
             if (objMapping == null)
                 return null;
-            List<KeyMap> _Mapping = new List<KeyMap>
+            return new List<KeyMap>
             {
                 new KeyMap
                 {
@@ -167,7 +167,6 @@ namespace Ixtelin.JamieChroma.UI
                     LightingEffectName = _InterdevicKeyEffectString
                 }
             };
-            return _Mapping;
         }
 
         /// <summary>
@@ -196,12 +195,11 @@ namespace Ixtelin.JamieChroma.UI
                 _LightingEffect
             };
 
-            BBackgroundLightingEffect _Background = new BBackgroundLightingEffect
+            return new BBackgroundLightingEffect
             {
                 _Name = _InterdevicBackgroundEffectString,
                 LightingEffects = lightingEffects
             };
-            return _Background;
         }
 
         /// <summary>
@@ -439,11 +437,11 @@ namespace Ixtelin.JamieChroma.UI
             {
                 // "-1" stands for no inter-device group. It gives index 0 with the effect switched
                 // off.
-                string sguid = mapping.InterDeviceGroup == null ? "-1" : mapping.InterDeviceGroup.LightpackGuid.ToString();
+                string sguid = mapping.InterDeviceGroup == null ? IDLEffectViewModel.NoEffectGuid : mapping.InterDeviceGroup.LightpackGuid.ToString();
                 _IDLightingOnOffPanel.SelectedEffectGuid = sguid;
                 _InterDeviceLastSelectedLightingGuid = sguid;
 
-                if (sguid.Equals("-1"))
+                if (sguid.Equals(IDLEffectViewModel.NoEffectGuid))
                 {
                     _InterDeviceLastSelectedLightingIndex = 0;
                     _IDLightingOnOffPanel.IsEffectOn = false;

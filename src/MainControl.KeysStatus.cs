@@ -231,22 +231,22 @@ namespace Ixtelin.JamieChroma.UI
                                     // _defaultMappings, so a default mapping can show a label that
                                     // differs from the default title set above.
                                     var assignValue = _keyHelper.GetAssignmentText(objMapping);
-                                    var objButtonAssignmentValue = objButton.FirstOrDefault();
-                                    if (objButtonAssignmentValue.ButtonKey != UtilityFunctions.GetStringValue(ButtonKeyType.scrollUp) &&
-                                 objButtonAssignmentValue.ButtonKey != UtilityFunctions.GetStringValue(ButtonKeyType.scrollDown) &&
-                                 objButtonAssignmentValue.ButtonKey != UtilityFunctions.GetStringValue(ButtonKeyType.scrollLeft) &&
-                                 objButtonAssignmentValue.ButtonKey != UtilityFunctions.GetStringValue(ButtonKeyType.scrollRight) &&
-                                 objButtonAssignmentValue.ButtonKey != UtilityFunctions.GetStringValue(ButtonKeyType.wheeltiltup) &&
-                                 objButtonAssignmentValue.ButtonKey != UtilityFunctions.GetStringValue(ButtonKeyType.wheeltiltdown))
+                                    var objButtonModel = objButton.FirstOrDefault();
+                                    if (objButtonModel.ButtonKey != UtilityFunctions.GetStringValue(ButtonKeyType.scrollUp) &&
+                                 objButtonModel.ButtonKey != UtilityFunctions.GetStringValue(ButtonKeyType.scrollDown) &&
+                                 objButtonModel.ButtonKey != UtilityFunctions.GetStringValue(ButtonKeyType.scrollLeft) &&
+                                 objButtonModel.ButtonKey != UtilityFunctions.GetStringValue(ButtonKeyType.scrollRight) &&
+                                 objButtonModel.ButtonKey != UtilityFunctions.GetStringValue(ButtonKeyType.wheeltiltup) &&
+                                 objButtonModel.ButtonKey != UtilityFunctions.GetStringValue(ButtonKeyType.wheeltiltdown))
                                     {
-                                        objButtonAssignmentValue.AssignmentValue = assignValue;
+                                        objButtonModel.AssignmentValue = assignValue;
                                     }
                                 }
                             }
                         }
                         else
                         {
-                            #region 01.ScreenButtonAssignment:Check IsDefult->2.ButtonAssignmentScreen:CheckMacros->1.MainMenu:ShortCut
+                            #region ScreenButtonAssignment:Check IsDefult->ButtonAssignmentScreen:CheckMacros->MainMenu:ShortCut
                             // Each non-default group below follows the same steps: set the display
                             // text, select only the matching FunctionList entry by its literal
                             // FunctionKey, attach the settings model, and set the Assignment
@@ -571,7 +571,7 @@ namespace Ixtelin.JamieChroma.UI
                             }
                             else if (objMapping.MappingGroup == MappingGroup.InterDevice)
                             {
-                                #region 09.SetButtonvalue
+                                #region SetButtonvalue
 
                                 // Inter-device mappings set Assignment first, then build an
                                 // InterdeviceModel that records the target device by its product
@@ -792,7 +792,7 @@ namespace Ixtelin.JamieChroma.UI
                                 objMapping.MappingGroup == MappingGroup.ConfirmAction ||
                                 objMapping.MappingGroup == MappingGroup.ExitAction)
                             {
-                                #region 01.ScreenButtonAssignment:Check IsDefult->2.ButtonAssignmentScreen:CheckMacros->1.MainMenu:ShortCut
+                                #region ScreenButtonAssignment:Check IsDefult->ButtonAssignmentScreen:CheckMacros->MainMenu:ShortCut
 
                                 // The Turbo, ConfirmAction and ExitAction groups are all shown as
                                 // a switch-profile assignment.
@@ -852,7 +852,7 @@ namespace Ixtelin.JamieChroma.UI
                                 }
                                 objButton.FirstOrDefault().ButtonAssignmentModel = objModel;
 
-                                #endregion 01.ScreenButtonAssignment:Check IsDefult->2.ButtonAssignmentScreen:CheckMacros->1.MainMenu:ShortCut
+                                #endregion ScreenButtonAssignment:Check IsDefult->ButtonAssignmentScreen:CheckMacros->MainMenu:ShortCut
                             }
                             else if (objMapping.MappingGroup == MappingGroup.Brightness)
                             {
@@ -933,7 +933,7 @@ namespace Ixtelin.JamieChroma.UI
                             }
                             else if (objMapping.MappingGroup == MappingGroup.Multimedia)
                             {
-                                #region 09.SetButtonvalue
+                                #region SetButtonvalue
 
                                 if (objMapping.MultimediaGroup.MultimediaAssignment == MultimediaAssignment.Discord)
                                 {
@@ -999,7 +999,7 @@ namespace Ixtelin.JamieChroma.UI
                                     // The key name is built as the modifier name followed by the
                                     // key name for the current device layout. The Imitate flag
                                     // changes how the key name is resolved.
-                                    strVirtualKey += _keyLib.GetKeyName(objMapping.KeyGroup.KeyAssignment.Scancode, objMapping.KeyGroup.KeyAssignment.Modifier.HasFlag(Modifier.Imitate), ((Device)ApplicationSetting._instance.CurrentDevice).Layout);
+                                    strVirtualKey += _keyLib.GetKeyName(objMapping.KeyGroup.KeyAssignment.Scancode, objMapping.KeyGroup.KeyAssignment.Modifier.HasFlag(Modifier.Imitate), ApplicationSetting._instance.CurrentDevice.Layout);
                                 }
                                 objButton.FirstOrDefault().AssignmentValue = strVirtualKey;
                                 // The key text is also passed to the shared keyboard-function
@@ -1059,7 +1059,7 @@ namespace Ixtelin.JamieChroma.UI
                             }
                             else if (objMapping.MappingGroup == MappingGroup.HyperShift)
                             {
-                                #region 09.SetButtonvalue
+                                #region SetButtonvalue
 
                                 // Hypershift text comes from GetStringValue and not from the
                                 // localized lookup, so it is not translated.

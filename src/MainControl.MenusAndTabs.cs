@@ -27,7 +27,7 @@ namespace Ixtelin.JamieChroma.UI
             // file is absent.
             string fileDir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
 
-            using (StreamReader sr = new StreamReader(fileDir + "/ButtonAssignmentList_JamieChroma_" + ((Contract.Common.Device)Ixtelin.Synapse3.Common.ApplicationSetting._instance.CurrentDevice).Layout + ".txt"))
+            using (StreamReader sr = new StreamReader(fileDir + "/ButtonAssignmentList_JamieChroma_" + Ixtelin.Synapse3.Common.ApplicationSetting._instance.CurrentDevice.Layout + ".txt"))
             {
                 // Only the raw JSON is kept. RefresButtonGroup deserializes it again on every
                 // call, so each refresh starts from new button group objects rather than ones
@@ -101,7 +101,7 @@ namespace Ixtelin.JamieChroma.UI
             }
             catch (Exception ex)
             {
-                Contract.Common.Device activeDevice = (Contract.Common.Device)Ixtelin.Synapse3.Common.ApplicationSetting.GetApplicationSettingInstance().CurrentDevice;
+                Contract.Common.Device activeDevice = Ixtelin.Synapse3.Common.ApplicationSetting.GetApplicationSettingInstance().CurrentDevice;
                 RzLogger.WriteLogs("Device Name: " + activeDevice.Name + Environment.NewLine + "Exception: " + Environment.NewLine + ex.ToString());
             }
         }
@@ -172,8 +172,7 @@ namespace Ixtelin.JamieChroma.UI
                             {
                                 // The first tab's style is reset as well, so its highlight does
                                 // not remain when the hover and release sequence did not complete.
-                                TabItem tItem_temp = tbPluginSubMenu.Items[0] as TabItem;
-                                updateTabStyle(tItem_temp, false);
+                                updateTabStyle(tbPluginSubMenu.Items[0] as TabItem, false);
                             }
 
                             updateTabStyle(sti, false);
@@ -312,7 +311,7 @@ namespace Ixtelin.JamieChroma.UI
             }
             catch (Exception ex)
             {
-                Contract.Common.Device activeDevice = (Contract.Common.Device)Ixtelin.Synapse3.Common.ApplicationSetting.GetApplicationSettingInstance().CurrentDevice;
+                Contract.Common.Device activeDevice = Ixtelin.Synapse3.Common.ApplicationSetting.GetApplicationSettingInstance().CurrentDevice;
                 RzLogger.WriteLogs("Device Name: " + activeDevice.Name + Environment.NewLine + "Exception: " + Environment.NewLine + ex.ToString());
             }
         }
@@ -369,15 +368,15 @@ namespace Ixtelin.JamieChroma.UI
             // until the button is released.
             isMouseDown = true;
 
-            Label label1 = (Label)((tbPluginSubMenu.SelectedItem as TabItem).Header);
+            Label selectedLabel = (Label)((tbPluginSubMenu.SelectedItem as TabItem).Header);
             // Get which Tab item is mouse clicked
-            Label label2 = (Label)sender;
+            Label clickedLabel = (Label)sender;
 
             // The dimmed pressed look is only applied to a tab other than the one already
             // selected.
-            if (label2.Name.ToString() != label1.Name.ToString())
+            if (clickedLabel.Name.ToString() != selectedLabel.Name.ToString())
             {
-                Control ctrl = (Control)(tbPluginSubMenu.FindName(label2.Name.ToString()));
+                Control ctrl = (Control)(tbPluginSubMenu.FindName(clickedLabel.Name.ToString()));
 
                 if (ctrl != null)
                 {
@@ -404,14 +403,14 @@ namespace Ixtelin.JamieChroma.UI
         {
 
             // Find out wihch tab item is selected
-            Label label1 = (Label)((tbPluginSubMenu.SelectedItem as TabItem).Header);
+            Label selectedLabel = (Label)((tbPluginSubMenu.SelectedItem as TabItem).Header);
 
             // Get which Tab item is mouse clicked
-            Label label2 = (Label)sender;
+            Label hoveredLabel = (Label)sender;
 
-            if (label2.Name.ToString() != label1.Name.ToString())
+            if (hoveredLabel.Name.ToString() != selectedLabel.Name.ToString())
             {
-                Control ctrl = (Control)(tbPluginSubMenu.FindName(label2.Name.ToString()));
+                Control ctrl = (Control)(tbPluginSubMenu.FindName(hoveredLabel.Name.ToString()));
 
                 if (ctrl != null)
                 {
