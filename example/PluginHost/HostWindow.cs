@@ -32,14 +32,14 @@ namespace PluginHost
             var profileBar = new StackPanel { Orientation = Orientation.Horizontal };
             profileBar.Children.Add(Named(new ComboBox { Width = 200, Visibility = Visibility.Collapsed }, "cmbProfile"));
             profileBar.Children.Add(Named(new TextBox { Width = 200, Visibility = Visibility.Collapsed }, "txtEditProfile"));
-            var pluginContent = _pluginContent = Named(new ContentControl(), "pluginContent");
+            _pluginContent = Named(new ContentControl(), "pluginContent");
 
             var dock = new DockPanel();
             DockPanel.SetDock(tabMenu, Dock.Top);
             DockPanel.SetDock(profileBar, Dock.Top);
             dock.Children.Add(tabMenu);
             dock.Children.Add(profileBar);
-            dock.Children.Add(pluginContent);
+            dock.Children.Add(_pluginContent);
 
             var root = new Grid();
             root.Children.Add(dock);

@@ -26,7 +26,7 @@ namespace Ixtelin.Synapse3.Model
     }
 
     /// <summary>
-    /// The dial's three keys (press, tilt right and the dial's own click) get the actions of one
+    /// The dial's three keys (press, right rotation and left rotation) get the actions of one
     /// multi-function. Function 0, media, is the dial's factory setting.
     /// </summary>
     [Serializable]
@@ -109,32 +109,32 @@ namespace Ixtelin.Synapse3.Model
         private static IDictionary<int, IEnumerable<DialFunctionMappingDetails>> BuildDetails()
         {
             string press = ButtonKeyType.clickButtonMMR.GetStringValue();
-            string tiltRight = ButtonKeyType.wheelright.GetStringValue();
-            string click = ButtonKeyType.clickButtonMR.GetStringValue();
+            string rightRotation = ButtonKeyType.wheelright.GetStringValue();
+            string leftRotation = ButtonKeyType.clickButtonMR.GetStringValue();
             return new Dictionary<int, IEnumerable<DialFunctionMappingDetails>>
             {
                 {
                     0, new List<DialFunctionMappingDetails>
                     {
                         Multimedia(press, MultimediaAssignment.MuteUnmute, MultimediaAssignmentType.Mute),
-                        Multimedia(tiltRight, MultimediaAssignment.MultimediaNext, MultimediaAssignmentType.NextTrack),
-                        Multimedia(click, MultimediaAssignment.MultimediaVolumeDown, MultimediaAssignmentType.VolumeDecrease)
+                        Multimedia(rightRotation, MultimediaAssignment.MultimediaNext, MultimediaAssignmentType.NextTrack),
+                        Multimedia(leftRotation, MultimediaAssignment.MultimediaVolumeDown, MultimediaAssignmentType.VolumeDecrease)
                     }
                 },
                 {
                     1, new List<DialFunctionMappingDetails>
                     {
                         Mouse(press, MouseAssignment.MouseMiddle, MouseAssignmentType.Middle),
-                        Mouse(tiltRight, MouseAssignment.MouseWheelRight, MouseAssignmentType.WheelRight),
-                        Mouse(click, MouseAssignment.MouseWheelLeft, MouseAssignmentType.WheelLeft)
+                        Mouse(rightRotation, MouseAssignment.MouseWheelRight, MouseAssignmentType.WheelRight),
+                        Mouse(leftRotation, MouseAssignment.MouseWheelLeft, MouseAssignmentType.WheelLeft)
                     }
                 },
                 {
                     2, new List<DialFunctionMappingDetails>
                     {
                         Shortcut(press, WindowsShortcutAssignment.Launch_Paste, WindowsShortcutAssignmentType.Paste),
-                        Shortcut(tiltRight, WindowsShortcutAssignment.Launch_Next, WindowsShortcutAssignmentType.Next),
-                        Shortcut(click, WindowsShortcutAssignment.Launch_Previous, WindowsShortcutAssignmentType.Previous)
+                        Shortcut(rightRotation, WindowsShortcutAssignment.Launch_Next, WindowsShortcutAssignmentType.Next),
+                        Shortcut(leftRotation, WindowsShortcutAssignment.Launch_Previous, WindowsShortcutAssignmentType.Previous)
                     }
                 }
             };
